@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses only the base effect behaviour.
+/// </summary>
+public class Army304EffectMgr : UnitEffectMgrBase
+{
+    public override void Init(Transform unitTf)
+    {
+        base.Init(unitTf);
+    }
+}

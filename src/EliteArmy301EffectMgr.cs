@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Elite unit with only the base effect behaviour.
+/// </summary>
+public class EliteArmy301EffectMgr : UnitEffectMgrBase
+{
+    public override void Init(Transform unitTf)
+    {
+        base.Init(unitTf);
+    }
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// 用来获取节点
+/// </summary>
+public delegate int GetNodeDelegate ();

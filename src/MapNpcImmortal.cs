@@ -1,0 +1,38 @@
+public class MapNpcImmortal : MonsterBase {
+	public MapNpcImmortal() {
+	}
+
+	protected override void Awake() {
+		base.Awake();
+		// Quarter scale like the other foot units.
+		this.mTransform.localScale = UnityEngine.Vector3.one * 0.25f;
+	}
+
+	protected override void SetShadow() {
+		// Shares the house shadow sprite with several units.
+		this.shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_House");
+	}
+
+	public override void StopAction() {
+		base.StopAction();
+	}
+
+	public override void SetAttack() {
+		base.SetAttack();
+	}
+
+	public override void SetDie() {
+		base.SetDie();
+	}
+
+	protected override void AddAtkEft() {
+	}
+
+	public override void Clear() {
+		base.Clear();
+	}
+
+	public override void Dispose() {
+		base.Dispose();
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class UnitDizzinessStateBase : IFSMState
+{
+    #region 字段
+    UnitBase unit;
+    #endregion
+
+    #region API
+    public UnitDizzinessStateBase() : base ()
+    {
+    }
+
+    /// <summary>
+    /// Stun plays the idle animation and waits. Execute ends it only when neither a stun nor a
+    /// polymorph buff is left.
+    /// </summary>
+    public virtual void Enter(object data)
+    {
+        unit = data as UnitBase;
+        unit.ChangeAction(eActionState.AS_Idle_Norm);
+    }
+
+    public virtual void Execute(float delta)
+    {
+        if (!unit.BuffMgr.IsHaveBuff(eBuffType.Dizziness)
+           && !unit.BuffMgr.IsHaveBuff(eBuffType.Polymorph))
+        {
+            unit.SwitchFSM((int)eFSMState.Idle);
+        }
+    }
+
+    public virtual void Exit()
+    {
+        unit = null;
+    }
+    #endregion
+}
