@@ -118,7 +118,7 @@ public static class AgeChangeShare
             // report it during this session.
             downloadAge = 0;
         }
-        else if (Global.sceneFSM.State == (int)eSceneState.Home)
+        else if (Global.sceneFSM.State == (int)SceneState.Castle)
         {
             Message.Instance.Send(1002, new object[] { downloadAge, false});
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Dragon;
 
 /// <summary>
 /// Pooled row for one upgrade condition; Dispose returns its GameObject to the

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Dragon;
 /// <summary>
 /// Last row of the building's troop list; its prompt depends on ownership and iIsHave.
 /// </summary>

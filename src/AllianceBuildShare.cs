@@ -65,13 +65,13 @@ public static class AllianceBuildShare
     [NoToLua]
     public static void CheckMapAllianceBuild()
     {
-        if (Global.sceneFSM.State == (int)eSceneState.Map)
+        if (Global.sceneFSM.State == (int)SceneState.Map)
         {
             int tmpPosX = DatabaseManager.MapDatabase.mapCenterPosX;
             int tmpPosY = DatabaseManager.MapDatabase.mapCenterPosY;
             Message.Instance.Send(2115, new object[] { tmpPosX, tmpPosY, constructType, constructLevel });
         }
-        else if (Global.sceneFSM.State == (int)eSceneState.Home)
+        else if (Global.sceneFSM.State == (int)SceneState.Castle)
         {
             Player player = DatabaseManager.PlayerDatabase.Player;
             JumpManager.Instance.Jump(JumpType.MapPos, new object[] { player.posX, player.posY });

@@ -23,6 +23,7 @@ public class AllianceBuildingConfig : IConfig {
     public string description;
     public string icon;
     public string res;
+    public int[] parameter = new int[0]; //影响参数，下标为eAlliBaseParamType
 
     /// <summary>
     /// Fourteen columns are read in order. The first ten must parse as integers, and the last four
@@ -44,5 +45,6 @@ public class AllianceBuildingConfig : IConfig {
         description = datas[i++];
         icon = datas[i++];
         res = datas[i++];
+        if (datas.Length > i) ShareUtils.String2Ints(datas[i++], ConfigManager.Comma, ref parameter);
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
 
 /// <summary>
 /// Scene object for one war map cell (player base, gate, wall or alliance base); the drawing itself

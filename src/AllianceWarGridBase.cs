@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Draws a cell's model and its optional name label; subclasses add extra behaviour per cell type.

@@ -53,7 +53,7 @@ public class AniPlayManager {
 		}
 	}
 
-	public void Play(int code, bool forward, AniCallback callback, object param)
+	public void Play(int code, bool forward, AniCallback callback, object param = null)
 	{
 		BaseAni aniData = null;
 		if (aniDict.TryGetValue (code, out aniData)) {

@@ -58,7 +58,7 @@ public class Army307EffectMgr : UnitEffectMgrBase {
 
     //出现飞机在空中浮动
     private void FixedUpdate() {
-        if (unitAction != (int)eUnitAction.Death) {
+        if (unitAction != (int)UnitState.Death) {
             SetFlyHigh();
         }
     }

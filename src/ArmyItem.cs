@@ -1,7 +1,6 @@
 using Dragon;
 using UnityEngine;
 using slg.protocol;
-using Dragon.Army;
 
 /// <summary>
 /// Pooled card showing one army's icon, level and count. prefab selects which ArmyItem pool the
@@ -58,10 +57,10 @@ public class ArmyItem
 
     public void SetData(BattleSoldier army)
     {
-        // Looks up the config at level 1 to get the army type and level text.
-        ArmyConfig conf = BattleConfigStore.Instance.GetArmyConfig(army.armyID, 1);
-        SetArmyIcon(conf.armyType);
-        levelLab.text = string.Format("{0} {1}", LanguageManager.Instance.GetLanguage("Level"), conf.level);
+        // Army configs have no levels, so the card shows level 1.
+        ArmyConfig conf = BattleConfigStore.Instance.GetArmyConfig(army.armyID);
+        SetArmyIcon(conf.type);
+        levelLab.text = string.Format("{0} {1}", LanguageManager.Instance.GetLanguage("Level"), 1);
         numLab.text =  GameUtils.GetMoneyNum(army.armyNum);
     }
 

@@ -143,7 +143,7 @@ public class BattleDatabase
             // flipped so the local player still reads as their own side after the battle is
             // mirrored.
             this.isLogicSwop = battleRecord.isSwopSpecified && battleRecord.isSwop;
-            if (this.isLogicSwop) BattleGlobalData.Instance.myTeam = BattleGlobalData.Instance.myTeam == eUnitTeam.LEFT_TEAM ? eUnitTeam.RIGTH_TEAM : eUnitTeam.LEFT_TEAM;
+            if (this.isLogicSwop) BattleGlobalData.Instance.myTeam = BattleGlobalData.Instance.myTeam == eUnitTeam.Left ? eUnitTeam.Right : eUnitTeam.Left;
             // The wall is inferred from the recorded resource list rather than from the caller, so
             // replays show fortifications exactly when the recorded battle loaded them.
             this.hasBuilding = battleRecord.resources.Contains("BattleBuildingWall1");
@@ -155,8 +155,8 @@ public class BattleDatabase
                 // This case changes no scene. It only sends the collect and start messages, so the
                 // check runs in whatever scene is current.
                 case BattleSceneType.CheckFailBattle:
-                    Message.Instance.Send(MessageDefine.CollectAllianceDefenceFightData);
-                    Message.Instance.Send(MessageDefine.BattleStart);
+                    Message.Instance.Send(MsgCMD.CollectAllianceDefenceFightData);
+                    Message.Instance.Send(BattleMsgCMD.BattleStart);
                     break;
                 case BattleSceneType.Report_RingFight:
                     ChangeBattleScene("BattleArena");
@@ -178,7 +178,7 @@ public class BattleDatabase
             // On failure while already inside the battle scene, it returns to the previous state.
             // Otherwise only the pending exit view is dropped, so it cannot open later for a
             // battle that never started.
-            if(Global.sceneFSM.State == SceneFSM.StateBattle)
+            if(Global.sceneFSM.State == SceneState.Battle)
             {
                 ExitBattleScene(Global.sceneFSM.PrevState);
             }
@@ -605,10 +605,10 @@ public class BattleDatabase
         battleSceneName = sceneName;
         // The state is set only when not already in battle, so a scene-name change mid-battle does
         // not re-enter the state.
-        if (Global.sceneFSM.State != SceneFSM.StateBattle)
+        if (Global.sceneFSM.State != SceneState.Battle)
         {
             // 进入 战场
-            Global.sceneFSM.State = SceneFSM.StateBattle;
+            Global.sceneFSM.State = SceneState.Battle;
         }
     }
 
@@ -616,7 +616,7 @@ public class BattleDatabase
     {
         // Returning to the map jumps the camera to the stored map centre instead of setting the
         // scene state directly.
-        if (enterScene == SceneFSM.StateMap) //退出战斗后返回地图且指镜头到战场重新开始位置
+        if (enterScene == SceneState.Map) //退出战斗后返回地图且指镜头到战场重新开始位置
         {
             JumpManager.Instance.Jump(JumpType.MapPos, DatabaseManager.MapDatabase.mapCenterPosX, DatabaseManager.MapDatabase.mapCenterPosY);
         }
@@ -717,7 +717,7 @@ public class BattleDatabase
             BattleGlobalData.Instance.SetDefenseBuildingTest();
         }
 
-        Message.Instance.Send(MessageDefine.BattleStart);
+        Message.Instance.Send(BattleMsgCMD.BattleStart);
     }
 
     public static List<FormationDTO> GetFormationList(Dictionary<int, EmbattleData> myFormation)

@@ -26,7 +26,7 @@ public class BattleGroupMgr : IMessage
     {
         // Every id added here has to be removed again in Dispose, or the bus keeps calling a
         // disposed manager.
-        Message.Instance.Add(Constant.MsgId_OnBattleStart, this);
+        Message.Instance.Add(BattleMsgCMD.BattleStart, this);
         Message.Instance.Add(MsgCMD.CreateUnit, this);
         Message.Instance.Add(MsgCMD.CreateBuilding, this);
         Message.Instance.Add(MsgCMD.UnitMove, this);
@@ -41,12 +41,12 @@ public class BattleGroupMgr : IMessage
         Message.Instance.Add(MsgCMD.RemoveBuffEffectInDead, this);
         Message.Instance.Add(MsgCMD.PlayUnitHitEffect, this);
         Message.Instance.Add(MsgCMD.PlayUnitPosEffect, this);
-        Message.Instance.Add(Constant.MsgId_OnCameraMoveEnd, this);
-        Message.Instance.Add(Constant.MsgId_OnLevelSelectCloseSceneStart, this);
+        Message.Instance.Add(BattleMsgCMD.GuideBattleCameraWatchOurHero, this);
+        Message.Instance.Add(MsgCMD.LevelSelectCloseSceneStart, this);
         Message.Instance.Add(MsgCMD.PlayStartEffect, this);
         Message.Instance.Add(MsgCMD.SetMultTargetIds, this);
-        Message.Instance.Add(Constant.MsgId_OnBattleEnd, this);
-        Message.Instance.Add(MsgCMD.SetArmyRestraintInfo, this);
+        Message.Instance.Add(MsgCMD.BattleEnd, this);
+        Message.Instance.Add(MsgCMD.UpdateRightTeamRestraintInfo, this);
         // PlayUnitDamageNum is only subscribed outside release builds, so damage numbers never
         // appear in release; Dispose mirrors the same condition.
         if (!Global.isRelease)
@@ -365,11 +365,11 @@ public class BattleGroupMgr : IMessage
             // player's team, on a loss the other team.
             if (isWin == (pair.Value.Team == BattleGlobalData.Instance.myTeam))
             {
-                pair.Value.SetAnim((int)eUnitAnimType.Win, -1, true, 0);
+                pair.Value.SetAnim((int)UnitState.Win, -1, true, 0);
             }
             else
             {
-                pair.Value.SetAnim((int)eUnitAnimType.Defeat, -1, false, 0);
+                pair.Value.SetAnim((int)UnitState.Idle, -1, false, 0);
             }
         }
     }
@@ -380,7 +380,7 @@ public class BattleGroupMgr : IMessage
     /// </summary>
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == Constant.MsgId_OnBattleStart)
+        if (cmd == BattleMsgCMD.BattleStart)
         {
             foreach (var group in groupDict.Values)
             {
@@ -476,15 +476,15 @@ public class BattleGroupMgr : IMessage
             // This command carries raw unit id and damage as two boxed ints, not a message object.
             UnitPlayDamageNum((int)data[0], (int)data[1]);
         }
-        else if (cmd == Constant.MsgId_OnCameraMoveEnd)
+        else if (cmd == BattleMsgCMD.GuideBattleCameraWatchOurHero)
         {
             SetCameraWatchPlayerHero();
         }
-        else if (cmd == Constant.MsgId_OnBattleEnd)
+        else if (cmd == MsgCMD.BattleEnd)
         {
             PlayUnitAni((bool)data[0]);
         }
-        else if (cmd == Constant.MsgId_OnLevelSelectCloseSceneStart)
+        else if (cmd == MsgCMD.LevelSelectCloseSceneStart)
         {
             // Closing the level scene stops the camera following any group in OnUpdate.
             this.cameraWatchGroupId = 0;
@@ -494,7 +494,7 @@ public class BattleGroupMgr : IMessage
             // data[0] is the unit id that BattleRecord sends ahead of the message itself.
             UnitSetMultTargetIds((int)data[0], ((SetMultTargetIdsMsg)data[1]).multTargetIds);
         }
-        else if (cmd == MsgCMD.SetArmyRestraintInfo)
+        else if (cmd == MsgCMD.UpdateRightTeamRestraintInfo)
         {
             List<int> heroIds = (List<int>)data[0];
             foreach (BattleGroup group in groupDict.Values)
@@ -515,7 +515,7 @@ public class BattleGroupMgr : IMessage
     public void Dispose()
     {
         groupContainer = null;
-        Message.Instance.Remove(Constant.MsgId_OnBattleStart, this);
+        Message.Instance.Remove(BattleMsgCMD.BattleStart, this);
         Message.Instance.Remove(MsgCMD.CreateUnit, this);
         Message.Instance.Remove(MsgCMD.CreateBuilding, this);
         Message.Instance.Remove(MsgCMD.UnitMove, this);
@@ -529,13 +529,13 @@ public class BattleGroupMgr : IMessage
         Message.Instance.Remove(MsgCMD.RemoveBuffEffect, this);
         Message.Instance.Remove(MsgCMD.PlayUnitHitEffect, this);
         Message.Instance.Remove(MsgCMD.PlayUnitPosEffect, this);
-        Message.Instance.Remove(Constant.MsgId_OnCameraMoveEnd, this);
-        Message.Instance.Remove(Constant.MsgId_OnLevelSelectCloseSceneStart, this);
+        Message.Instance.Remove(BattleMsgCMD.GuideBattleCameraWatchOurHero, this);
+        Message.Instance.Remove(MsgCMD.LevelSelectCloseSceneStart, this);
         Message.Instance.Remove(MsgCMD.RemoveBuffEffectInDead, this);
-        Message.Instance.Remove(Constant.MsgId_OnBattleEnd, this);
+        Message.Instance.Remove(MsgCMD.BattleEnd, this);
         Message.Instance.Remove(MsgCMD.PlayStartEffect, this);
         Message.Instance.Remove(MsgCMD.SetMultTargetIds, this);
-        Message.Instance.Remove(MsgCMD.SetArmyRestraintInfo, this);
+        Message.Instance.Remove(MsgCMD.UpdateRightTeamRestraintInfo, this);
         if (!Global.isRelease)
             Message.Instance.Remove(MsgCMD.PlayUnitDamageNum, this);
         if (null != groupDict)

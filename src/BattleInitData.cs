@@ -60,6 +60,7 @@ public struct BattleEndStatData
     public long bossHp;
     public int towerKills;
     public BattleMsgDTO battleRecord;
+    public string battleOperations; //玩家操作记录，PVE结束请求上报
 
     /// <summary> 打印统计数据信息 </summary>
     override public string ToString()
@@ -339,6 +340,18 @@ public class BattleInitData
 
                 SetFormationData(data, isLeft);
             }
+        }
+    }
+
+    //设置全体军队属性加成，同类型后者覆盖前者
+    public void SetActorAddition(List<AdditionDTO> additions, bool isLeft)
+    {
+        BattleAddData add = isLeft ? leftAdditon : rightAddition;
+        foreach (var v in additions)
+        {
+            if (v.type == AdditionType.ATK) { add.AtkAbsAdd = v.abs; add.AtkPerAdd = v.per; }
+            else if (v.type == AdditionType.HP) { add.HpAbsAdd = v.abs; add.HpPerAdd = v.per; }
+            else if (v.type == AdditionType.DEFENSE) { add.DefAbsAdd = v.abs; add.DefPerAdd = v.per; }
         }
     }
 

@@ -26,13 +26,13 @@ public class BattleLogic : IMessage
 		this.setEndSceneFunction = SetEndSceneFunction;
 
 		// 注册更新方法
-		Message.Instance.Add((int)eMessage.MC_BATTLE_START,					this);
-		Message.Instance.Add((int)eMessage.MC_BATTLE_SPEED,					this);
-		Message.Instance.Add((int)eMessage.MC_BATTLE_REPLAY,				this);
-		Message.Instance.Add((int)eMessage.MC_BATTLE_SHOW_FORMATION,		this);
-		Message.Instance.Add((int)eMessage.MC_BATTLE_ADD_SCENE_EFFECT,		this);
-		Message.Instance.Add((int)eMessage.MC_BATTLE_ADD_SOUND,				this);
-		Message.Instance.Add((int)eMessage.MC_BATTLE_FORCE_END,				this);
+		Message.Instance.Add((int)BattleMsgCMD.BattleStart,					this);
+		Message.Instance.Add((int)BattleMsgCMD.SetBattleSpeed,					this);
+		Message.Instance.Add((int)BattleMsgCMD.ReplayBattle,				this);
+		Message.Instance.Add((int)BattleMsgCMD.ShowFormation,		this);
+		Message.Instance.Add((int)MsgCMD.AddEffectToScene,		this);
+		Message.Instance.Add((int)MsgCMD.AddSoundEffect,				this);
+		Message.Instance.Add((int)BattleMsgCMD.ForceEndBattle,				this);
 
 		database = DatabaseManager.BattleDatabase;
 		Enable();
@@ -177,7 +177,7 @@ public class BattleLogic : IMessage
             // then.
             TimerManager.Instance.Add((value) =>
             {
-                if (Global.sceneFSM.State == (int)eScene.Battle)
+                if (Global.sceneFSM.State == SceneState.Battle)
                 {
                     UIManager.Instance.Hide("BattlePlaybackView");
                     UIManager.Instance.ShowLua("BattleReplayView", UILayer.Default);
@@ -193,7 +193,7 @@ public class BattleLogic : IMessage
 		Time.timeScale = (float)timeScale;
 
 		// 发送战斗加倍速事件
-		Message.Instance.Send((int)eMessage.BATTLE_CHANGE_SPEED, timeScale);
+		Message.Instance.Send((int)BattleMsgCMD.ShowBattleSpeed, timeScale);
 	}
 
 	private void ReplayBattle()
@@ -282,13 +282,13 @@ public class BattleLogic : IMessage
 		Disable();
 
 		// 注销更新方法
-		Message.Instance.Remove((int)eMessage.MC_BATTLE_START,				this);
-		Message.Instance.Remove((int)eMessage.MC_BATTLE_SPEED,				this);
-		Message.Instance.Remove((int)eMessage.MC_BATTLE_REPLAY,				this);
-		Message.Instance.Remove((int)eMessage.MC_BATTLE_SHOW_FORMATION,		this);
-		Message.Instance.Remove((int)eMessage.MC_BATTLE_ADD_SCENE_EFFECT,	this);
-		Message.Instance.Remove((int)eMessage.MC_BATTLE_ADD_SOUND,			this);
-		Message.Instance.Remove((int)eMessage.MC_BATTLE_FORCE_END,			this);
+		Message.Instance.Remove((int)BattleMsgCMD.BattleStart,				this);
+		Message.Instance.Remove((int)BattleMsgCMD.SetBattleSpeed,				this);
+		Message.Instance.Remove((int)BattleMsgCMD.ReplayBattle,				this);
+		Message.Instance.Remove((int)BattleMsgCMD.ShowFormation,		this);
+		Message.Instance.Remove((int)MsgCMD.AddEffectToScene,	this);
+		Message.Instance.Remove((int)MsgCMD.AddSoundEffect,			this);
+		Message.Instance.Remove((int)BattleMsgCMD.ForceEndBattle,			this);
 
 		armyContainer = null;
 		bulletContainer = null;
@@ -307,7 +307,7 @@ public class BattleLogic : IMessage
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == (int)eMessage.MC_BATTLE_START)
+        if (cmd == (int)BattleMsgCMD.BattleStart)
         {
             // 开始战斗
             if (database.IsRecord)
@@ -321,22 +321,22 @@ public class BattleLogic : IMessage
             }
             battleClient.BattleStart();
         }
-        else if (cmd == (int)eMessage.MC_BATTLE_SPEED)
+        else if (cmd == (int)BattleMsgCMD.SetBattleSpeed)
         {
             // 设置战斗速度
             SetBattleSpeed(Convert.ToDouble(data[0]));
         }
-        else if (cmd == (int)eMessage.MC_BATTLE_REPLAY)
+        else if (cmd == (int)BattleMsgCMD.ReplayBattle)
         {
             // 战斗重播
             ReplayBattle();
         }
-        else if (cmd == (int)eMessage.MC_BATTLE_SHOW_FORMATION)
+        else if (cmd == (int)BattleMsgCMD.ShowFormation)
         {
             // 炫耀阵型
             ShowFormation(Convert.ToInt64(data[0]), Convert.ToBoolean(data[1]));
         }
-        else if (cmd == (int)eMessage.MC_BATTLE_ADD_SCENE_EFFECT)
+        else if (cmd == (int)MsgCMD.AddEffectToScene)
         {
             // 增加临时场景特效
             AddEffectToSceneMsg msg = (AddEffectToSceneMsg)data[0];
@@ -344,7 +344,7 @@ public class BattleLogic : IMessage
             Vector3 createPoint = CBattleGridUtils.PositionToV3ByTeam(msg.pos, 0.0f);
             SceneEffectMgr.AddTempSceneEffect(msg.fileName, createPoint, msg.life);
         }
-        else if (cmd == (int)eMessage.MC_BATTLE_ADD_SOUND)
+        else if (cmd == (int)MsgCMD.AddSoundEffect)
         {
             // 增加战斗音效
             if (data[0] is AddSoundEffectMsg)
@@ -358,7 +358,7 @@ public class BattleLogic : IMessage
                 SoundManager.Instance.PlaySound((int)data[0]);
             }
         }
-        else if (cmd == (int)eMessage.MC_BATTLE_FORCE_END)
+        else if (cmd == (int)BattleMsgCMD.ForceEndBattle)
         {
             // 强制结束战斗
             bool isAttackerWin = (bool)data[0];

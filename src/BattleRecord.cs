@@ -250,7 +250,7 @@ public class BattleRecord
             case MsgCMD.BattleEnd:
                 {
                     BattleEndMsg data = ShareUtils.Deserialize<BattleEndMsg>(msgDetail.data);
-                    Message.Instance.Send(Constant.MsgId_OnBattleEnd, data.isWin);
+                    Message.Instance.Send(MsgCMD.BattleEnd, data.isWin);
                     // The end notification is sent before isBattleOver is set and the callback
                     // runs, so listeners see the final state first.
                     BattleEnd(data.isWin);

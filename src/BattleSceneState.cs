@@ -52,7 +52,7 @@ public class BattleSceneState : IFSMState
         // If the loading view is up, or the game is coming from Login, the loading screen is
         // swapped for a full Mask. Otherwise the load happened inside a scene, so BeginMask is
         // used.
-        if (Global.sceneFSM.State == eGameState.Login || UIManager.Instance.IsShow("LoadingView"))
+        if (Global.sceneFSM.State == SceneState.Login || UIManager.Instance.IsShow("LoadingView"))
         {
             UIManager.Instance.Hide("LoadingView");
             ChangeSceneManager.instance.animType = eChangeAnim.Mask;

@@ -22,6 +22,8 @@ public enum BattleSceneType
     Report_RankFight,           /// 三个种类战斗
     Report_AllianceWar,         /// 联盟战斗报告
     Report_Expedition,          /// 远征战斗报告
+    Normal,                     /// 普通战斗
+    CheckFailBattle,            /// 联盟防守失败检查
     /// 力量检查
     Millitary_Mass = 20,        /// 集结战斗力检查
     /// <summary>

@@ -121,7 +121,7 @@ public class BuildQueueDatabase
                     {
                         GameUtils.LogWarning("BuildQueueDatabase IsActive");
                         UIHelper.Tip(LanguageManager.Instance.GetLanguage("BuildQueueActive"), true);
-                        Message.Instance.Send(MessageDefine.SuperBuild_EndTime);
+                        Message.Instance.Send(MsgCMD.ShowDiamondBuildQueueTimer);
                     }
                     // The pending activation is consumed after the first VIP update so the tip
                     // fires only once.
@@ -129,7 +129,7 @@ public class BuildQueueDatabase
                 }
             }
         }
-        Message.Instance.Send(MessageDefine.BuildingQueueInfo, (int)queue.type);
+        Message.Instance.Send(MsgCMD.UpdateBuildQueue, (int)queue.type);
     }
 
     public void SetQueue(long timerTaskId)
@@ -155,7 +155,7 @@ public class BuildQueueDatabase
                     queue.SetQueue(timerTaskId, buildingData, 0);
                     DatabaseManager.BuildingTipDatabase.SetBuildingTime(buildingData);
                 }
-                Message.Instance.Send(MessageDefine.BuildingQueueInfo, (int)queue.queueType);
+                Message.Instance.Send(MsgCMD.UpdateBuildQueue, (int)queue.queueType);
             }
         }
     }

@@ -21,26 +21,26 @@ public class BuildingMgr : IMessage
         gridDic = new Dictionary<int, GridData>();
         buildingDic = new Dictionary<int, Building>();
         buildingDatabase = DatabaseManager.BuildingDatabase;
-        Message.Instance.Add((int)MsgID.CancelLookBuild, this);
-        Message.Instance.Add((int)MsgID.CancelLookGrid, this);
-        Message.Instance.Add((int)MsgID.NearBuild, this);
-        Message.Instance.Add((int)MsgID.UpdateBuilding, this);
-        Message.Instance.Add((int)MsgID.RemoveBuilding, this);
-        Message.Instance.Add((int)MsgID.CancelLookBuildUpgradeView, this);
-        Message.Instance.Add((int)MsgID.JumpBuild, this);
-        Message.Instance.Add((int)MsgID.JumpGrid, this);
-        Message.Instance.Add((int)MsgID.HarvestRes, this);
+        Message.Instance.Add((int)MsgCMD.CancelLookBuild, this);
+        Message.Instance.Add((int)MsgCMD.CancelLookGrid, this);
+        Message.Instance.Add((int)MsgCMD.CancelNearBuild, this);
+        Message.Instance.Add((int)MsgCMD.SetBuilding, this);
+        Message.Instance.Add((int)MsgCMD.RemoveBuilding, this);
+        Message.Instance.Add((int)MsgCMD.NearBuild, this);
+        Message.Instance.Add((int)MsgCMD.JumpToBuild, this);
+        Message.Instance.Add((int)MsgCMD.JumpToGrid, this);
+        Message.Instance.Add((int)MsgCMD.HarvestRes, this);
         // A tutorial hint may depend on this exact set of registrations. Each Add here has a
         // matching Remove in Dispose, so the two lists must be changed together.
-        Message.Instance.Add((int)MsgID.HarvestSkill, this);
-        Message.Instance.Add((int)MsgID.BuildOperate, this);
-        Message.Instance.Add((int)MsgID.BuildingUpLv, this);
-        Message.Instance.Add((int)MsgID.BuildingFlyEffect, this);
+        Message.Instance.Add((int)MsgCMD.UseSkillHarvest, this);
+        Message.Instance.Add((int)MsgCMD.ShowBuildOperate, this);
+        Message.Instance.Add((int)MsgCMD.BuildingUpLv, this);
+        Message.Instance.Add((int)MsgCMD.BuildingFlyEffect, this);
     }
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == (int)MsgID.CancelLookBuildUpgradeView)
+        if (cmd == (int)MsgCMD.NearBuild)
         {
             if (data[0] is BuildingData)
             {
@@ -51,27 +51,27 @@ public class BuildingMgr : IMessage
                 NearBuild((Building)data[0]);
             }
         }
-        else if (cmd == (int)MsgID.CancelLookBuild)
+        else if (cmd == (int)MsgCMD.CancelLookBuild)
         {
             CancelLookBuild();
         }
-        else if (cmd == (int)MsgID.CancelLookGrid)
+        else if (cmd == (int)MsgCMD.CancelLookGrid)
         {
             CancelLookGrid();
         }
-        else if (cmd == (int)MsgID.NearBuild)
+        else if (cmd == (int)MsgCMD.CancelNearBuild)
         {
             CancelNearBuild();
         }
-        else if (cmd == (int)MsgID.UpdateBuilding)
+        else if (cmd == (int)MsgCMD.SetBuilding)
         {
             SetBuilding((BuildingData)data[0]);
         }
-        else if (cmd == (int)MsgID.RemoveBuilding)
+        else if (cmd == (int)MsgCMD.RemoveBuilding)
         {
             RemoveBuilding((int)data[0]);
         }
-        else if (cmd == (int)MsgID.JumpBuild)
+        else if (cmd == (int)MsgCMD.JumpToBuild)
         {
             int gridId = Convert.ToInt32(data[0]);
             // Any number that is a defined eBuildingType value is treated as a building type. Only
@@ -89,7 +89,7 @@ public class BuildingMgr : IMessage
                 JumpToBuild(gridId, (bool)data[1], (bool)data[2]);
             }
         }
-        else if (cmd == (int)MsgID.JumpGrid)
+        else if (cmd == (int)MsgCMD.JumpToGrid)
         {
             
             int gridId = Convert.ToInt32(data[0]);
@@ -108,7 +108,7 @@ public class BuildingMgr : IMessage
                 JumpToGridById(gridId);
             }
         }
-        else if (cmd == (int)MsgID.HarvestRes)
+        else if (cmd == (int)MsgCMD.HarvestRes)
         {
             // Every argument is unboxed with an exact cast, so senders must pass int, int, int,
             // eProperty, int and bool in this order.
@@ -120,19 +120,19 @@ public class BuildingMgr : IMessage
                 (int)data[4],
                 (bool)data[5]);
         }
-        else if (cmd == (int)MsgID.HarvestSkill)
+        else if (cmd == (int)MsgCMD.UseSkillHarvest)
         {
             UseHarvestSkill((int)data[0], (eProperty)data[1]);
         }
-        else if (cmd == (int)MsgID.BuildOperate)
+        else if (cmd == (int)MsgCMD.ShowBuildOperate)
         {
             ShowBuildOperate((int)data[0]);
         }
-        else if(cmd == (int)MsgID.BuildingUpLv)
+        else if(cmd == (int)MsgCMD.BuildingUpLv)
         {
             BuildingUpLv((int)data[0]);
         }
-        else if (cmd == (int)MsgID.BuildingFlyEffect)
+        else if (cmd == (int)MsgCMD.BuildingFlyEffect)
         {
             // Convert.ToInt32 accepts any numeric boxed type here, unlike the exact casts used by
             // the other messages.
@@ -411,19 +411,19 @@ public class BuildingMgr : IMessage
         GuideManager.Instance.Remove((int)SubTask.TwentyFourTask);
         GuideManager.Instance.Remove((int)SubTask.SeventhTask);
 
-        Message.Instance.Remove((int)MsgID.CancelLookBuild, this);
-        Message.Instance.Remove((int)MsgID.CancelLookGrid, this);
-        Message.Instance.Remove((int)MsgID.NearBuild, this);
-        Message.Instance.Remove((int)MsgID.UpdateBuilding, this);
-        Message.Instance.Remove((int)MsgID.RemoveBuilding, this);
-        Message.Instance.Remove((int)MsgID.CancelLookBuildUpgradeView, this);
-        Message.Instance.Remove((int)MsgID.JumpBuild, this);
-        Message.Instance.Remove((int)MsgID.JumpGrid, this);
-        Message.Instance.Remove((int)MsgID.HarvestRes, this);
-        Message.Instance.Remove((int)MsgID.HarvestSkill, this);
-        Message.Instance.Remove((int)MsgID.BuildOperate, this);
-        Message.Instance.Remove((int)MsgID.BuildingUpLv, this);
-        Message.Instance.Remove((int)MsgID.BuildingFlyEffect, this);
+        Message.Instance.Remove((int)MsgCMD.CancelLookBuild, this);
+        Message.Instance.Remove((int)MsgCMD.CancelLookGrid, this);
+        Message.Instance.Remove((int)MsgCMD.CancelNearBuild, this);
+        Message.Instance.Remove((int)MsgCMD.SetBuilding, this);
+        Message.Instance.Remove((int)MsgCMD.RemoveBuilding, this);
+        Message.Instance.Remove((int)MsgCMD.NearBuild, this);
+        Message.Instance.Remove((int)MsgCMD.JumpToBuild, this);
+        Message.Instance.Remove((int)MsgCMD.JumpToGrid, this);
+        Message.Instance.Remove((int)MsgCMD.HarvestRes, this);
+        Message.Instance.Remove((int)MsgCMD.UseSkillHarvest, this);
+        Message.Instance.Remove((int)MsgCMD.ShowBuildOperate, this);
+        Message.Instance.Remove((int)MsgCMD.BuildingUpLv, this);
+        Message.Instance.Remove((int)MsgCMD.BuildingFlyEffect, this);
         sceneCtl = null;
         // soundBuilding is set by ClickSound, and here it is reset so no clicked type outlives
         // this manager.
@@ -511,7 +511,7 @@ public class BuildingMgr : IMessage
             return;
         }
 
-        if (isOpenUpgradeView && buildingData.state == eBuildingState.Normal)
+        if (isOpenUpgradeView && buildingData.state == slg.protocol.BuildingState.BUILDING_STATE_IDLE)
         {
             // A building that is training only opens its operate panel while soldiers are not
             // done. Otherwise the click does nothing more.
@@ -972,13 +972,13 @@ public class BuildingMgr : IMessage
         }
         // Effects play only on the main scene with MainView showing. Other effect types are
         // ignored.
-        if (building != null && UIManager.Instance.IsShow("MainView") && Global.sceneFSM.State == (int)SceneFSM.StateEnum.mainScene)
+        if (building != null && UIManager.Instance.IsShow("MainView") && Global.sceneFSM.State == SceneState.Castle)
         {
-            if (effectType == (int)FlyEffectType.Force)
+            if (effectType == (int)FlyEffectType.FightPower)
             {
                 FlyEffectManager.Instance.PlayPos(effectType, building.mTransform.position, FightPowerFlyCallBack);
             }
-            else if (effectType == (int)FlyEffectType.GoldCoin)
+            else if (effectType == (int)FlyEffectType.Exp)
             {
                 FlyEffectManager.Instance.PlayPos(effectType, building.mTransform.position, ExpFlyCallBack);
             }
@@ -988,12 +988,12 @@ public class BuildingMgr : IMessage
 
     private void FightPowerFlyCallBack(Transform transform)
     {
-        Message.Instance.Send((int)MsgID.RefreshForce);
+        Message.Instance.Send((int)MsgCMD.FightPowerChange);
     }
 
     private void ExpFlyCallBack(Transform transform)
     {
-        Message.Instance.Send((int)MsgID.RefreshPopulation);
+        Message.Instance.Send((int)MsgCMD.ExpChange);
     }
 
     private void ClickSound(BuildingData buildingData)
@@ -1085,7 +1085,7 @@ public class BuildingMgr : IMessage
         EndFlicker();
         foreach (Building building in buildingDic.Values)
         {
-            if (building.gridData.gridType != eBuildingGrid.None)
+            if (building.gridData.gridType != eBuildingGrid.Other)
             {
                 building.gridData.ShowFrame();
                 showGridList.Add(building.gridData);

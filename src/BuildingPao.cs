@@ -70,13 +70,13 @@ public class BuildingPao : MonoBehaviour, IMessage
 	public void RecvMsg (int cmd, params object[] data)
 	{
 		// Matrix变化消息
-		if (cmd == MsgID.MatrixChange)				
+		if (cmd == MsgCMD.CameraChange)				
 		{
 			SetPosition();
 		}
 		
 		// 战斗
-		else if (cmd == MsgID.RecvMsg_FightOperate)
+		else if (cmd == MsgCMD.FightOperate)
 		{
 			// A value of 1 hides the bubble during the fight operation, and any other value shows
 			// it again.
@@ -85,7 +85,7 @@ public class BuildingPao : MonoBehaviour, IMessage
 		}
 		
 		// Main界面隐藏及显示
-		else if (cmd == MsgID.ShowOrHideMainView)
+		else if (cmd == MsgCMD.ShowOrHideMainView)
 		{
 			int index = Convert.ToInt32(data[0]);
 			// The bubble stays visible while MainView is shown, or when the sender passes 1.
@@ -160,13 +160,13 @@ public class BuildingPao : MonoBehaviour, IMessage
 		}
 		
 		// 坐标系同步
-		Message.Instance.Add(MsgID.MatrixChange, this);
+		Message.Instance.Add(MsgCMD.CameraChange, this);
 		
 		// 战斗
-		Message.Instance.Add(MsgID.RecvMsg_FightOperate, this);
+		Message.Instance.Add(MsgCMD.FightOperate, this);
 		
 		// Main界面隐藏及显示
-		Message.Instance.Add(MsgID.ShowOrHideMainView, this);
+		Message.Instance.Add(MsgCMD.ShowOrHideMainView, this);
 		
 		// Must run after target and offset are stored, or the first placement uses the previous
 		// values.
@@ -243,9 +243,9 @@ public class BuildingPao : MonoBehaviour, IMessage
 			GuideManager.Instance.Remove(GuideMsg.ColiseumRecruit);
 		}
 		
-		Message.Instance.Remove(MsgID.MatrixChange, this);
-		Message.Instance.Remove(MsgID.RecvMsg_FightOperate, this);
-		Message.Instance.Remove(MsgID.ShowOrHideMainView, this);
+		Message.Instance.Remove(MsgCMD.CameraChange, this);
+		Message.Instance.Remove(MsgCMD.FightOperate, this);
+		Message.Instance.Remove(MsgCMD.ShowOrHideMainView, this);
 		UIManager.Instance.RemoveChild(mTransform);
 		
 		target = null;
@@ -297,7 +297,7 @@ public class BuildingPao : MonoBehaviour, IMessage
 				{
 					type = eProperty.Wood;
 				}
-				Message.Instance.Send(MsgID.PickUp, buildingData.gridId, 100, buildingData.MaxResNum, type, 0, false);
+				Message.Instance.Send(MsgCMD.HarvestRes, buildingData.gridId, 100, buildingData.MaxResNum, type, 0, false);
 			}
 			else
 			{
@@ -313,7 +313,7 @@ public class BuildingPao : MonoBehaviour, IMessage
 		case BuildingPaoType.Tech:
 			// Clears the tech bubble flag before sending the speed-up request.
 			db.isTechPao = false;
-			Message.Instance.Send(MsgID.IsSpeedTech, buildingData.gridId);
+			Message.Instance.Send(MsgCMD.SpeedTech, buildingData.gridId);
 			break;
 			
 		case BuildingPaoType.Training:
@@ -340,7 +340,7 @@ public class BuildingPao : MonoBehaviour, IMessage
 			break;
 			
 		case BuildingPaoType.TechFree:
-			Client.Instance.ClientSender.TimerTaskSpeedUpRequest(TechShare.timerTaskId, TimerTaskSpeedUpType.FREE);
+			Client.Instance.ClientSender.TimerTaskSpeedUpRequest(TechShare.timerTaskId, TimerTaskSpeedUpType.FREE, null);
 			break;
 			
 		case BuildingPaoType.Rank:
@@ -371,7 +371,7 @@ public class BuildingPao : MonoBehaviour, IMessage
 
         // 免费信仰气泡
         case BuildingPaoType.FreePray:
-            Message.Instance.Send(MsgID.BuildingClick_Free, buildingData);
+            Message.Instance.Send(MsgCMD.BuildingClickFree, buildingData);
             UIManager.Instance.ShowLua("PrayView", UILayer.Default, false);
             break;
 

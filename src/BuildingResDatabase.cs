@@ -2,13 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using slg.protocol;
-using battlefield.protocol;
-using hero.protocol;
-using hero.protocol.data;
-using User.proto.data;
-using alliance.protocol.data;
-using alliance.protocol;
-using common.protocol;
 
 public class BuildingResDatabase
 {
@@ -87,7 +80,7 @@ public class BuildingResDatabase
             bool isSkillHarvest = false;
             if (res.resourcrAdd.value > 0)
             {
-                Message.Instance.Send(MessageID.BuildingReap, buildingData.gridId, (int)res.resourcrAdd.value, buildingData.MaxResNum, (eProperty)res.resourcrAdd.type, doubleRatio, isSkillHarvest);
+                Message.Instance.Send(MsgCMD.HarvestRes, buildingData.gridId, (int)res.resourcrAdd.value, buildingData.MaxResNum, (eProperty)res.resourcrAdd.type, doubleRatio, isSkillHarvest);
             }
         }
     }
@@ -112,9 +105,9 @@ public class BuildingResDatabase
         {
             this.harvestHour = harvestHour;
             isSkillHarvest = true;
-            if (Global.sceneFSM.State != (int)SwitchSceneState.MainScene)
+            if (Global.sceneFSM.State != (int)SceneState.Castle)
             {
-                Global.sceneFSM.State = (int)SwitchSceneState.MainScene;
+                Global.sceneFSM.State = (int)SceneState.Castle;
                 return;
             }
         }
@@ -141,23 +134,23 @@ public class BuildingResDatabase
         for (int i = 0, count = buildingList.Count; i < count; i++)
         {
             BuildingData buildingData = buildingList[i];
-            if (buildingData.state == BuildingState.BUILDING_STATE_NORMAL)
+            if (buildingData.state == BuildingState.BUILDING_STATE_IDLE)
             {
                 if (buildingData.buildingType == eBuildingType.GoldOre)
                 {
-                    Message.Instance.Send(MessageID.ShowResPickEffect, buildingData.gridId, eProperty.Gold);
+                    Message.Instance.Send(MsgCMD.UseSkillHarvest, buildingData.gridId, eProperty.Gold);
                 }
                 else if (buildingData.buildingType == eBuildingType.Sawmill)
                 {
-                    Message.Instance.Send(MessageID.ShowResPickEffect, buildingData.gridId, eProperty.Wood);
+                    Message.Instance.Send(MsgCMD.UseSkillHarvest, buildingData.gridId, eProperty.Wood);
                 }
                 else if (buildingData.buildingType == eBuildingType.Quarry)
                 {
-                    Message.Instance.Send(MessageID.ShowResPickEffect, buildingData.gridId, eProperty.Stone);
+                    Message.Instance.Send(MsgCMD.UseSkillHarvest, buildingData.gridId, eProperty.Stone);
                 }
                 else if (buildingData.buildingType == eBuildingType.IronOre)
                 {
-                    Message.Instance.Send(MessageID.ShowResPickEffect, buildingData.gridId, eProperty.Iron);
+                    Message.Instance.Send(MsgCMD.UseSkillHarvest, buildingData.gridId, eProperty.Iron);
                 }
             }
         }

@@ -19,12 +19,12 @@ public class BuildingTime : IMessage
         namePartTr = mTransform.Find("name");
         nameLbl = mTransform.Find("name").GetComponent<UILabel>();
         // Registered once per instance and removed only in Dispose.
-        Message.Instance.Add(MsgID.MatrixChange, this);
+        Message.Instance.Add(MsgCMD.CameraChange, this);
     }
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == MsgID.MatrixChange)
+        if (cmd == MsgCMD.CameraChange)
         {
             SetScale();
             SetPosition();
@@ -144,7 +144,7 @@ public class BuildingTime : IMessage
     public void Dispose()
     {
 		data = null;
-        Message.Instance.Remove(MsgID.MatrixChange, this);
+        Message.Instance.Remove(MsgCMD.CameraChange, this);
         
         PoolManager.Instance.AddToPool("BuildingTimeItem", mGameObject);
 		

@@ -1,9 +1,5 @@
 using System.Collections.Generic;
-using protocol.common;
 using slg.protocol;
-using hero.protocol;
-using hero.protocol.data;
-using battlefield.protocol;
 using UnityEngine;
 
 public class BuildingTipDatabase
@@ -38,6 +34,7 @@ public class BuildingTipDatabase
     public bool isRankFight = false;
     public bool isFreeWish = false;
     public bool isExpeditionLockPao = true;
+    public bool isWarehouseInterest = false;
     public bool IsUnderAttack = false;
 
     public BuildingTipDatabase()

@@ -105,7 +105,7 @@ public class CastleArmy {
             position.z = nowPathPoint.z;
 			animationTf.localPosition = position;
 
-			animation.Play(armyRes, ActionType.Walk, 1);
+			animation.Play(armyRes, ActionType.Walk, 1, false, 0, FrameType.First);
 			SetDirection();
 			AnimationManager.Instance.Add(animation);
 
@@ -192,7 +192,7 @@ public class CastleArmy {
 				endPos,
 				speed,
 				false,
-				MoveCallBack);
+				MoveCallBack, null);
 			MoveManager.Instance.Add(moveData);
 		}
 	}

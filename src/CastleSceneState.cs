@@ -267,9 +267,9 @@ public class CastleSceneState : IFSMState, IMessage
             DatabaseManager.TextTipDataBase.MessageTips();
             TaskSkipShare.CheckUpSkip();
 
-            DatabaseManager.BuildingResDatabase.UseSkillHarvest(false);
+            DatabaseManager.BuildingResDatabase.UseSkillHarvest(false, 0);
             DatabaseManager.BuildingDatabase.CheckJump();
-            Message.Instance.Send((int)eMsgOperate.Gag_ResPrompt);
+            Message.Instance.Send((int)MsgCMD.GagResPrompt);
         }, 0.5f, 1);
     }
 

@@ -106,7 +106,7 @@ public class ChangeSceneView : View, IMessage
         float duration = 0;
         float delay = 0;
 
-        if (animType == eChangeAnim.NULL)
+        if (animType == eChangeAnim.None)
         {
             // With no animation, the callback runs at once and the view closes.
             AnimComplete();

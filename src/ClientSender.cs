@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnitySocket;
 using slg.protocol;
 
 /// <summary>
@@ -307,4 +306,109 @@ public class ClientSender
         req.item = new ItemDTO { itemId = itemId, count = count };
         client.Send(new Packet(2612, req), false);
     }
+
+    // 城堡怪物(PVE)战斗，请求由PVEDatabase组好
+    public void BattleStartRequest(BattleStartRequest req)
+    {
+        client.Send(new Packet(2502, req));
+    }
+
+    public void BattleEndRequest(BattleEndRequest req)
+    {
+        client.Send(new Packet(2503, req));
+    }
+
+    public void MigrateMoveCityReq(int zoneId, int type, int x, int y)
+    {
+        Dragon.MigrateMoveCityReq req = new Dragon.MigrateMoveCityReq();
+        req.iZoneID = zoneId;
+        req.iType = type;
+        req.iX = x;
+        req.iY = y;
+        client.Send(new Packet(705, req));
+    }
+
+    #region mail
+
+    public void UserMailListReq()
+    {
+        client.Send(new Packet(1001, new Dragon.UserMailListReq()));
+    }
+
+    public void UserReadMailReq(string id)
+    {
+        Dragon.UserReadMailReq req = new Dragon.UserReadMailReq();
+        req.sMailID = id;
+        client.Send(new Packet(1002, req), false);
+    }
+
+    public void UserDelMailReq(string id)
+    {
+        Dragon.UserDelMailReq req = new Dragon.UserDelMailReq();
+        req.sMailID.Add(id);
+        client.Send(new Packet(1003, req));
+    }
+
+    public void UserGiveMailRewardReq(string id)
+    {
+        Dragon.UserGiveMailRewardReq req = new Dragon.UserGiveMailRewardReq();
+        req.sMailID.Add(id);
+        client.Send(new Packet(1004, req));
+    }
+
+    public void HospDeadMsgReq()
+    {
+        client.Send(new Packet(1005, new Dragon.HospDeadMsgReq()));
+    }
+
+    public void ReadHospDeadMsgReq(string id)
+    {
+        Dragon.ReadHospDeadMsgReq req = new Dragon.ReadHospDeadMsgReq();
+        req.id = id;
+        client.Send(new Packet(1006, req), false);
+    }
+
+    public void DelHospDeadMsgReq(string id)
+    {
+        Dragon.DelHospDeadMsgReq req = new Dragon.DelHospDeadMsgReq();
+        req.id = id;
+        client.Send(new Packet(1007, req));
+    }
+
+    #endregion
+
+    #region alliance build
+
+    public void AllianceBuildInfoReq(byte[] sBuildKey)
+    {
+        Dragon.AllianceBuildInfoReq req = new Dragon.AllianceBuildInfoReq();
+        req.sBuildKey = sBuildKey;
+        client.Send(new Packet(1101, req));
+    }
+
+    public void AllianceBuildUpgradeReq(byte[] sBuildKey)
+    {
+        Dragon.AllianceBuildUpgradeReq req = new Dragon.AllianceBuildUpgradeReq();
+        req.sBuildKey = sBuildKey;
+        client.Send(new Packet(1102, req));
+    }
+
+    public void AllianceBuildDelReq(byte[] sBuildKey)
+    {
+        Dragon.AllianceBuildDelReq req = new Dragon.AllianceBuildDelReq();
+        req.sBuildKey = sBuildKey;
+        client.Send(new Packet(1103, req));
+    }
+
+    public void AskUserAllianceDepotReq()
+    {
+        client.Send(new Packet(1111, new Dragon.AskUserAllianceDepotReq()));
+    }
+
+    public void TakeAllianceDepotDailyReq()
+    {
+        client.Send(new Packet(1112, new Dragon.TakeAllianceDepotDailyReq()));
+    }
+
+    #endregion
 }

@@ -367,7 +367,7 @@ public class ConnectServerManager
         isReStartConnect = isConnect;
         // Outside the Login state, switching the state machine to Login is assumed to lead to
         // ReStartGameCallback; inside it, the callback is called directly.
-        if (Global.sceneFSM.State == eGameState.Login)
+        if (Global.sceneFSM.State == SceneState.Login)
         {
             ClearData();
             ReStartGameCallback();
@@ -376,7 +376,7 @@ public class ConnectServerManager
         {
             UIManager.Instance.HideAll();
             ClearData();
-            Global.sceneFSM.State = eGameState.Login;
+            Global.sceneFSM.State = SceneState.Login;
         }
 
         if (UIManager.Instance.IsShow("DialogView"))
@@ -421,13 +421,13 @@ public class ConnectServerManager
         }
         isUnConnectTip = false;
         int gameState = Global.sceneFSM.State;
-        if (gameState == eGameState.Login)
+        if (gameState == SceneState.Login)
         {
             ReStartGame(true);
         }
         else
         {
-            if (gameState == eGameState.DomesticMap || gameState == eGameState.WorldMap)
+            if (gameState == SceneState.Castle || gameState == SceneState.Map)
             {
                 UIManager.Instance.HideAll();
                 UIManager.Instance.ShowLua("MainView");

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TNetSdk;
 
 /// <summary>
 /// Runs a caller-supplied callback once per frame after all Update calls, so anything it positions

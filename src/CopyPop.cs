@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TNetSdk;
 
 /// <summary>
 /// Global long-press copy handling: a press held for one second on a registered object opens

@@ -216,8 +216,8 @@ public class CrossServerView : View, IMessage
 
     private void OnClickBack(GameObject go)
     {
-        DatabaseManager.WorldMapDatabase.SetLastId();
-        Global.sceneFSM.State = (int)ProcessFSM.WORLD_STATE;
+        DatabaseManager.ServerListDatabase.SetLastId();
+        Global.sceneFSM.State = SceneState.WorldMap;
     }
 
     private void OnClickOpenThaneDetail(GameObject go)

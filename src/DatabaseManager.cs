@@ -1,14 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.proto;
-using battlefield.protocol;
-using hero.protocol;
-using User.proto.data;
-using hero.protocol.data;
-using alliance.protocol.data;
-using alliance.protocol;
-using common.protocol;
 
 /// <summary>
 /// 数据库管理类
@@ -33,6 +25,8 @@ public sealed class DatabaseManager
     private static BattleDatabase battleDatabase;
     private static ServerListDatabase serverListDatabase;
     private static AllianceWarDatabase allianceWarDatabase;
+    private static AllianceBuildDatabase allianceBuildDatabase;
+    private static MilitaryDatabase militaryDatabase;
 
     /// <summary>
     /// serverTime holds the epoch shifted by the zone offset. Adding elapsed game milliseconds to
@@ -379,6 +373,30 @@ public sealed class DatabaseManager
                 allianceWarDatabase = new AllianceWarDatabase();
             }
             return allianceWarDatabase;
+        }
+    }
+
+    public static AllianceBuildDatabase AllianceBuildDatabase
+    {
+        get
+        {
+            if (allianceBuildDatabase == null)
+            {
+                allianceBuildDatabase = new AllianceBuildDatabase();
+            }
+            return allianceBuildDatabase;
+        }
+    }
+
+    public static MilitaryDatabase MilitaryDatabase
+    {
+        get
+        {
+            if (militaryDatabase == null)
+            {
+                militaryDatabase = new MilitaryDatabase();
+            }
+            return militaryDatabase;
         }
     }
 

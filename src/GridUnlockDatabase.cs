@@ -56,7 +56,7 @@ public class GridUnlockDatabase
                 lockGridList.AddRange(item.gridId);
             }
         }
-        Message.Instance.Send(MessageID.AddGridUnlockEffect, id);
+        Message.Instance.Send(MsgCMD.GridUnlock, id);
     }
 
     public GridLimitConfig GetGridLimitConfig(int id)

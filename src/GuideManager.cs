@@ -139,7 +139,7 @@ public partial class GuideManager
 
         if (UIManager.Instance.IsShow("GuideDialogView") && !UIManager.Instance.IsShow("HeroMainView") && !UIManager.Instance.IsShow("WineMainView")
             && !UIManager.Instance.IsShow("PlayerDetailView") && !UIManager.Instance.IsShow("TalentView") && !UIManager.Instance.IsShow("ExpeditionView")
-            && !UIManager.Instance.IsShow("ActivityTitleView") && !UIManager.Instance.IsShow("ResearchView") && Global.sceneFSM.State != (int)eSceneState.Siege)
+            && !UIManager.Instance.IsShow("ActivityTitleView") && !UIManager.Instance.IsShow("ResearchView") && Global.sceneFSM.State != SceneState.AllianceWarMap)
         {
             UIManager.Instance.ShowLua("MainView");
         }
@@ -149,9 +149,9 @@ public partial class GuideManager
         {
             return;
         }
-        if (Global.sceneFSM.State != (int)eSceneState.MapCity && Global.sceneFSM.State != (int)eSceneState.MapWorld && !isAccwiz)
+        if (Global.sceneFSM.State != SceneState.Castle && Global.sceneFSM.State != SceneState.Map && !isAccwiz)
         {
-            Global.sceneFSM.State = (int)eSceneState.MapCity;
+            Global.sceneFSM.State = SceneState.Castle;
             return;
         }
         if (UIManager.Instance.IsShow("MainView"))
@@ -194,7 +194,7 @@ public partial class GuideManager
         }
         else if (curId == (int)GuideManager.Eguide.BattleStepStart)
         {
-            Message.Instance.Send(MsgID2.eCloseDialogEffect);
+            Message.Instance.Send(MsgCMD.CloseDialogEffect);
             UIManager.Instance.Hide("GuideDialogView");
             DatabaseManager.BattleDatabase.GuideEnterBattle();
         }
@@ -251,7 +251,7 @@ public partial class GuideManager
         }
         if (nowId == (int)GuideManager.Eguide.FlyCityEnd)
         {
-            Message.Instance.Send(MsgID2.eShowDialogEffect);
+            Message.Instance.Send(MsgCMD.ShowDialogEffect);
         }
         TrackPointManager.Instance.ResetAllPoint();
     }
@@ -378,13 +378,13 @@ public partial class GuideManager
         {
             RemoveGuide();
         }
-        if(Global.sceneFSM.State == (int)eSceneState.Launch)
+        if(Global.sceneFSM.State == SceneState.Login)
         {
-            Global.sceneFSM.State = (int)eSceneState.MapCity;
+            Global.sceneFSM.State = SceneState.Castle;
         }
         else
         {
-            Message.Instance.Send(MsgID2.eOpenPlayerView);
+            Message.Instance.Send(MsgCMD.OpenPlayerView);
         }
     }
 
@@ -446,10 +446,10 @@ public partial class GuideManager
             preGroup = nowData.groupId;
         }
 
-        Message.Instance.Send(MsgID2.eCloseDialogEffect);
+        Message.Instance.Send(MsgCMD.CloseDialogEffect);
 
 
-        if (Global.sceneCtrl != null && Global.sceneFSM.State != (int)eSceneState.Battle)
+        if (Global.sceneCtrl != null && Global.sceneFSM.State != SceneState.Battle)
         {
             Global.sceneCtrl.isOperate = true;
             Global.sceneCtrl.CameraMoveSpeed = 10f;
@@ -485,7 +485,7 @@ public partial class GuideManager
                 RemoveFinger();
                 if (UIManager.Instance.IsShow("GuideDialogView"))
                 {
-					Message.Instance.Send(MsgID2.eFinishPlayEffect);
+					Message.Instance.Send(MsgCMD.FinishPlayEffect);
                     GuideConfig data;
                     if (!configDic.TryGetValue(id, out data) || data.type != 1)
                     {
@@ -638,7 +638,7 @@ public partial class GuideManager
                     }
                     else if(id == (int)GuideManager.Eguide.OpenForgeView)
                     {
-                        Message.Instance.Send((int)MsgID.eMsgTipUpdate);
+                        Message.Instance.Send((int)MsgCMD.MsgTipUpdate);
                     }
                 }
             }
@@ -737,7 +737,7 @@ public partial class GuideManager
                 MapData data = DatabaseManager.MapDatabase.GetMapData(mapGridPosX, mapGridPosY);
                 if (data != null && (data.type == MapGridType.MAP_GRID_TYPE_MONSTER))
                 {
-                    Message.Instance.Send((int)MsgID.eMapGridTouch, mapGridPosX, mapGridPosY);
+                    Message.Instance.Send((int)MsgCMD.GuideClickGrid, mapGridPosX, mapGridPosY);
                 }
                 else
                 {
@@ -751,7 +751,7 @@ public partial class GuideManager
                 {
                     if (nowData.type == (int)eGuideType.Move)
                     {
-                        Message.Instance.Send((int)MsgID.eMapGridTouch, go2.transform);
+                        Message.Instance.Send((int)MsgCMD.GuideClickGrid, go2.transform);
                     }
                     else
                     {
@@ -771,7 +771,7 @@ public partial class GuideManager
             {
                 if (nextData.type != (int)eGuideType.Dialog || nextData.dialogAnimStep != (int)DialogState.LeftStand)
                 {
-                    Message.Instance.Send(MsgID2.eFinishDialogEffect, Id);
+                    Message.Instance.Send(MsgCMD.FinishDialogEffect, Id);
                     return;
                 }
             }

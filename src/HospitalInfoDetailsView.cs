@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Dragon;
-using Dragon.Army;
 using UnityEngine;
-using UIHelper = Dragon.UIHelper;
 
 /// <summary>
 /// Full-screen detail of one hospital dead-soldier notice, with the per-army counts of total and

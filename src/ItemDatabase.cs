@@ -1,5 +1,4 @@
 using slg.protocol;
-using slg.config.message;
 using System.Collections.Generic;
 using UnityEngine;
 using LuaInterface;
@@ -13,12 +12,12 @@ public class ItemDatabase
 	public int NewItemCount
 	{
 		get { return newItemCount; }
-		// Every assignment also pushes the value to the M_BAR track point, so set it through this
+		// Every assignment also pushes the value to the Package track point, so set it through this
 		// property rather than the field.
 		set 
 		{
 			newItemCount = value;
-			TrackPointManager.Instance.SetPoint(TrackPointManager.eTrackPoint.M_BAR,newItemCount);
+			TrackPointManager.Instance.SetPoint(TrackPointType.Package,newItemCount);
 		}
 	}
 
@@ -603,7 +602,7 @@ public class ItemDatabase
 		}
 
 		//notify道具更改
-		Message.Instance.Send((int)ServerMessage.ITEM_CHANGE_PUSH, new object[]{ getMaterial });
+		Message.Instance.Send((int)ItemPushId.ITEM_CHANGE_PUSH, new object[]{ getMaterial });
 
 		//通知遮罩城墙
 		if (getBarrier && !isLogin)
@@ -671,7 +670,7 @@ public class ItemDatabase
 		UsedTip(cfg, useCount);
 
 		//刷新道具界面
-		Message.Instance.Send((int)ServerMessage.BarAction_Change);
+		Message.Instance.Send((int)MsgCMD.UseItem);
 
 		//播放资源获取音效
 		ResSound((eItemType)cfg.type);
@@ -683,16 +682,16 @@ public class ItemDatabase
 		switch(type)
 		{
 		case eItemType.Gold:
-			soundId = (int)eSoundList.sfx_pickup_gold;
+			soundId = (int)SoundId.DrawGold;
 			break;
 		case eItemType.Wood:
-			soundId = (int)eSoundList.sfx_pickup_wood;
+			soundId = (int)SoundId.DrawWood;
 			break;
 		case eItemType.Stone:
-			soundId = (int)eSoundList.sfx_pickup_stone;
+			soundId = (int)SoundId.DrawStone;
 			break;
 		case eItemType.IronOre:
-			soundId = (int)eSoundList.sfx_pickup_steel;
+			soundId = (int)SoundId.DrawIron;
 			break;
 		}
 
@@ -788,13 +787,13 @@ public class ItemDatabase
 	{
 		// On the map this sends the current map center with the item id. In the city it only jumps
 		// to the player's map position.
-		if(Global.sceneFSM.State == (int)eSceneState.Map) //地图
+		if(Global.sceneFSM.State == (int)SceneState.Map) //地图
 		{
 			int posX = DatabaseManager.MapDatabase.mapCenterPosX;
 			int posY = DatabaseManager.MapDatabase.mapCenterPosY;
 			Message.Instance.Send(2127, new object[]{ posX, posY, bossPutDownItemId });
 		}
-		else if (Global.sceneFSM.State == (int)eSceneState.City)
+		else if (Global.sceneFSM.State == (int)SceneState.Castle)
 		{
 			Player player = DatabaseManager.PlayerDatabase.Player;
 			JumpManager.Instance.Jump(JumpType.MapPos, player.posX, player.posY);

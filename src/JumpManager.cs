@@ -60,10 +60,10 @@ public class JumpManager
         // In the base, the other building is reached through a message. Elsewhere, the target is
         // parked on BuildingDatabase before the state change so the base scene can read it on
         // entry.
-        if (Global.sceneFSM.State == (int)SceneState.Main)
+        if (Global.sceneFSM.State == (int)SceneState.Castle)
         {
             //在基地里
-            Message.Instance.Send((int)MsgConstant.MSG_BUILDING_JUMP_OTHER_BUILDING, data[0], data[1], data[2]);
+            Message.Instance.Send((int)MsgCMD.JumpToBuild, data[0], data[1], data[2]);
         }
         else
         {
@@ -72,7 +72,7 @@ public class JumpManager
             DatabaseManager.BuildingDatabase.jumpBuilding = (eBuildingType)Convert.ToInt32(data[0]);
             DatabaseManager.BuildingDatabase.jumpBuildIsBuilding = data[1];
             DatabaseManager.BuildingDatabase.jumpBuildIsUpgrade = data[2];
-            Global.sceneFSM.State = (int)SceneState.Main;
+            Global.sceneFSM.State = (int)SceneState.Castle;
         }
     }
 
@@ -82,10 +82,10 @@ public class JumpManager
     /// <param name="data">参数１　网格的ID</param>
     void JumpBuildingGrid(params object[] data)
     {
-        if (Global.sceneFSM.State == (int)SceneState.Main)
+        if (Global.sceneFSM.State == (int)SceneState.Castle)
         {
             //在基地里
-            Message.Instance.Send((int)MsgConstant.MSG_BUILDING_JUMP_GRID, data[0], data[1]);
+            Message.Instance.Send((int)MsgCMD.JumpToGrid, data[0], data[1]);
         }
         else
         {
@@ -97,20 +97,20 @@ public class JumpManager
                 DatabaseManager.BuildingDatabase.jumpGridParam = data[1];
             }
 
-            Global.sceneFSM.State = (int)SceneState.Main;
+            Global.sceneFSM.State = (int)SceneState.Castle;
         }
     }
 
     void JumpLockGrid(params object[] data)
     {
-        if (Global.sceneFSM.State == (int)SceneState.Main)
+        if (Global.sceneFSM.State == (int)SceneState.Castle)
         {
-            Message.Instance.Send((int)MsgConstant.MSG_OPEN_LOCK);
+            Message.Instance.Send((int)MsgCMD.JumpLockGrid);
         }
         else
         {
             DatabaseManager.BuildingDatabase.jumpLockGrid = true;
-            Global.sceneFSM.State = (int)SceneState.Main;
+            Global.sceneFSM.State = (int)SceneState.Castle;
         }
     }
 
@@ -264,7 +264,7 @@ public class JumpManager
             // opened at the same coordinates.
             UIManager.Instance.ShowLua("MainView", UILayer.Default, false);
             Message.Instance.Send(2102);
-            Message.Instance.Send((int)MsgConstant.MSG_SEARCH_OPEN_GRID, gridX, gridY);
+            Message.Instance.Send((int)MsgCMD.SearchSelectGrid, gridX, gridY);
         }
         else
         {

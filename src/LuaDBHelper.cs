@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Utils;
 using slg;
 using protocol = slg.protocol;
 
@@ -94,7 +93,7 @@ public static class LuaDBHelper
     /// </summary>
     public static void SetSceneState(int state)
     {
-        if (Global.sceneFSM.State == (int)eSceneType.Battle)
+        if (Global.sceneFSM.State == SceneState.Battle)
         {
             DatabaseManager.BattleDatabase.ExitBattleScene(state);
         }
@@ -504,7 +503,7 @@ public static class LuaDBHelper
     {
         // Free buildings speed up with items, others with diamonds; the choice rests only on
         // IsFree.
-        protocol.TimerTaskSpeedUpType speedUpType = buildingData.IsFree ? protocol.TimerTaskSpeedUpType.USE_SPEEDUP_ITEM : protocol.TimerTaskSpeedUpType.ACC_WITH_DIAMOND;
+        protocol.TimerTaskSpeedUpType speedUpType = buildingData.IsFree ? protocol.TimerTaskSpeedUpType.USE_ITEM : protocol.TimerTaskSpeedUpType.USE_DIAMOND;
         DatabaseManager.BuildingDatabase.BuildingSpeedUpRequest(buildingData, speedUpType);
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Client.Utils;
 using slg.protocol;
 using UnityEngine;
 
@@ -55,7 +54,7 @@ public class MapGrid : MonoBehaviour, IMessage
     {
         switch (cmd)
         {
-            case MessageID.ASSETBUNDLE_FINISH: //资源加载完成
+            case MsgCMD.LoadComplete: //资源加载完成
                 {
                     // Every bundle completion is broadcast to all listeners, so only the
                     // completion for this grid's own resId is acted on.
@@ -63,7 +62,7 @@ public class MapGrid : MonoBehaviour, IMessage
                     {
                         // Unsubscribed first so a repeated completion for the same resId cannot
                         // build the model a second time.
-                        Message.Instance.Remove(MessageID.ASSETBUNDLE_FINISH, this);
+                        Message.Instance.Remove(MsgCMD.LoadComplete, this);
 
                         mapGridBase.SetObject(resId, mTransform, cameraTf);
                         mapGridBase.SetPosition(); //更新格子位置
@@ -161,7 +160,7 @@ public class MapGrid : MonoBehaviour, IMessage
         else
         {
             LoadManager.Instance.Load(resId, null);
-            Message.Instance.Add(MessageID.ASSETBUNDLE_FINISH, this);
+            Message.Instance.Add(MsgCMD.LoadComplete, this);
         }
     }
 
@@ -221,7 +220,7 @@ public class MapGrid : MonoBehaviour, IMessage
     {
         // Removes a pending load listener so a late completion cannot build a model on a recycled
         // grid.
-        Message.Instance.Remove(MessageID.ASSETBUNDLE_FINISH, this);
+        Message.Instance.Remove(MsgCMD.LoadComplete, this);
 
         mapData = null;
         if (mapGridBase != null)
@@ -300,7 +299,7 @@ public class MapGrid : MonoBehaviour, IMessage
         }
         else if(mapData.type == MapGridType.MAP_GRID_TYPE_ALLIANCE)
         {
-            if(mapData.mapAlliance.type == (int)AllianceBuildType.FLAG)
+            if(mapData.mapAlliance.type == (int)AllianceBuildType.AllianceBuildingFlag)
             {
                 eftName = "Eft_qizishougongji";
             }

@@ -1,4 +1,3 @@
-using Client.UI;
 using slg.protocol;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using slg.protocol;
-using cs;
 
 /// <summary>
 /// Monster tile. It wanders, idles, shows its level name or a boss HP bar, and after death asks the
@@ -239,7 +238,7 @@ public class MapGridMonster : MapGridBase, IMessage {
             if (monsterBase.isDie)
             {
                 // The manager's RemoveDieMonster pools this grid.
-                Message.Instance.Send((int)Command.MM_MOVE_RESURRECTION_MONSTER, new object[] { posX, posY });
+                Message.Instance.Send((int)MsgCMD.RemoveDieMonster, new object[] { posX, posY });
             }
             else
             {

@@ -25,7 +25,7 @@ public class MapNpcCatapult : MonsterBase
         catapultAtk.SetData(mTransform.Find("stoneParent"), mTransform.Find("endTf"));
     }
 
-    protected override void SetShadow()
+    public override void SetShadow()
     {
         shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_Catapult");
     }

@@ -28,7 +28,7 @@ public class MapNpcChariotsEgypt : MonsterBase, IMessage
         archer.SetXiuXian();
     }
 
-    protected override void SetShadow()
+    public override void SetShadow()
     {
         shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_Chariots_Egypt");
     }

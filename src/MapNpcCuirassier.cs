@@ -11,7 +11,7 @@ public class MapNpcCuirassier : MonsterBase
         mTransform.localScale = Vector3.one * 0.25f;
     }
 
-    protected override void SetShadow()
+    public override void SetShadow()
     {
         shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_House");
     }

@@ -37,7 +37,7 @@ public class MapNpcElephant : MonsterBase
         return go;
     }
 
-    protected override void SetShadow()
+    public override void SetShadow()
     {
         shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_Elephant");
     }

@@ -19,7 +19,7 @@ public class MapNpcGatlingGun : MonsterBase {
 		}
 	}
 
-	protected override void SetShadow() {
+	public override void SetShadow() {
 		this.shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_GatlingGun");
 	}
 

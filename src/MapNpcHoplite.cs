@@ -8,7 +8,7 @@ public class MapNpcHoplite : MonsterBase {
 		this.mTransform.localScale = UnityEngine.Vector3.one * 0.25f;
 	}
 
-	protected override void SetShadow() {
+	public override void SetShadow() {
 		// Uses the shared common shadow sprite.
 		this.shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_Common");
 	}

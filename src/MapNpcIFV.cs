@@ -17,7 +17,7 @@ public class MapNpcIFV : MonsterBase {
 		}
 	}
 
-	protected override void SetShadow() {
+	public override void SetShadow() {
 		this.shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_IFV");
 	}
 

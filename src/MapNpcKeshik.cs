@@ -21,7 +21,7 @@ public class MapNpcKeshik : MonsterBase {
 		this.arrowList = new List<MapNpcArrow>();
 	}
 
-	protected override void SetShadow() {
+	public override void SetShadow() {
 		this.shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_House");
 	}
 

@@ -16,7 +16,7 @@ public class MapNpcOrbanCannon : MonsterBase {
 		}
 	}
 
-	protected override void SetShadow() {
+	public override void SetShadow() {
 		this.shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_Common");
 	}
 

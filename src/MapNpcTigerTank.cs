@@ -20,7 +20,7 @@ public class MapNpcTigerTank : MonsterBase, IMessage {
 		this.trackScroll = ((UnityEngine.Component)transform.Find("npc_tigertank_track")).GetComponent<ScrollingUVs>();
 	}
 
-	protected override void SetShadow() {
+	public override void SetShadow() {
 		this.shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_TigerTank");
 	}
 

@@ -7,7 +7,7 @@ public class MapNpcWoadRaider : MonsterBase {
 		this.mTransform.localScale = UnityEngine.Vector3.one * 0.25f;
 	}
 
-	protected override void SetShadow() {
+	public override void SetShadow() {
 		this.shadow.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_Common");
 	}
 

@@ -108,7 +108,7 @@ public class MarchDatabase {
     private void CheckMarchAttackEffect(slg.protocol.MarchInfoDTO data) {
         // The effect is only recorded in the World scene and only once per march id. Repeated
         // battle pushes send 2118 a single time.
-        if (Global.sceneFSM.State == (int)slg.scenestate.eSceneState.World && data.state == slg.protocol.MarchState.MARCH_STATE_BATTLE && !attackEffectDic.ContainsKey(data.marchId)) {
+        if (Global.sceneFSM.State == SceneState.Map && data.state == slg.protocol.MarchState.MARCH_STATE_BATTLE && !attackEffectDic.ContainsKey(data.marchId)) {
             int posKey = MapUtils.P2V(data.detail.endPos.x, data.detail.endPos.y);
             attackEffectDic[data.marchId] = posKey;
             Message.Instance.Send(2118, data.marchId, posKey);
@@ -382,7 +382,7 @@ public class MarchDatabase {
         }
         UIManager.Instance.Hide("EmbattleView");
         UIManager.Instance.Hide("MarchSpyView");
-        Global.sceneFSM.State = (int)slg.scenestate.eSceneState.World;
+        Global.sceneFSM.State = SceneState.Map;
         UIManager.Instance.Show("MarchQueueView", new object[0]);
     }
 

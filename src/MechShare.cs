@@ -9,7 +9,7 @@ public static class MechShare {
     public static bool IsHarvestGasoline(BuildingData buildingData) {
         // Harvesting needs an idle building, more than 120 seconds since the last reap, and
         // gasoline below the cap. A null buildingData throws here before IsGasolineMax is reached.
-        return buildingData.state == BuildingState.None && IsHarvest && !IsGasolineMax(buildingData);
+        return buildingData.state == slg.protocol.BuildingState.BUILDING_STATE_IDLE && IsHarvest && !IsGasolineMax(buildingData);
     }
 
     private static bool IsHarvest {

@@ -1,4 +1,3 @@
-using Client;
 using Dragon;
 using UnityEngine;
 using System.Collections.Generic;
@@ -185,7 +184,7 @@ public class MilitaryDatabase
                 && situationInfo.defencer[0].uid == DatabaseManager.PlayerDatabase.Player.pid)
             {
                 // 播放遭遇警报
-                SoundManager.Instance.PlaySound(339, null);
+                SoundManager.Instance.PlaySound(339);
                 return;
             }
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Dragon;
 
 /// <summary>
 /// List card for an attack, rally, defence or reinforcement between the player's side and another

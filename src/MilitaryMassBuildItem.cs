@@ -1,4 +1,5 @@
 using UnityEngine;
+using Dragon;
 
 /// <summary>
 /// List card for a march against, rallying on, or defending an alliance building. The own side is

@@ -13,6 +13,7 @@ public class MonsterBase : MonoBehaviour
     protected Transform modelTf;
     protected SpriteRenderer idleShadow;
     protected SpriteRenderer dieShadow;
+    protected SpriteRenderer shadow { get { return idleShadow; } }
     protected MapMonsterData monsterData;
     protected Animator animator;
     protected Transform gridTf;
@@ -67,7 +68,7 @@ public class MonsterBase : MonoBehaviour
     }
 
 
-    public void SetShadow()
+    public virtual void SetShadow()
     {
         if (idleShadow!=null &&dieShadow!=null)
         {
@@ -201,6 +202,12 @@ public class MonsterBase : MonoBehaviour
     public void SetLookDir(Vector3 lookDir)
     {
         this.lookDir = lookDir;
+    }
+
+    // 休闲
+    public virtual void SetXiuXian()
+    {
+        StopAction();
     }
 
     protected virtual void AddAtkEft()

@@ -1,8 +1,5 @@
 using UnityEngine;
 using slg.protocol;
-using Google.ProtocolBuffers;
-using UnityUtils;
-using protocol;
 using LuaInterface;
 
 /// <summary>
@@ -64,6 +61,10 @@ public class MsgCMD
     public const int GuideMoveToHeroPos = 2019;
     public const int GuideMoveToMonster = 2020;
     public const int HeroExpChange = 2021;          //英雄获得经验
+    public const int GuideJumpBuildingView = 2022;  //引导跳转建筑界面
+    public const int CityRefresh = 2023;            //内城刷新
+    public const int GuideClientContinued = 2024;   //引导是否继续完成
+    public const int BaseCastleChange = 2025;       //城堡等级改变，刷新资源产量
 
     // 大地图消息
     public const int MapGrid = 2100;                //空地
@@ -97,6 +98,8 @@ public class MsgCMD
     public const int EndGuideEnemyAttack = 2125;        //新手引导敌方进攻结束
     public const int GuideDialogCharQuitStart = 2126;   //引导流程进行引导开始的剧情人物退出
     public const int BossPutDown = 2127;
+    public const int MapRemoveTerritory = 2128;         //刷新某个格子的领土数据
+    public const int AllianceTerritoryRefresh = 2129;   //联盟领土刷新
 
     //可移动部队的消息
 
@@ -201,6 +204,22 @@ public class MsgCMD
     public const int MapNuclearsiloLaunchSucceed = 9080;    //地图核弹发射成功
     public const int MapNuclearsiloPoint = 9081;            //地图核弹取点
     public const int ShowDiamondBuildQueueTimer = 9082;     //钻石建造队列显示倒计时
+    public const int RedPointPush = 9083;                   //服务器推送小红点
+    public const int MsgTipUpdate = 9084;
+    public const int CloseDialogEffect = 9085;              //引导对话特效
+    public const int ShowDialogEffect = 9086;
+    public const int FinishPlayEffect = 9087;
+    public const int FinishDialogEffect = 9088;
+    public const int OpenPlayerView = 9089;
+    public const int SpeedTech = 9090;                      //科技气泡加速
+    public const int BuildingClickFree = 9091;              //免费信仰气泡
+    public const int FightOperate = 9092;                   //战斗操作时隐藏气泡
+    public const int ShowOrHideMainView = 9093;             //Main界面隐藏及显示
+    public const int MainViewRefresh = 9095;                //主界面刷新
+    public const int ProgressShowGuideGift = 9096;
+    public const int SettingLanguage = 9097;                //设置语言
+    public const int AllianceBuildUpgradeFlag = 9098;       //联盟建筑升级条件刷新
+    public const int GagResPrompt = 9099;                   //进城后资源提示
 
     //战斗的消息
     public const int AllianceBuildingInfoRefresh = 8001;//更新联盟界面
@@ -223,6 +242,33 @@ public class MsgCMD
     public const int SetEmbattleRow = 8020;     //设置布阵是否有足够的空间排列部队提示行部队
     public const int AddRowEmbattleData = 8021;
     public const int UpdateRightTeamRestraintInfo = 8022;//左右部队对比，更新克制关系
+    public const int CollectAllianceDefenceFightData = 8023;//收集联盟防守战斗数据
+    public const int LevelSelectCloseSceneStart = 8024;//关卡选择关闭场景开始
+
+    //战斗单位的消息，与BattleMsgCMD同号（战报里记录的就是这些号）
+    public const int CreateUnit = BattleMsgCMD.CreateUnit;
+    public const int CreateBuilding = BattleMsgCMD.CreateBuilding;
+    public const int UnitDeath = BattleMsgCMD.UnitDeath;
+    public const int UnitMove = BattleMsgCMD.UnitMove;
+    public const int ChangeAnim = BattleMsgCMD.ChangeAnim;
+    public const int SetUnitHp = BattleMsgCMD.SetUnitHp;
+    public const int AddEffectToScene = BattleMsgCMD.AddEffectToScene;
+    public const int UpdateUnitAnimSpeed = BattleMsgCMD.UpdateUnitAnimSpeed;
+    public const int SetLogicUnitFastRotate = BattleMsgCMD.SetUnitFastRotate;
+    public const int PassiveSkillTrigger = BattleMsgCMD.PassiveSkillTrigger;
+    public const int AddBuffEffect = BattleMsgCMD.AddBuffEffect;
+    public const int RemoveBuffEffect = BattleMsgCMD.RemoveBuffEffect;
+    public const int PlayUnitHitEffect = BattleMsgCMD.PlayUnitHitEffect;
+    public const int PlayUnitDamageNum = BattleMsgCMD.PlayUnitDamageNum;
+    public const int RemoveBuffEffectInDead = BattleMsgCMD.RemoveBuffEffectInDead;
+    public const int PlayUnitPosEffect = BattleMsgCMD.PlayUnitPosEffect;
+    public const int BattleEnd = BattleMsgCMD.BattleEnd;
+    public const int AddSoundEffect = BattleMsgCMD.AddSoundEffect;
+    public const int RefreshBossHP = BattleMsgCMD.RefreshBossHp;
+    public const int AddBulletObj = BattleMsgCMD.AddBulletObj;
+    public const int TheBulletHit = BattleMsgCMD.TheBulletHit;
+    public const int PlayStartEffect = BattleMsgCMD.PlayStartEffect;
+    public const int SetMultTargetIds = BattleMsgCMD.SetMultTargetIds;
 
     //平台sdk
     public const int OnSdkInit = 6000;                      //sdk界面初始化
@@ -304,6 +350,7 @@ public class SceneState
     public const int ServerList = 5;
     public const int Battle = 6;
     public const int AllianceWarMap = 7;  	// 联盟战
+    public const int WorldMap = 8;        // 世界地图
 }
 
 /// <summary>
@@ -447,6 +494,7 @@ public class TrackPointType
     public const int Military = 230;            //军情
     public const int UnderAttack = 231;         //受到进攻
     public const int ImperialMilitary = 232;      //皇城提示
+    public const int ImperialAnnouncement = 233;  //皇城公告
 
     public const int Package = 301;
 

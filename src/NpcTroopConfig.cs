@@ -16,6 +16,8 @@ public class NpcTroopConfig : IConfig
     public string icon;
     public string res;
     public string formation;
+    //formation每项的字段：格子H,格子V,部队配置id,等级
+    public enum InfoField { gridH, gridV, armyId, level }
 
     public void Init(string[] datas)
     {

@@ -1,4 +1,3 @@
-using Client;
 using slg.protocol;
 using System.Collections.Generic;
 using UnityEngine;
@@ -93,7 +92,7 @@ public class PVEDatabase
         BattleGlobalData.Instance.SetActorFormation(res.formations, true);
         BattleGlobalData.Instance.SetActorAddition(res.addition, true);
 
-        if (DatabaseManager.BattleDatabase.isTestBattle)
+        if (DatabaseManager.BattleDatabase.sceneType == BattleSceneType.TestBattle)
         {
             // In a test battle the same formations are also loaded as the opposing side, together
             // with the test defense buildings.

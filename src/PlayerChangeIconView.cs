@@ -130,7 +130,7 @@ public class PlayerChangeIconView : View, IMessage
             UIHelper.Tip(LanguageManager.Instance.GetLanguage("UpLoading_Wait"), true);
             return;
         }
-        ExtendManager.Instance.Call(ExtendManager.ANDROID_FUNC_SELECTE_PHOTO, new object[] { ExtendManager.SELECTE_PHOTO });
+        ExtendManager.Instance.Call(ExtendManager.And_GetPhoto, new object[] { ExtendManager.And_Select_Photo });
     }
 
 

@@ -362,21 +362,21 @@ public class PlayerDatabase
 
         public void CheckSceneMusic() {
             // 主城
-            if (Global.sceneFSM.State == (int)slg.scenestate.eSceneState.Map)
+            if (Global.sceneFSM.State == SceneState.Castle)
             {
                 // 设置背景音乐
                 SoundManager.Instance.PlayMusic(102);
                 SoundManager.Instance.PlayOtherMusic(105);
             } 
             // 野外
-            else if (Global.sceneFSM.State == (int)slg.scenestate.eSceneState.World)
+            else if (Global.sceneFSM.State == SceneState.Map)
             {
                 // 设置背景音乐
                 SoundManager.Instance.PlayMusic(103);
                
             }
             // 王国
-            else if (Global.sceneFSM.State == (int)slg.scenestate.eSceneState.Kingdom)
+            else if (Global.sceneFSM.State == SceneState.Battle)
             {
                 // 设置背景音乐
                 SoundManager.Instance.PlayMusic(104);

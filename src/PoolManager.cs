@@ -80,7 +80,7 @@ public sealed class PoolManager
         }
         return go;
     }
-    public GameObject GetAtPool(string package, string prefab, Transform parent)
+    public GameObject GetAtPool(string package, string prefab, Transform parent = null)
     {
         GameObject go = null;
         Stack<GameObject> objs;

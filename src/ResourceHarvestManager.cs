@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SPacket;
 using UnityEngine;
 using LuaInterface;
 
@@ -160,16 +159,16 @@ public class ResourceHarvestManager {
         int sound = 0;
         switch ( type ) {
             case eProperty.Gold:
-                sound = (int) eMusicList.FlyGold;
+                sound = (int) SoundId.DrawGold;
                 break;
             case eProperty.Wood:
-                sound = (int) eMusicList.FlyWood;
+                sound = (int) SoundId.DrawWood;
                 break;
             case eProperty.Stone:
-                sound = (int) eMusicList.FlyStone;
+                sound = (int) SoundId.DrawStone;
                 break;
             case eProperty.Iron:
-                sound = (int) eMusicList.FlyIron;
+                sound = (int) SoundId.DrawIron;
                 break;
         }
 

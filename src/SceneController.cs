@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.Remoting.Messaging;
 using UnityEngine;
 
 public class SceneController : MonoBehaviour
@@ -391,7 +390,7 @@ public class SceneController : MonoBehaviour
             //如果是引导，那么只有在特定状态才可以操作
             if (GuideManager.Instance.IsGuide)
             {
-                if (Global.sceneFSM.State != SFSM.GameState.fight_battle)
+                if (Global.sceneFSM.State != SceneState.Battle)
                     return;
 
             }

@@ -12,7 +12,7 @@ public class SelfCenterAddBuff : SkillBuffHandleBase
 	{
 		base.ReleaseSkill (multiCount);
 		int AddBuffResutl = 0;
-		AddBuffResutl = skill.owner.DamageCalcLogic.AddUnitBuff (buffConfig, skill.GetSkilllevel (), skill.owner.Position, skill.Area, skill.owner.Team, skill.BuffRate, skill.owner.MaxMarchNum, skill.owner.Id);
+		AddBuffResutl = skill.owner.DamageCalcLogic.AddUnitBuff (buffConfig, skill.GetSkilllevel (), skill.owner.Position, skill.Area, skill.owner.Team, skill.BuffRate, skill.owner.MaxMarchNum, skill.owner.Id, 0, 0);
 		
 		if (AddBuffResutl > 0) {
 			// Only skill 1300021 has a sound attached; every other id plays nothing.

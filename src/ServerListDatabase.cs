@@ -13,6 +13,7 @@ using slg.protocol;
         public int myServerId = 1;
         private int requestMinServerId = -1;
         private int requestMaxServerId = int.MaxValue;
+        private int lastId;
 
         public ServerListDatabase()
         {
@@ -62,6 +63,22 @@ using slg.protocol;
             ServerData result;
             serverDataDict.TryGetValue(serverId, out result);
             return result;
+        }
+
+        //记录当前所在服务器，返回世界地图时以它为中心
+        public void SetLastId()
+        {
+            int.TryParse(ConnectServerManager.Instance.serverCode, out lastId);
+        }
+
+        //世界地图跳转的格子"x_y"：上次所在服务器，否则自己的服务器；服务器n在GetWorldMapData的第n-1个点
+        public string GetSkipGridPos()
+        {
+            int fold;
+            List<int> posList = MapUtils.GetWorldMapData(serverCount, out fold);
+            int no = (lastId > 0 ? lastId : myServerId) - 1;
+            if (no < 0 || no * 2 + 1 >= posList.Count) no = 0;
+            return posList[no * 2] + "_" + posList[no * 2 + 1];
         }
 
         public void ChangeServer(int serverId)

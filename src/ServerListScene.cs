@@ -29,8 +29,8 @@ public class ServerListScene : MonoBehaviour,IMessage
 
     public void Init()
     {
-        Message.Instance.Add((int)MessageConst.MSG_SERVERLIST_REQ, this);
-        Message.Instance.Add((int)MessageConst.MSG_SETTING_LANGUAGE, this);
+        Message.Instance.Add((int)MsgCMD.ServerListRefresh, this);
+        Message.Instance.Add((int)MsgCMD.SettingLanguage, this);
         sceneLandTf = transform.Find("SceneLand");
         mCamera = Global.MainCamera;
         
@@ -57,10 +57,10 @@ public class ServerListScene : MonoBehaviour,IMessage
     {
         switch (cmd)
         {
-            case (int)MessageConst.MSG_SERVERLIST_REQ:
+            case (int)MsgCMD.ServerListRefresh:
                 SetConfine();
                 break;
-            case (int)MessageConst.MSG_SETTING_LANGUAGE:
+            case (int)MsgCMD.SettingLanguage:
                 sceneCtrl.isOperate = false;
                 SetLandRotation();
                 break;
@@ -194,8 +194,8 @@ public class ServerListScene : MonoBehaviour,IMessage
     }
     public void Dispose()
     {
-        Message.Instance.Remove((int)MessageConst.MSG_SERVERLIST_REQ, this);
-        Message.Instance.Remove((int)MessageConst.MSG_SETTING_LANGUAGE, this);
+        Message.Instance.Remove((int)MsgCMD.ServerListRefresh, this);
+        Message.Instance.Remove((int)MsgCMD.SettingLanguage, this);
         Global.sceneCtrl = null;
 
         if (sceneCtrl != null)

@@ -1,6 +1,5 @@
 using FixedMath;
 using System.Collections.Generic;
-using CSVWrapper;
 using System.Resources;
 
 /// <summary>

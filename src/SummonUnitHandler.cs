@@ -23,13 +23,13 @@ public class SummonUnitHandler : SkillDamageHandleBase
 				callBoss.team = owner.Team;
 				// The copies are placed 8 units to each side, behind or ahead depending on team: y
 				// is -8 for the Player team and +8 otherwise.
-				callBoss.worldPos = owner.Position + new Vector2F (-distance, skill.owner.Team == eTeam.Player ? -distance : distance);
+				callBoss.worldPos = owner.Position + new Vector2F (-distance, skill.owner.Team == eUnitTeam.Left ? -distance : distance);
 				skill.owner.GetBattleService().CallHeroByHeroData (callBoss);
 
 				var callBoss2 = new SkillCallUnitData ();
 				callBoss2.heroDataDircetUse = owner.HeroData;
 				callBoss2.team = owner.Team;
-				callBoss2.worldPos = owner.Position + new Vector2F (distance, skill.owner.Team == eTeam.Player ? -distance : distance);
+				callBoss2.worldPos = owner.Position + new Vector2F (distance, skill.owner.Team == eUnitTeam.Left ? -distance : distance);
 				skill.owner.GetBattleService().CallHeroByHeroData (callBoss2);
 			}
 

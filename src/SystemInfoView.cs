@@ -211,7 +211,7 @@ public class SystemInfoView : View, IMessage
                 }
                 else
                 {
-                    scrollData = new ScrollData("SystemInfoItem", 602, 108);
+                    scrollData = new ScrollData("SystemInfoItem", 602, 108, null, 0);
                     scrollDatas.Add(scrollData);
                 }
                 data = list[i];

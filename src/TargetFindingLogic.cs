@@ -127,7 +127,7 @@ public class TargetFindingLogic
             realDis = GetDisBetweenUnits(unit, targetUnitList[i]) - (Fix32)unit.Radius;
             CallV2DisOneTime();
             // Units in the Leap state are scanned but never chosen.
-            if (realDis < nearestDis && targetUnitList[i].GetUnitState() != eUnitState.Leap)
+            if (realDis < nearestDis && targetUnitList[i].GetUnitState() != UnitState.Leap)
             {
                 nearestDis = realDis;
                 nearestEnemy = targetUnitList[i];
@@ -639,7 +639,7 @@ public class TargetFindingLogic
         {
             Fix32 distance = Vector2F.Distance(center, targets[i].Position);
             CallV2DisOneTime();
-            if (distance <= radius && targets[i].GetUnitState() != eUnitState.Leap)
+            if (distance <= radius && targets[i].GetUnitState() != UnitState.Leap)
             {
                 units.Add(targets[i].Id);
             }
@@ -650,7 +650,7 @@ public class TargetFindingLogic
         if (team == eUnitTeam.Right && includeBuilding && battleService.BuildingList.Count > 0)
         {
             Fix32 dis = Fix32.Abs(battleService.BuildingList[0].Position.y - center.y);
-            if (dis <= radius && battleService.BuildingList[0].GetUnitState() != eUnitState.Leap)
+            if (dis <= radius && battleService.BuildingList[0].GetUnitState() != UnitState.Leap)
             {
                 units.Add(battleService.BuildingList[0].Id);
             }
@@ -682,7 +682,7 @@ public class TargetFindingLogic
 
             targetAngle = Vector2F.Angle(endCenter - center, targets[i].Position - center);
 
-            if (distance <= centerDis && targetAngle <= angle / (Fix32)2 && targets[i].GetUnitState() != eUnitState.Leap)
+            if (distance <= centerDis && targetAngle <= angle / (Fix32)2 && targets[i].GetUnitState() != UnitState.Leap)
             {
                 units.Add(targets[i].Id);
             }

@@ -1,5 +1,3 @@
-using Framework.Core.CallExtension;
-using SDKProtocol.SendSdk;
 using UnityEngine;
 using SDKProtocol.ZenraZo;
 using SDKProtocol;

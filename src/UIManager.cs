@@ -146,7 +146,7 @@ public class UIManager {
         }
     }
 
-	public void ShowLua(string name, UILayer layer, bool isFull, params object[] data) {
+	public void ShowLua(string name, UILayer layer = UILayer.Default, bool isFull = false, params object[] data) {
 		LuaView view;
 		// If the prefab cannot be loaded, view stays null. The resource bar and notch checks below
 		// still run.
@@ -549,7 +549,8 @@ public class UIManager {
 	
 	//加载UI
 	private View CreateView(Type type, string prefabID) {
-        // Throws if the type has no UIAttribute or Type.GetType returned null for the name.
+        // A name with no view class opens nothing, as a missing prefab does. Throws if the type has no UIAttribute.
+        if (type == null) return null;
         UIAttribute uiAttribute = (UIAttribute)Attribute.GetCustomAttribute(type, typeof(UIAttribute));
 		GameObject prefab = InstantiatePrefab(prefabID, uiAttribute.Layer);
 		View newView = null;

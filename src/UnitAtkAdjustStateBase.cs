@@ -41,13 +41,13 @@ public class UnitAtkAdjustStateBase : IFSMState
             //检查目标是否有效
             if (unit.Target == null || unit.Target.IsDeath || unit.Target.CurrentLife <= 0)
             {
-                unit.SwitchFSM((int)eFSMState.Idle);
+                unit.SwitchFSM((int)UnitState.Idle);
                 return;
             }
             //检查是否需要当前释放技能,是则转状态
             if (unit.SkillMgr.HasReleaseSkill())
             {
-                unit.SwitchFSM((int)eFSMState.Fighting);
+                unit.SwitchFSM((int)UnitState.Attack);
                 return;
             }
             UnitSkillBase skill = unit.SkillMgr.GetFirstCDReleaseSkill();
@@ -71,7 +71,7 @@ public class UnitAtkAdjustStateBase : IFSMState
 
             if (unit.Target == null)
             {
-                unit.SwitchFSM((int)eFSMState.Idle);
+                unit.SwitchFSM((int)UnitState.Idle);
                 return;
             }
 
@@ -82,7 +82,7 @@ public class UnitAtkAdjustStateBase : IFSMState
                 bool hasNext = unit.FindAttackTarget();
                 if (!hasNext)
                 {
-                    unit.SwitchFSM((int)eFSMState.Patrol);
+                    unit.SwitchFSM((int)UnitState.Move);
                     return;
                 }
             }
@@ -95,7 +95,7 @@ public class UnitAtkAdjustStateBase : IFSMState
                 bool hasNext = unit.FindAttackTarget();
                 if (!hasNext)
                 {
-                    unit.SwitchFSM((int)eFSMState.Patrol);
+                    unit.SwitchFSM((int)UnitState.Move);
                     return;
                 }
                 else
@@ -113,7 +113,7 @@ public class UnitAtkAdjustStateBase : IFSMState
                 if (unit.Velocity.Magnitude > (FixedMath.Fix32)(0.5f) || !unit.TargetFindingMgr.IsForwardObsruct(unit))
                 {
                     unit.MarkMoveable();
-                    unit.ChangeAction(eActionState.AS_Move_Path);
+                    unit.ChangeAction(UnitState.Move);
                     unit.BattleMsgMgr.UnitMoveMsg(unitId, unit.Velocity, unit.Position,
                         unit.FlyHigh, unit.GetStandMoveSpeedRate());
                     return;
@@ -123,7 +123,7 @@ public class UnitAtkAdjustStateBase : IFSMState
             
             if (checkNextSkillTime <= 0 && unit.SkillMgr.CheckSkillRelease(out checkNextSkillTime))
             {
-                unit.SwitchFSM((int)eFSMState.Fighting);
+                unit.SwitchFSM((int)UnitState.Attack);
                 return;
             }
            
@@ -131,7 +131,7 @@ public class UnitAtkAdjustStateBase : IFSMState
             unit.MarkStatic();
             if (unit.SkillMgr.NormalSkillHealth)
             {
-                unit.ChangeAction(eActionState.AS_Idle_Norm);
+                unit.ChangeAction(UnitState.Idle);
             }
 
         }

@@ -38,7 +38,7 @@ public class UnitAttackStateBase : IFSMState
         skill = unit.SkillMgr.GetReleaseSkill();
         if (skill == null)
         {
-            unit.SwitchFSM((int)eFSMState.Idle);
+            unit.SwitchFSM((int)UnitState.Idle);
             return;
         }
         // Cooldown starts and the wind-up timer is armed before any movement skill setup, so a
@@ -46,7 +46,7 @@ public class UnitAttackStateBase : IFSMState
         StartFront();
         
         FixedMath.Vector2F dir = skill.GetAttackDir();
-        unit.ChangeAction(eActionState.AS_AttackSkill, skill.SkillAnim);
+        unit.ChangeAction(UnitState.Attack, skill.SkillAnim);
 
         unit.BattleMsgMgr.UnitMoveMsg(unit.Id, dir, unit.Position, unit.FlyHigh, unit.GetStandMoveSpeedRate());
 
@@ -255,7 +255,7 @@ public class UnitAttackStateBase : IFSMState
                 }
                 else if (atkState == eAttackState.Back)
                 {
-                    unit.SwitchFSM((int)eFSMState.AtkAdjust);
+                    unit.SwitchFSM((int)UnitState.AtkAdjust);
                 }
             }
         }
@@ -284,7 +284,7 @@ public class UnitAttackStateBase : IFSMState
             //非移动状态，则结束
             if (!isMove)
             {
-                unit.SwitchFSM((int)eFSMState.AtkAdjust);
+                unit.SwitchFSM((int)UnitState.AtkAdjust);
             }
         }
         if(specialExecuteSkillId == 1300091)
@@ -292,7 +292,7 @@ public class UnitAttackStateBase : IFSMState
             skill.MultAttackSkillRelease();
             if(!unit.ExtraMoveMgr.IsMoveToPoint)
             {
-                unit.SwitchFSM((int)eFSMState.AtkAdjust);
+                unit.SwitchFSM((int)UnitState.AtkAdjust);
             }
         }
         if (specialExecuteSkillId == 1300101)
@@ -300,7 +300,7 @@ public class UnitAttackStateBase : IFSMState
             skill.MultAttackSkillRelease();
             if (!unit.ExtraMoveMgr.IsMoveToPoint)
             {
-                unit.SwitchFSM((int)eFSMState.AtkAdjust);
+                unit.SwitchFSM((int)UnitState.AtkAdjust);
             }
         }
         if (specialExecuteSkillId == 1400022)
@@ -312,7 +312,7 @@ public class UnitAttackStateBase : IFSMState
             skill.MultAttackSkillRelease();
             if (!unit.ExtraMoveMgr.isFindTargetToMoveThreeTimes)
             {
-                unit.SwitchFSM((int)eFSMState.AtkAdjust);
+                unit.SwitchFSM((int)UnitState.AtkAdjust);
             }
         }
         if (specialExecuteSkillId == 1300242)
@@ -320,7 +320,7 @@ public class UnitAttackStateBase : IFSMState
             skill.MultAttackSkillRelease();
             if (!unit.ExtraMoveMgr.IsMoveToPoint)
             {
-                unit.SwitchFSM((int)eFSMState.AtkAdjust);
+                unit.SwitchFSM((int)UnitState.AtkAdjust);
             }
         }
     }

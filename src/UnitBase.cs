@@ -255,7 +255,7 @@ public abstract class UnitBase
 
     public virtual void StartBattle()
     {
-        unitFSM.State = (int)eUnitState.Idle;
+        unitFSM.State = (int)UnitState.Idle;
     }
 
     public virtual eUnitType GetUnitType()
@@ -328,11 +328,11 @@ public abstract class UnitBase
         {
             unitFSM.OnUpdate(delta);
             int state = unitFSM.State;
-            if (state == (int)eUnitState.Walk || state == (int)eUnitState.AtkAdjust)
+            if (state == (int)UnitState.Move || state == (int)UnitState.AtkAdjust)
             {
                 SetAnimRate(MoveSpeedRate);
             }
-            else if (state == (int)eUnitState.Attack)
+            else if (state == (int)UnitState.Attack)
             {
                 SetAnimRate(AttackSpeedRate);
             }
@@ -367,7 +367,7 @@ public abstract class UnitBase
                 // sees the change.
                 CurrentLife -= CurrentLife;
                 battleService.BattleMsgMgr.SetUnitHpMsg(unitId, UnitRemainLife, (float)(CurrentLife / MaxLife));
-                SwitchFSM((int)eUnitState.Death);
+                SwitchFSM((int)UnitState.Death);
             }
         }
     }
@@ -630,7 +630,7 @@ public abstract class UnitBase
         }
         if (CurrentLife <= 0)
         {
-            SwitchFSM((int)eUnitState.Death);
+            SwitchFSM((int)UnitState.Death);
         }
         else if (canReflect)
         {
@@ -774,14 +774,14 @@ public abstract class UnitBase
     protected virtual void IntiFSM()
     {
         unitFSM = new FSM(this);
-        unitFSM.Add((int)eUnitState.Idle, typeof(UnitIdleStateBase));
-        unitFSM.Add((int)eUnitState.Walk, typeof(UnitWalkStateBase));
-        unitFSM.Add((int)eUnitState.Attack, typeof(UnitAttackStateBase));
-        unitFSM.Add((int)eUnitState.AtkAdjust, typeof(UnitAtkAdjustStateBase));
-        unitFSM.Add((int)eUnitState.Dizziness, typeof(UnitDizzinessStateBase));
-        unitFSM.Add((int)eUnitState.StrikeToFly, typeof(UnitStrikeToFlyStateBase));
-        unitFSM.Add((int)eUnitState.Death, typeof(UnitDeathStateBase));
-        unitFSM.Add((int)eUnitState.Silence, typeof(UnitSilenceStateBase));
+        unitFSM.Add((int)UnitState.Idle, typeof(UnitIdleStateBase));
+        unitFSM.Add((int)UnitState.Move, typeof(UnitWalkStateBase));
+        unitFSM.Add((int)UnitState.Attack, typeof(UnitAttackStateBase));
+        unitFSM.Add((int)UnitState.AtkAdjust, typeof(UnitAtkAdjustStateBase));
+        unitFSM.Add((int)UnitState.Dizziness, typeof(UnitDizzinessStateBase));
+        unitFSM.Add((int)UnitState.StrikeToFly, typeof(UnitStrikeToFlyStateBase));
+        unitFSM.Add((int)UnitState.Death, typeof(UnitDeathStateBase));
+        unitFSM.Add((int)UnitState.Silence, typeof(UnitSilenceStateBase));
     }
 
     /// <summary> 将静态赋值为 0 </summary>
@@ -940,7 +940,7 @@ public abstract class UnitBase
 
             CurrentLife = MaxLife;
             isInStakeState = true;
-            unitFSM.State = (int)eUnitState.Idle;
+            unitFSM.State = (int)UnitState.Idle;
             return true;
         }
         return false;

@@ -59,7 +59,7 @@ public class UnitBuff : BuffBase
             // its state alone.
             if (owner.CurrentLife > 0)
             {
-                owner.SwitchFSM(eUnitFSMState.Dead);
+                owner.SwitchFSM(UnitState.Dizziness);
             }
         }
         // Silence forces Idle only when no stun or polymorph is active on the owner, so silence
@@ -68,7 +68,7 @@ public class UnitBuff : BuffBase
         {
             if (owner.CurrentLife > 0)
             {
-                owner.SwitchFSM(eUnitFSMState.Idle);
+                owner.SwitchFSM(UnitState.Idle);
             }
         }
     }

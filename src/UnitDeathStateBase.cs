@@ -30,11 +30,11 @@ public class UnitDeathStateBase : IFSMState
             }
             else
             {
-                unit.SwitchFSM((int)eFSMState.Fighting);
+                unit.SwitchFSM((int)UnitState.Attack);
                 return;
             }
         }
-        unit.ChangeAction(eActionState.AS_Death);
+        unit.ChangeAction(UnitState.Death);
         unit.HandleDeath();
 
         unit.SkillMgr.ClearUnitBuffSkill(eSkillTriggerType.Start);

@@ -18,7 +18,7 @@ public class UnitDizzinessStateBase : IFSMState
     public virtual void Enter(object data)
     {
         unit = data as UnitBase;
-        unit.ChangeAction(eActionState.AS_Idle_Norm);
+        unit.ChangeAction(UnitState.Idle);
     }
 
     public virtual void Execute(float delta)
@@ -26,7 +26,7 @@ public class UnitDizzinessStateBase : IFSMState
         if (!unit.BuffMgr.IsHaveBuff(eBuffType.Dizziness)
            && !unit.BuffMgr.IsHaveBuff(eBuffType.Polymorph))
         {
-            unit.SwitchFSM((int)eFSMState.Idle);
+            unit.SwitchFSM((int)UnitState.Idle);
         }
     }
 

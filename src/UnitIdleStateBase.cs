@@ -1,5 +1,4 @@
 using FixedMath;
-using GameLogic;
 /// <summary>
 /// Idle state. The first entry fires the round-start trigger; later entries search for a path
 /// target at once.
@@ -34,7 +33,7 @@ public class UnitIdleStateBase : IFSMState
             }
             else
             {
-                unit.ChangeAction((int)ObjState.Stand);
+                unit.ChangeAction((int)UnitState.Idle);
             }
         }
         else

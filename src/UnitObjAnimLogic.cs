@@ -79,7 +79,7 @@ public class UnitObjAnimLogic
             anim.SetBool(lastAction, true);
         }
 
-        if(action == (int)eUnitState.Attack)
+        if(action == (int)UnitState.Attack)
         {
             attackSubState = subState;
             if (attackAnimDelay == 0)
@@ -91,18 +91,18 @@ public class UnitObjAnimLogic
                 // A delayed attack plays later from OnUpdate. Coming from another action, the unit
                 // idles in "stand" meanwhile; repeat attacks keep their current pose.
                 attackDelayTime = attackAnimDelay;
-                if (lastActionId != (int)eUnitState.Attack)
+                if (lastActionId != (int)UnitState.Attack)
                 {
                     anim.Play("stand", -1);
                 }
             }
         }
-        else if (action == (int)eUnitState.Move || action == (int)eUnitState.GroupAttackMove)
+        else if (action == (int)UnitState.Move || action == (int)UnitState.GroupAttackMove)
         {
             float startTime = frameRandom ? UnityEngine.Random.Range(0.1f, 0.9f) : 0;
             anim.Play("move", -1, startTime);
         }
-        else if(action == (int)eUnitState.Win)
+        else if(action == (int)UnitState.Win)
         {
             anim.Play("Win", -1, UnityEngine.Random.Range(0.1f, 0.9f));
         }
@@ -126,18 +126,18 @@ public class UnitObjAnimLogic
     {
         switch(action)
         {
-            case (int)eUnitState.Stand:
-            case (int)eUnitState.GroupAttackStand:
+            case (int)UnitState.Idle:
+            case (int)UnitState.GroupAttackStand:
             // GroupAttackMove sets no bool but still plays "move" through SetAnim.
-            case (int)eUnitState.GroupAttackMove:
+            case (int)UnitState.GroupAttackMove:
                 return string.Empty;
-            case (int)eUnitState.Move:
+            case (int)UnitState.Move:
                 return "IsMove";
-            case (int)eUnitState.Attack:
+            case (int)UnitState.Attack:
                 return "IsAttack";
-            case (int)eUnitState.Die:
+            case (int)UnitState.Death:
                 return "IsDie";
-            case (int)eUnitState.Win:
+            case (int)UnitState.Win:
                 return "IsWin";
             default:
                 return string.Empty;        

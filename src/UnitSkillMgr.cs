@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using FixedMath;
-using Config;
 
 /// <summary>
 /// Holds one unit's skills in three pools: the hero active skill, cooldown-driven skills that are
@@ -400,7 +399,7 @@ public class UnitSkillMgr {
                             // GetTriggerSkill returns 0 if that skill is on cooldown.
                             int buffId = GetTriggerSkill (eSkillTriggerType.Attack);
                             int buffLevel = GetTriggerSkillLevel(eSkillTriggerType.Attack);
-                            owner.Target.BuffMgr.AddBuff (BattleConfigStore.Instance.GetBuffConfig (buffId), buffLevel, owner.Team, skill.DamageRate, owner.MaxMarchNum, owner.Id);
+                            owner.Target.BuffMgr.AddBuff (BattleConfigStore.Instance.GetBuffConfig (buffId), buffLevel, owner.Team, skill.DamageRate, owner.MaxMarchNum, owner.Id, 0, 0);
                         }
                         // Hits up to 2 extra targets besides the current one. The skill is
                         // retargeted to each before it is released.

@@ -12,5 +12,8 @@ public class UnitState
 	public const int Death = 7;
 	public const int Win= 8;
 	public const int Silence = 9;
+	public const int Leap = 10;
+	public const int GroupAttackMove = 11;
+	public const int GroupAttackStand = 12;
 
 }

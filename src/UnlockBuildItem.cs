@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UIHelper = Dragon.UIHelper;
 
 /// <summary>
 /// Pooled row for one unlocked building. It passes the building type back through the callback.

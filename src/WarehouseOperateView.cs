@@ -309,7 +309,7 @@ public class WarehouseOperateView : View
         public void SetData(FinanceInfo info, UILabel operateRes, int storeMax)
         {
             this.type = (eProperty)info.type;
-            int resSelf = DatabaseManager.PlayerDatabase.GetPropertyValue(type);
+            int resSelf = (int)DatabaseManager.PlayerDatabase.GetPropertyValue(type);
             // When storing, the limit is what the player holds, capped by storeMax. When taking,
             // it is the amount the warehouse reports for this type.
             operateMax = view.operate == eWarehouseOperate.Store ? Mathf.Min(resSelf, storeMax) : info.value;

@@ -92,7 +92,7 @@ public class WorldMapGrid : UnityEngine.MonoBehaviour, IMessage {
 	}
 
 	private void SetOwnPao() {
-		int myServerId = DatabaseManager.WorldMapDatabase.myServerId;
+		int myServerId = DatabaseManager.ServerListDatabase.myServerId;
 		if (myServerId == this.serverData.id) {
 			if (this.ownPaoSpr.sprite == null) {
 				this.ownPaoSpr.sprite = ResourceManager.Instance.GetSprite("MapRes", "Tex_my");

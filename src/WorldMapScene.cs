@@ -44,7 +44,7 @@ public class WorldMapScene : MonoBehaviour, IMessage
 
         // height comes out of GetWorldMapPos and sizes the pan bounds below.
         int height;
-        List<int> serverList = MapUtils.GetWorldMapPos(DatabaseManager.WorldMapDatabase.ServerNum, out height);
+        List<int> serverList = MapUtils.GetWorldMapData(DatabaseManager.ServerListDatabase.serverCount, out height);
 
         Vector4 sceneRect;
         // Bounds are half the map span plus a two-unit margin, and never tighter than plus or
@@ -140,7 +140,7 @@ public class WorldMapScene : MonoBehaviour, IMessage
         SetCameraViewPoint();
         worldmapGridMgr.SetGrid();
         worldmapFloorMgr.SetFloor();
-        string point = DatabaseManager.WorldMapDatabase.GetSkipGridPos();
+        string point = DatabaseManager.ServerListDatabase.GetSkipGridPos();
         sceneCtl.Point = worldmapGridMgr.GetWorldPos(point);
         sceneCtl.SetCameraPosition(false);
     }
@@ -173,9 +173,9 @@ public class WorldMapScene : MonoBehaviour, IMessage
     {
         // Only the player's own server leads back to the main scene; taps on other servers are
         // ignored.
-        if (serverId == DatabaseManager.WorldMapDatabase.myServerId)
+        if (serverId == DatabaseManager.ServerListDatabase.myServerId)
         {
-            Global.sceneFSM.State = (int)FSMState.Main;
+            Global.sceneFSM.State = SceneState.Castle;
         }
     }
 }

@@ -33,7 +33,7 @@ public class WorldMapSceneState : IFSMState
         isExit = !isExit;
     }
 
-    public void Execute(FixedMath.Fix32 delta)
+    public void Execute(float delta)
     {
 
     }

@@ -36,6 +36,6 @@ public class WorldMapView : View, IMessage
 
 	private void OnClickBack(GameObject obj)
 	{
-		Global.sceneFSM.State = FSMState.MAIN_CASTLE;
+		Global.sceneFSM.State = SceneState.Castle;
 	}
 }

@@ -34,7 +34,7 @@ public class WorldmapGridMgr {
 				if (this.gridDic.TryGetValue(text, out worldMapGrid)) {
 					list.Remove(text);
 				} else {
-					ServerData serverDataByNo = DatabaseManager.WorldMapDatabase.GetServerDataByNo(i >> 1, num2, num3);
+					ServerData serverDataByNo = DatabaseManager.ServerListDatabase.GetServerData((i >> 1) + 1);
 					// Cells with no server data are skipped and get no castle.
 					if (serverDataByNo != null) {
 						worldMapGrid = this.GetAtPool();

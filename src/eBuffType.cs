@@ -72,4 +72,12 @@ public enum eBuffType :byte
 		SuperArmor,
 		//  隐身
 		invisibility = 34,
+		//  控制类型
+		IsControl,
+		//  子弹高飞
+		FloatingByBullet,
+		//  击退
+		Repel,
+		//  免疫并清除负面buff
+		BanBedBuff,
 }

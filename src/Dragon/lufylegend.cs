@@ -7,7 +7,7 @@ using Dragon;
 
 namespace Dragon
 {
-[Config(field = "armyType")]
+[Config("armyType")]
 public class ArmyAgeConfig : IConfig {
 
 	#region
@@ -75,7 +75,7 @@ namespace Dragon{
 }
 
 namespace Dragon {
-[Config(field = "id")]
+[Config("id")]
 public class MonsterTroopConfig : IConfig {
 
 	#region IConfig implement
@@ -127,7 +127,7 @@ public class MonsterTroopConfig : IConfig {
 }
 
 namespace Dragon {
-	[Config(field = "armyType")]
+	[Config("armyType")]
 	public class NpcArmyConfig : IConfig {
 		#region IConfig implement
 
@@ -180,7 +180,7 @@ namespace Dragon {
 
 namespace Dragon
 {
-    [Config(field="id")]
+    [Config("id")]
     public class NpcBossConfig : IConfig
     {
 
@@ -223,7 +223,7 @@ namespace Dragon
 }
 
 namespace Dragon {
-	[Config(field="id")]
+	[Config("id")]
 	public class VipConfig : IConfig
 	{
 		#region IConfig implement

@@ -1,6 +1,4 @@
 using ProtoBuf;
-using slg.bean;
-using slg.framework.net;
 using System;
 using System.Collections.Generic;
 

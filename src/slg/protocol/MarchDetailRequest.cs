@@ -1,5 +1,4 @@
 using ProtoBuf;
-using slg.framework.net;
 using System;
 
 namespace slg.protocol

@@ -1,5 +1,3 @@
-using slg.bean;
-using slg.framework.net;
 using System;
 using System.Collections.Generic;
 using ProtoBuf;

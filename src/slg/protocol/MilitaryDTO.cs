@@ -1,8 +1,6 @@
 using System;
 using ProtoBuf;
 using System.ComponentModel;
-using slg.bean;
-using slg.framework.net;
 
 namespace slg.protocol
 {

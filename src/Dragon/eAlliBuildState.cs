@@ -1,0 +1,26 @@
+namespace Dragon
+{
+    /// <summary>
+    /// State of an alliance building as the client works it out from iIsHave, iBuildStatus,
+    /// iIsRange and the hp window. Repering and Repairing are two spellings used by different views.
+    /// </summary>
+    public enum eAlliBuildState
+    {
+        None,
+        Constructioning,
+        Complete,
+        Repering,
+        Repairing,
+        LevelUping,
+        Destroying,
+        Stationing,
+    }
+
+    /// <summary>
+    /// Index into AllianceBuildingConfig.parameter.
+    /// </summary>
+    public enum eAlliBaseParamType
+    {
+        BurnSpeed,
+    }
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// Registers every exported C# library in a new script state. LuaManager calls Bind once, after the
+/// native libraries are open and before any script runs, so each library table exists when scripts
+/// first index it.
+/// </summary>
+public static class LuaBinder
+{
+	public static void Bind(LuaInterface.LuaState L)
+	{
+		AgeChangeShareWrap.Register(L);
+		AllianceBuildShareWrap.Register(L);
+		AllianceHelpShareWrap.Register(L);
+		AllianceRelationShareWrap.Register(L);
+		ImperialCityShareWrap.Register(L);
+		LuaUtilsWrap.Register(L);
+		OnlineRewardShareWrap.Register(L);
+		SignInShareWrap.Register(L);
+	}
+}

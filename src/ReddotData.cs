@@ -1,0 +1,8 @@
+/// <summary>Red-dot types as the server sends them.</summary>
+public class ReddotData
+{
+	public enum eRedDotDef
+	{
+		Mail = 205,
+	}
+}

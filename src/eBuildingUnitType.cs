@@ -1,0 +1,8 @@
+/// <summary>
+/// Kind of a building unit in battle.
+/// </summary>
+public enum eBuildingUnitType
+{
+	Wall,
+	Tower,
+}

@@ -1,0 +1,20 @@
+namespace slg.protocol
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"MarchSpeedUpRequest")]
+    public class MarchSpeedUpRequest : global::ProtoBuf.IExtensible
+    {
+        public MarchSpeedUpRequest() { }
+
+        private long _marchId;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"marchId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public long marchId
+        {
+            get { return _marchId; }
+            set { _marchId = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,20 @@
+namespace slg.protocol
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"PlayerLevelUpPush")]
+    public class PlayerLevelUpPush : global::ProtoBuf.IExtensible
+    {
+        public PlayerLevelUpPush() { }
+
+        private int _level;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"level", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int level
+        {
+            get { return _level; }
+            set { _level = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

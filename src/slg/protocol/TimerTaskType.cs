@@ -1,0 +1,9 @@
+namespace slg.protocol
+{
+    [global::ProtoBuf.ProtoContract(Name = @"TimerTaskType")]
+    public enum TimerTaskType
+    {
+        [global::ProtoBuf.ProtoEnum(Name = @"BUILDING", Value = 1)]
+        BUILDING = 1
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the Unity engine: the Java bridge; there is no device, so every call does nothing and returns default(T).
+using System;
+
+namespace UnityEngine
+{
+	public class AndroidJavaObject : IDisposable
+	{
+		public void Call(string methodName, params object[] args) { }
+		public T Call<T>(string methodName, params object[] args) => default;
+		public void CallStatic(string methodName, params object[] args) { }
+		public T CallStatic<T>(string methodName, params object[] args) => default;
+		public T Get<T>(string fieldName) => default;
+		public T GetStatic<T>(string fieldName) => default;
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) { }
+	}
+}
