@@ -218,7 +218,7 @@ public class BuildQueueDatabase
     public int GetCurVipLevel()
     {
         object[] objs = LuaUtils.CallFunction("LuaHelper", "GetCurVipLevel");
-        return System.Convert.ToInt32(objs[0]);
+        return objs != null && objs.Length > 0 ? System.Convert.ToInt32(objs[0]) : 0;
     }
 
     public void Clear()

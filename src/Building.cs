@@ -26,7 +26,7 @@ public class Building
 		this.gridData = gridData;
 		this.buildingData = buildingData;
 		string res = buildingData.prefab.Length > 0 ? buildingData.prefab : DatabaseManager.BuildingDatabase.GetBuildingAgeRes(buildingData.buildingType);
-		if (res != resId)
+		if (mTransform == null || res != resId)
 		{
 			DestroyModel();
 			resId = res;

@@ -429,8 +429,9 @@ public class CheckVersionManager
         {
             isUpdate = false;
             webVersionDic = null;
-            callBack();
+            LoadManager.LoadCallBack call = callBack;
             callBack = null;
+            call();
         }
     }
 }

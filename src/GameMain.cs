@@ -65,6 +65,7 @@ public class GameMain : MonoBehaviour
 	private void OnStartLoaded()
 	{
 		Global.loadStep = 3;
+		Global.isFinish = true;
 		LanguageManager.Instance.SetLanguage(LanguageManager.Instance.language);
 		ConnectServerManager.Instance.Init();
 		LuaManager.Instance.Init();

@@ -15,5 +15,12 @@ public static class LuaBinder
 		LuaUtilsWrap.Register(L);
 		OnlineRewardShareWrap.Register(L);
 		SignInShareWrap.Register(L);
+		// The classes scripts use whose generated Wrap is not in the project.
+		LuaReflectWrap.Register(L, typeof(LuaDBHelper));
+		LuaReflectWrap.Register(L, typeof(LuaSendHelper));
+		LuaReflectWrap.Register(L, typeof(LuaProto));
+		LuaReflectWrap.Register(L, typeof(LuaView));
+		LuaReflectWrap.Register(L, typeof(ScrollController));
+		LuaReflectWrap.Register(L, typeof(ScrollData));
 	}
 }

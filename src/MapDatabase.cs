@@ -132,8 +132,9 @@ public class MapDatabase
 			}
 			data.SetData(dto);
 			territoryChanged |= SetGridDetail(data, dto, key);
-			Message.Instance.Send(MsgCMD.MapGrid, data.posX, data.posY, true);
 		}
+		// 整片刷新镜头内的格子(并打开等待跳转的格子)
+		Message.Instance.Send(MsgCMD.MapGrid);
 		if (territoryChanged)
 		{
 			Message.Instance.Send(2116, true);

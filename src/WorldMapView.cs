@@ -10,6 +10,7 @@ public class WorldMapView : View, IMessage
 
 	protected override void Start()
 	{
+		labMsg = GetComponent<UILabel>("Top/LabMsg");
 	}
 
 	protected override void Show (params object[] data)

@@ -25,6 +25,13 @@ namespace LuaInterface
 			else l.PushString(value);
 		}
 
+		public static void lua_pushlstring(IntPtr L, byte[] str, int size)
+		{
+			byte[] b = new byte[size];
+			Array.Copy(str, b, size);
+			KLua.FromIntPtr(L).PushBuffer(b);
+		}
+
 		public static double luaL_checknumber(IntPtr L, int stackPos)
 		{
 			KLua l = KLua.FromIntPtr(L);

@@ -1,5 +1,6 @@
 // Stand-in for tolua (LuaInterface.LuaState): one Lua 5.4 state (KeraLua) with the libraries the wraps
-// register, and the table of C# objects handed to Lua (each reaches Lua as a userdata holding an id).
+// register, and the table of C# objects handed to Lua (each reaches Lua as a userdata holding an id; its members
+// are those of the library tables named after its class and base classes).
 // C# functions never raise Lua errors themselves: each runs in a trampoline that catches exceptions and
 // returns (false, message), and a Lua wrapper turns that into error(message).
 using System;
@@ -20,9 +21,35 @@ local H = {}
 function H.wrap(f) return function(...) return chk(f(...)) end end
 function H.lib(t)
 	local g, s = {}, {}
-	setmetatable(t, { __index = function(t, k) local f = g[k] if f then return chk(f(t)) end end,
+	setmetatable(t, { get = g, set = s, __index = function(t, k) local f = g[k] if f then return chk(f(t)) end end,
 		__newindex = function(t, k, v) local f = s[k] if f then return chk(f(t, v)) elseif g[k] then error(""field '"" .. k .. ""' is read-only"", 2) else rawset(t, k, v) end end })
 	return g, s
+end
+-- C# objects: members come from the library tables named after the object's class and its base classes.
+function H.object(list, names)
+	local function find(o, k, field)
+		for _, n in ipairs(names(o)) do
+			local c = rawget(_G, n)
+			if type(c) == 'table' then
+				if field == 'get' then local v = rawget(c, k) if v ~= nil then return v end end
+				local m = getmetatable(c)
+				local f = m and m[field] and m[field][k]
+				if f then return nil, f end
+			end
+		end
+	end
+	return function(o, k)
+		local v = list(o, k)
+		if v ~= nil then return v end
+		local f
+		v, f = find(o, k, 'get')
+		if f then return chk(f(o)) end
+		return v
+	end, function(o, k, v)
+		local _, f = find(o, k, 'set')
+		if not f then error(""field or property '"" .. tostring(k) .. ""' cannot be set"", 2) end
+		chk(f(o, v))
+	end
 end
 function H.find(name)
 	local t = _G
@@ -65,7 +92,11 @@ return H";
 			L.SetMetaTable(-2);
 			ubox = L.Ref(LuaRegistry.Index);
 			L.NewMetaTable(ObjectMeta);
+			PushHelper("object");
 			PushWrapped(Index);
+			PushWrapped(TypeNames);
+			Check(L.PCall(2, 2, 0));
+			L.SetField(-3, "__newindex");
 			L.SetField(-2, "__index");
 			PushWrapped(ToStr);
 			L.SetField(-2, "__tostring");
@@ -343,6 +374,21 @@ return H";
 				if (key == "Length" || key == "Count") { l.PushInteger(list.Count); return 1; }
 			}
 			l.PushNil();
+			return 1;
+		}
+
+		// The names of the object's class and its base classes, nearest first.
+		int TypeNames(IntPtr p)
+		{
+			KLua l = KLua.FromIntPtr(p);
+			object o;
+			l.NewTable();
+			if (TryGetObject(l, 1, out o))
+				for (Type t = o.GetType(); t != null && t != typeof(object); t = t.BaseType)
+				{
+					l.PushString(t.Name);
+					l.RawSetInteger(-2, l.RawLen(-2) + 1);
+				}
 			return 1;
 		}
 

@@ -44,6 +44,15 @@ namespace LuaInterface
 			return l.ToString(stackPos, false);
 		}
 
+		// A Lua string as its bytes (nil gives null).
+		public static byte[] CheckByteBuffer(IntPtr L, int stackPos)
+		{
+			KLua l = KLua.FromIntPtr(L);
+			if (l.IsNoneOrNil(stackPos)) return null;
+			if (!l.IsStringOrNumber(stackPos)) throw TypeError(l, stackPos, "string");
+			return l.ToBuffer(stackPos, false);
+		}
+
 		public static void Push(IntPtr L, UnityEngine.Object obj) { LuaState.Get(L).Push(KLua.FromIntPtr(L), obj); }
 
 		public static void Push(IntPtr L, object obj) { LuaState.Get(L).Push(KLua.FromIntPtr(L), obj); }

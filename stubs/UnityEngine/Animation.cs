@@ -10,7 +10,7 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+		public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController(); // blank: there is no art
 		public float speed { get; set; } = 1;
 		public string currentState { get; private set; }
 		public void Play(string stateName) => currentState = stateName;

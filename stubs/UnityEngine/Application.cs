@@ -14,7 +14,12 @@ namespace UnityEngine
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		public static event LogCallback logMessageReceived;
-		internal static void RaiseLog(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
+		// Raised on the thread that runs the frame loop only, as the engine does; logs from other threads are just printed.
+		internal static int mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+		internal static void RaiseLog(string condition, string stackTrace, LogType type)
+		{
+			if (System.Threading.Thread.CurrentThread.ManagedThreadId == mainThread) logMessageReceived?.Invoke(condition, stackTrace, type);
+		}
 
 		static string data, streaming, persistent;
 		public static string dataPath { get => data ?? Path.Combine(Directory.GetCurrentDirectory(), "Assets"); set => data = value; }

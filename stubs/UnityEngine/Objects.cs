@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Object, GameObject, Component, Behaviour, MonoBehaviour and Instantiate.
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -193,7 +194,8 @@ namespace UnityEngine
 		{
 			string path = name.TrimStart('/');
 			int slash = path.IndexOf('/');
-			foreach (GameObject root in PlayerLoop.roots.ToArray())
+			// The loaded scene's objects are searched before those kept across loads.
+			foreach (GameObject root in PlayerLoop.roots.OrderBy(r => r.dontDestroy).ToArray())
 			{
 				if (!root.activeInHierarchy) continue;
 				if (slash < 0) { GameObject found = FindActive(root, g => g.name == path); if (found != null) return found; }

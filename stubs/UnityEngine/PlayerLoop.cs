@@ -12,6 +12,7 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Action> SceneBuilders = new Dictionary<string, Action>();
 		public static bool Quit;
 		public static string ActiveScene = "";
+		static float fixedTime;
 
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -27,11 +28,15 @@ namespace UnityEngine
 		public static void RunFrame(float dt)
 		{
 			Application.isPlaying = true;
+			Application.mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
 			Time.Advance(dt);
 			foreach (var s in pendingScenes.ToArray())
 				if (s.frame < Time.frameCount) { pendingScenes.Remove(s); LoadScene(s.scene); s.op.isDone = true; }
 			List<MonoBehaviour> live = LiveBehaviours();
 			foreach (MonoBehaviour b in live) if (!b.started && b.onEnabled) { b.started = true; Call(b, Message.Start); }
+			// FixedUpdate as many times as whole fixed steps fit into the time passed.
+			for (; fixedTime + Time.fixedDeltaTime <= Time.time; fixedTime += Time.fixedDeltaTime)
+				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && b.onEnabled) Call(b, Message.FixedUpdate);
 			foreach (MonoBehaviour b in live) if (b.started && b.onEnabled) Call(b, Message.Update);
 			RunCoroutines(false);
 			foreach (MonoBehaviour b in live) if (b.started && b.onEnabled) Call(b, Message.LateUpdate);
@@ -42,11 +47,16 @@ namespace UnityEngine
 		}
 
 		// Clears every object, coroutine, pending scene load and the clock (between test runs).
+		// Roots the host keeps for the whole process (the player's UI root), spared by Reset.
+		public static readonly List<GameObject> Kept = new List<GameObject>();
+
 		public static void Reset()
 		{
-			foreach (GameObject root in roots.ToArray()) DestroyNow(root);
-			roots.Clear(); coroutines.Clear(); pendingDestroys.Clear(); pendingScenes.Clear();
+			Application.mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+			foreach (GameObject root in roots.ToArray()) if (!Kept.Contains(root)) DestroyNow(root);
+			roots.RemoveAll(r => !Kept.Contains(r)); coroutines.Clear(); pendingDestroys.Clear(); pendingScenes.Clear();
 			Time.Reset();
+			fixedTime = 0;
 			Application.isPlaying = false;
 			Quit = false;
 			ActiveScene = "";
@@ -76,15 +86,15 @@ namespace UnityEngine
 		}
 
 		// Lifecycle messages, found by name at any visibility and cached per type.
-		internal enum Message { Awake, Start, Update, LateUpdate, OnEnable, OnDisable, OnDestroy }
+		internal enum Message { Awake, Start, Update, LateUpdate, OnEnable, OnDisable, OnDestroy, FixedUpdate }
 		static readonly Dictionary<Type, MethodInfo[]> messages = new Dictionary<Type, MethodInfo[]>();
 		internal static void Call(MonoBehaviour b, Message m)
 		{
 			Type type = b.GetType();
 			if (!messages.TryGetValue(type, out MethodInfo[] found))
 			{
-				found = new MethodInfo[7];
-				for (int i = 0; i < 7; i++)
+				found = new MethodInfo[8];
+				for (int i = 0; i < 8; i++)
 					for (Type t = type; t != typeof(MonoBehaviour) && found[i] == null; t = t.BaseType)
 						found[i] = t.GetMethod(((Message)i).ToString(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				messages[type] = found;

@@ -152,7 +152,7 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get => sharedMaterials.Length > 0 ? sharedMaterials[0] : null; set => sharedMaterials = new[] { value }; }
-		public Material[] sharedMaterials { get; set; } = new Material[0];
+		public Material[] sharedMaterials { get; set; } = { new Material((Shader)null) }; // blank: there is no art
 		public Material material { get => sharedMaterial ??= new Material((Shader)null); set => sharedMaterial = value; }
 		public Material[] materials { get => sharedMaterials; set => sharedMaterials = value; }
 		public string sortingLayerName { get; set; } = "Default";

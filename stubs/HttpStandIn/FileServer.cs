@@ -1,0 +1,49 @@
+// Stand-in for the web servers the client fetches files from (the version files and packs of a hot update):
+// serves the files of one folder over HTTP on 127.0.0.1; a missing file answers 404.
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+
+namespace HttpStandIn
+{
+	public class FileServer
+	{
+		readonly HttpListener listener = new HttpListener();
+		readonly string root;
+		public int Port { get; }
+		public string Url => "http://127.0.0.1:" + Port + "/";
+
+		public FileServer(string root)
+		{
+			this.root = root;
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			listener.Prefixes.Add(Url);
+			listener.Start();
+			Task.Run(Serve);
+		}
+
+		async Task Serve()
+		{
+			while (listener.IsListening)
+			{
+				HttpListenerContext ctx;
+				try { ctx = await listener.GetContextAsync(); } catch { return; }
+				string path = Path.Combine(root, WebUtility.UrlDecode(ctx.Request.Url.AbsolutePath.TrimStart('/')));
+				if (File.Exists(path))
+				{
+					byte[] bytes = File.ReadAllBytes(path);
+					ctx.Response.ContentLength64 = bytes.Length;
+					ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				}
+				else ctx.Response.StatusCode = 404;
+				ctx.Response.Close();
+			}
+		}
+
+		public void Stop() => listener.Close();
+	}
+}

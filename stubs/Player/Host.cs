@@ -1,0 +1,66 @@
+// Stand-in for the Unity player's scenes: the first scene ("UI Root" with its cameras, "Main" with the
+// start component) and the root objects of each scene the client loads by name. A scene's "Main" is
+// described by Assets/Scenes/<scene>.prefab (all castle ages share Castle.prefab); every scene also
+// has a "Main Camera".
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class Host
+{
+	static readonly string[] scenes = { "Login", "Map", "MiniMap", "ServerList", "WorldMap", "Anim", "AllianceWar", "Battle", "BattleArena", "BattleExpedition" };
+
+	// The folder holding Game.sln, looked for upwards from the given folder.
+	public static string FindCheckout(string dir)
+	{
+		for (DirectoryInfo d = new DirectoryInfo(dir); d != null; d = d.Parent)
+			if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return d.FullName;
+		return null;
+	}
+
+	// Points the engine at the checkout, sets the server address and builds the first scene.
+	public static void Start(string checkout, int port)
+	{
+		PlayerLoop.Reset();
+		Screen.width = 720;
+		Screen.height = 1280;
+		Application.dataPath = Path.Combine(checkout, "Assets");
+		Application.streamingAssetsPath = Path.Combine(checkout, "Assets", "StreamingAssets");
+		Application.persistentDataPath = Path.Combine(checkout, "Run", "persistent");
+		PlayerPrefs.Reload();
+		PlayerPrefs.SetString("IP", "127.0.0.1");
+		PlayerPrefs.SetInt("PORT", port);
+
+		foreach (string name in scenes) Register(name, name);
+		for (int age = 1; age <= 10; age++) Register("Castle" + age, "Castle");
+
+		// The UI root is made once: the client's UIManager holds on to it for the life of the process.
+		if (PlayerLoop.Kept.Count == 0)
+		{
+			GameObject root = new GameObject("UI Root");
+			root.AddComponent<UIRoot>();
+			GameObject camera = new GameObject("Camera");
+			camera.transform.SetParent(root.transform, false);
+			camera.AddComponent<Camera>().orthographic = true;
+			camera.AddComponent<UICamera>();
+			GameObject perspect = new GameObject("PerspectCamera");
+			perspect.transform.SetParent(root.transform, false);
+			perspect.AddComponent<Camera>();
+			PlayerLoop.Kept.Add(root);
+		}
+		new GameObject("Main").AddComponent<GameMain>();
+	}
+
+	static void Register(string scene, string file)
+	{
+		PlayerLoop.SceneBuilders[scene] = () =>
+		{
+			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+			AssetBundle descriptions = AssetBundle.LoadFromFile(Path.Combine(Application.dataPath, "Scenes"));
+			GameObject main = descriptions != null ? descriptions.LoadAsset<GameObject>(file) : null;
+			main = main != null ? UnityEngine.Object.Instantiate(main) : new GameObject();
+			main.name = "Main";
+			Debug.Log("Scene " + scene + " loaded");
+		};
+	}
+}

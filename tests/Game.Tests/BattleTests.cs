@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using slg.protocol;
+using UnityEngine;
+using Xunit;
+
+// The battle: simulation, record and replay, display, scene entry and exit, troop placement, PVE round trip.
+[Collection("Engine")]
+public class BattleTests
+{
+	// The client up to its loaded configs (no server on port 1), the battle data emptied.
+	static string Checkout([CallerFilePath] string src = "") => Host.FindCheckout(AppContext.BaseDirectory) ?? Host.FindCheckout(Path.GetDirectoryName(src));
+
+	static void StartClient()
+	{
+		Host.Start(Checkout(), 1);
+		PlayerLoop.Run(90, 1f / 30);
+		BattleGlobalData.Instance.Clear();
+	}
+
+	static FormationDetailDTO Army(int configId, int count, int gridH, int gridV) => new FormationDetailDTO
+	{
+		formation = new FormationDTO { formationId = 2, type = UnitType.UNIT_TYPE_ARMY, configId = configId, count = count, position = SBattleGridUtils.P2V(gridH, gridV) },
+		level = 1,
+	};
+
+	// Runs the service on the fixed step until its end callback, as BattleLogic.FixedUpdate does.
+	static BattleEndStatData Simulate(List<FormationDetailDTO> left, int monsterTroop, BattlePVPBuilding wall = null)
+	{
+		BattleGlobalData.Instance.Clear();
+		BattleGlobalData.Instance.SetActorFormation(left, true);
+		BattleGlobalData.Instance.SetPVEMonsterConfigId(monsterTroop, false);
+		if (wall != null) BattleGlobalData.Instance.SetDefenseBuilding(wall);
+		var service = new BattleService();
+		service.Init(new SteerParams());
+		BattleEndStatData? end = null;
+		service.InitBattle(BattleGlobalData.Instance, new BattleStartData(), d => end = d);
+		service.BattleStart();
+		for (int i = 0; i < 100 * 50 && end == null; i++) service.OnUpdate(0.02f);
+		Assert.NotNull(end);
+		return end.Value;
+	}
+
+	// Every battle message on the bus, in order: its id and its content.
+	class BusLog : IMessage
+	{
+		public static readonly int[] Ids = { 5001, 5002, 5003, 5004, 5005, 5006, 5201, 5202, 5203, 5231, 5400, 5401, 5402, 5403, 5404, 5405, 5406, 5410, 5411, 5420, 5500, 5600 };
+		public readonly List<string> Events = new List<string>();
+		public BusLog() { foreach (int id in Ids) Message.Instance.Add(id, this); }
+		public void Stop() { foreach (int id in Ids) Message.Instance.Remove(id, this); }
+		public void RecvMsg(int cmd, params object[] data)
+		{
+			object m = data[data.Length - 1];
+			Events.Add(cmd + ":" + (m is ProtoBuf.IExtensible ? Convert.ToBase64String(ShareUtils.Serialize(m)) : m.ToString()));
+		}
+	}
+
+	[Fact]
+	public void Job3_AReplayedRecordSendsTheSameEventsAsTheLiveBattle()
+	{
+		StartClient();
+		var live = new BusLog();
+		BattleEndStatData end = Simulate(new List<FormationDetailDTO> { Army(1020101, 30, 8, 10), Army(1020201, 30, 12, 10) }, 410901);
+		live.Stop();
+		Assert.Contains(live.Events, e => e.StartsWith("5201:"));
+		Assert.Contains(live.Events, e => e.StartsWith("5003:"));
+
+		var replay = new BusLog();
+		bool? replayWin = null;
+		var record = new BattleRecord();
+		record.InitBattle(end.battleRecord, w => replayWin = w);
+		// BattleLogic starts the replay on BattleMsgCMD.BattleStart.
+		typeof(BattleRecord).GetMethod("BattleStart", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(record, null);
+		while (replayWin == null && replay.Events.Count < live.Events.Count) record.OnUpdate(0.02f);
+		replay.Stop();
+		Assert.Equal(end.isWin, replayWin);
+		Assert.Equal(live.Events, replay.Events);
+	}
+
+	[Fact]
+	public void Job1_TwoArmiesFightToTheSameEndEveryRunAndMoreTroopsWin()
+	{
+		StartClient();
+		var weak = new List<FormationDetailDTO> { Army(1020101, 5, 8, 10) };
+		BattleEndStatData a = Simulate(weak, 410901), b = Simulate(weak, 410901);
+		Assert.False(a.isWin);
+		Assert.Equal(Convert.ToBase64String(ShareUtils.Serialize(a.battleRecord)), Convert.ToBase64String(ShareUtils.Serialize(b.battleRecord)));
+		var strong = new List<FormationDetailDTO> { Army(1020101, 60, 8, 10), Army(1020201, 60, 12, 10) };
+		Assert.True(Simulate(strong, 410901).isWin);
+		// With a wall the battle ends only when the wall falls; its towers shoot meanwhile.
+		var wall = new BattlePVPBuilding { wallHP = 30, tower1 = new BattlePVPTower { buildingId = 1, ammoAmount = 20, atk = 3 }, tower2 = new BattlePVPTower { buildingId = 2, ammoAmount = 20, atk = 3 } };
+		BattleEndStatData walled = Simulate(strong, 410901, wall);
+		Assert.True(walled.isWin);
+		Assert.Contains("BattleBuildingWall1", walled.battleRecord.resources);
+		wall.tower1.atk = wall.tower2.atk = 20;
+		Assert.False(Simulate(strong, 410901, wall).isWin);
+	}
+
+	static FormationDetailDTO Hero(int gridH, int gridV) => new FormationDetailDTO
+	{
+		formation = new FormationDTO { formationId = 1, type = UnitType.UNIT_TYPE_HERO, configId = 1030001, count = 1, position = SBattleGridUtils.P2V(gridH, gridV) },
+		level = 1, color = 1,
+		skillList = { new HeroSkillDTO { id = 1300011, level = 1 }, new HeroSkillDTO { id = 1300012, level = 1 } },
+		additions = { new AdditionDTO { type = AdditionType.NUM, abs = 30 } },
+	};
+
+	// Both sides placed from the players' formations, as a test battle does; nothing moved yet.
+	static BattleService Place(List<FormationDetailDTO> left, List<FormationDetailDTO> right)
+	{
+		BattleGlobalData.Instance.Clear();
+		BattleGlobalData.Instance.SetActorFormation(left, true);
+		BattleGlobalData.Instance.SetActorFormation(right, false);
+		var service = new BattleService();
+		service.Init(new SteerParams());
+		service.InitBattle(BattleGlobalData.Instance, new BattleStartData(), d => { });
+		return service;
+	}
+
+	[Fact]
+	public void Job2_HeroSkillsBuffsAndBulletsActInABattle()
+	{
+		StartClient();
+		var bus = new BusLog();
+		BattleService service = Place(new List<FormationDetailDTO> { Hero(10, 12), Army(1020201, 30, 6, 10) }, new List<FormationDetailDTO> { Army(1020101, 30, 8, 10), Army(1020101, 30, 12, 10) });
+		UnitBase hero = service.LeftUnitList[0];
+		service.BattleStart();
+		// The Start-triggered skill puts its stacking attack buff on the hero.
+		Assert.Equal(1, hero.BuffMgr.GetBuffNumber(1300101));
+		Assert.Equal(1.1, hero.AttackDamageRate, 6);
+		bool stunned = false;
+		for (int i = 0; i < 3000 && !service.isBattleOver; i++)
+		{
+			service.OnUpdate(0.02f);
+			foreach (UnitBase u in service.RightUnitList) stunned |= u.GetUnitState() == UnitState.Dizziness;
+		}
+		bus.Stop();
+		Assert.True(stunned);
+		Assert.Contains(bus.Events, e => e.StartsWith("5201:"));
+		Assert.Contains(bus.Events, e => e.StartsWith("5202:"));
+	}
+
+	[Fact]
+	public void DamageIsCutByDefenceUpToThreeQuartersAndByTheCounterRateAndCureStopsAtMaxLife()
+	{
+		StartClient();
+		BattleService service = Place(new List<FormationDetailDTO> { Army(1020101, 25, 8, 10) }, new List<FormationDetailDTO> { Army(1020201, 25, 8, 10) });
+		UnitBase infantry = service.LeftUnitList[0], archer = service.RightUnitList[0];
+		Assert.Equal(500, infantry.MaxLife, 6);
+		// 125 against defence 40 keeps 125/165 of it; archers deal 0.8 to infantry.
+		service.DamageCalcLogic.ComputeSingleDamage(archer.Id, infantry.Id, archer.ConfigId, 125, 1, eUnitTeam.Right, TargetType.Both);
+		Assert.Equal(500 - 125 * 125 / 165.0 * 0.8, infantry.CurrentLife, 6);
+		double before = infantry.CurrentLife;
+		// 10 against 40 would keep a fifth; the cut stops at 75%.
+		service.DamageCalcLogic.ComputeSingleDamage(archer.Id, infantry.Id, 0, 10, 1, eUnitTeam.Right, TargetType.Both);
+		Assert.Equal(before - 2.5, infantry.CurrentLife, 6);
+		service.DamageCalcLogic.ComputeSingleCure(infantry.Id, 20, 2, eUnitTeam.Left, TargetType.Both);
+		Assert.Equal(before - 2.5 + 40, infantry.CurrentLife, 6);
+		service.DamageCalcLogic.ComputeSingleCure(infantry.Id, 1000, 1, eUnitTeam.Left, TargetType.Both);
+		Assert.Equal(500, infantry.CurrentLife, 6);
+	}
+
+	[Fact]
+	public void BuffsStackRefreshStunAndExpire()
+	{
+		StartClient();
+		BattleService service = Place(new List<FormationDetailDTO> { Army(1020101, 25, 8, 10) }, new List<FormationDetailDTO> { Army(1020201, 25, 8, 10) });
+		service.BattleStart();
+		UnitBase unit = service.LeftUnitList[0];
+		BuffConfig atk = BattleConfigStore.Instance.GetBuffConfig(1300101), stun = BattleConfigStore.Instance.GetBuffConfig(1300102);
+		unit.BuffMgr.AddBuff(atk, 2, eUnitTeam.Left, 1, 1, unit.Id, 0, 0);
+		for (int i = 0; i < 4; i++) unit.OnUpdateBuff(1f);
+		unit.BuffMgr.AddBuff(atk, 2, eUnitTeam.Left, 1, 1, unit.Id, 0, 0);
+		// Two stacks of level 2 (2000 each); the second add restarted the 5 s.
+		Assert.Equal(2, unit.BuffMgr.GetBuffNumber(1300101));
+		Assert.Equal(1.4, unit.AttackDamageRate, 6);
+		unit.BuffMgr.AddBuff(stun, 1, eUnitTeam.Right, 1, 1, 0, 0, 0);
+		Assert.Equal(UnitState.Dizziness, unit.GetUnitState());
+		for (int i = 0; i < 3; i++) unit.OnUpdateBuff(1f);
+		Assert.False(unit.BuffMgr.IsHaveBuff(eBuffType.Dizziness));
+		Assert.Equal(1.4, unit.AttackDamageRate, 6);
+		for (int i = 0; i < 3; i++) unit.OnUpdateBuff(1f);
+		Assert.Equal(1.0, unit.AttackDamageRate, 6);
+	}
+
+	[Fact]
+	public void TheWayTargetIsTheNearestEnemy()
+	{
+		StartClient();
+		BattleService service = Place(new List<FormationDetailDTO> { Army(1020101, 25, 10, 10) }, new List<FormationDetailDTO> { Army(1020101, 25, 10, 10), Army(1020101, 25, 10, 20), Army(1020101, 25, 2, 20) });
+		Assert.Same(service.RightUnitList[1], service.TargetFindingMgr.FindPathTarget(service.LeftUnitList[0], TargetType.Both));
+	}
+
+	[Fact]
+	public void Job6_EnterTheBattleSceneAndLeaveToTheStateBefore()
+	{
+		StartClient();
+		int before = Global.sceneFSM.State;
+		DatabaseManager.BattleDatabase.EnterBattleScene(BattleSceneType.TestBattle, true);
+		PlayerLoop.Run(60, 1f / 30);
+		Assert.Equal(SceneState.Battle, Global.sceneFSM.State);
+		Assert.Equal("Battle", PlayerLoop.ActiveScene);
+		Assert.NotNull(GameObject.Find("Main").GetComponent<BattleScene>());
+		DatabaseManager.BattleDatabase.ExitBattleScene(before);
+		PlayerLoop.Run(60, 1f / 30);
+		Assert.Equal(before, Global.sceneFSM.State);
+	}
+
+	[Fact]
+	public void Job4_5_AReportFromTheCacheIsShownInTheBattleScene()
+	{
+		StartClient();
+		BattleEndStatData end = Simulate(new List<FormationDetailDTO> { Army(1020101, 30, 8, 10), Army(1020201, 30, 12, 10) }, 410901);
+		// The report server's answer as BattleRecordLoadManager caches it: the record, deflated.
+		string cache = FileUtils.PersistentDataPath("BattleRecord/BattleRecord77");
+		Directory.CreateDirectory(Path.GetDirectoryName(cache));
+		using (var file = File.Create(cache))
+		using (var deflate = new System.IO.Compression.DeflateStream(file, System.IO.Compression.CompressionMode.Compress))
+			ProtoBuf.Serializer.Serialize(deflate, end.battleRecord);
+
+		DatabaseManager.BattleDatabase.PlayBattleRecord(BattleSceneType.Normal, 77, 0, BattleUtils.BattleVersion, eUnitTeam.Left, 77);
+		PlayerLoop.Run(60, 1f / 30);
+		Assert.True(DatabaseManager.BattleDatabase.IsRecord);
+		Assert.Equal(SceneState.Battle, Global.sceneFSM.State);
+		Transform armies = GameObject.Find("Main").transform.Find("ArmyContainer");
+		Assert.Equal(4, armies.childCount);
+		// The playback view starts the replay.
+		Message.Instance.Send(BattleMsgCMD.BattleStart);
+		PlayerLoop.Run(30 * 40, 1f / 30);
+		// The dead groups are gone once the replay is over.
+		Assert.Equal(2, armies.childCount);
+		Assert.Equal(SceneState.Battle, Global.sceneFSM.State);
+	}
+}

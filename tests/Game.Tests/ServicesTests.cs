@@ -1,0 +1,485 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in and the client's singletons are shared with the other tests that start the host.
+[Collection("Client")]
+public class ServicesTests
+{
+	static readonly List<string> errors = new List<string>();
+	static ServicesTests()
+	{
+		Application.logMessageReceived += (c, s, t) => { if (t == LogType.Error || t == LogType.Exception) lock (errors) errors.Add(c); };
+	}
+
+
+	// The client from its start up to the Login scene: resource list, group "Start" (the Config pack), language.
+	static void StartClient()
+	{
+		TestHost.Start(1);
+		PlayerLoop.Run(90, 1f / 30);
+		lock (errors) errors.Clear();
+	}
+
+	class Listener : IMessage
+	{
+		public readonly List<string> log;
+		public readonly string name;
+		public Action onRecv;
+		public Listener(string name, List<string> log) { this.name = name; this.log = log; }
+		public void RecvMsg(int cmd, params object[] data) { log.Add(name + ":" + cmd + ":" + string.Join(",", data)); if (onRecv != null) onRecv(); }
+	}
+
+	[Fact]
+	public void ConfigTablesComeFromTheConfigPackAsListsAndMaps()
+	{
+		StartClient();
+		ConfigManager cm = ConfigManager.Instance;
+		Dictionary<int, SoundConfig> sounds = cm.GetConfig<int, SoundConfig>();
+		SoundConfig login = sounds[101];
+		Assert.Equal("bgm_login", login.name);
+		Assert.True(login.loop);
+		Assert.Equal(0.8f, login.volume, 3);
+		// The list variant parses the same table again, in row order.
+		List<SoundConfig> list = cm.GetConfig<SoundConfig>();
+		Assert.Equal(sounds.Count, list.Count);
+		Assert.Equal(101, list[0].id);
+		// A string key, and the single-row lookup.
+		Assert.Equal("3", cm.GetConfig<string, ParameterConfig>("LoadingTipsNum").value);
+		Assert.Null(cm.GetConfig<string, ParameterConfig>("NoSuchParameter"));
+	}
+
+	[Fact]
+	public void ConfigRowsSkipTheHeadersKeepTheFirstOfADuplicateKeyAndParseEachFieldKind()
+	{
+		PlayerLoop.Reset();
+		lock (errors) errors.Clear();
+		var tables = new Dictionary<string, string[]>
+		{
+			["SoundConfig"] = new[] { "id|name|len|loop|volume|priority|limit", "int|string|int|int|float|int|int", "1|a|500|1|50|2|3", "2|b|0|2|100|0|0", "1|dup|0|0|0|0|0" },
+			["TextureReduceConfig"] = new[] { "resName|w|h|circle", "string|int|int|string", "head|128|64|32,32,30" },
+		};
+		ConfigManager.DestorInstance();
+		ConfigManager cm = ConfigManager.CreateInstance(name => tables.TryGetValue(name, out string[] t) ? t : null);
+		try
+		{
+			Dictionary<int, SoundConfig> map = cm.GetConfig<int, SoundConfig>();
+			Assert.Equal(2, map.Count);
+			Assert.Equal("a", map[1].name);
+			Assert.Contains(errors, e => e.Contains("SoundConfig id repeated,id=1"));
+			SoundConfig b = map[2];
+			Assert.False(b.loop);
+			Assert.Equal(1f, b.volume, 3);
+			Assert.Equal(500, map[1].len);
+			// The map stays cached; the list variant parses every row, duplicate included.
+			Assert.Same(map, cm.GetConfig<int, SoundConfig>());
+			Assert.Equal(3, cm.GetConfig<SoundConfig>().Count);
+			Assert.NotSame(map, cm.GetConfig<int, SoundConfig>());
+
+			TextureReduceConfig head = cm.GetConfig<string, TextureReduceConfig>("head");
+			Assert.Equal(128, head.textureWide);
+			Assert.Equal(new[] { "32", "32", "30" }, head.circleInfo);
+			// No table: no rows.
+			Assert.Null(cm.GetConfig<int, ShopConfig>());
+			Assert.Null(cm.GetConfig<ShopConfig>());
+		}
+		finally { ConfigManager.DestorInstance(); }
+	}
+
+	[Fact]
+	public void MessagesReachListenersInOrderAndARemovalDuringASendTakesEffectAtOnce()
+	{
+		var log = new List<string>();
+		var bus = new Message();
+		var a = new Listener("a", log);
+		var b = new Listener("b", log);
+		var c = new Listener("c", log);
+		bus.Add(7, a); bus.Add(7, b); bus.Add(7, a); bus.Add(8, c);
+		bus.Send(7, 1, "x");
+		Assert.Equal(new[] { "a:7:1,x", "b:7:1,x" }, log);
+
+		// a removes b before b's turn and adds c: b is skipped, c waits for the next send.
+		log.Clear();
+		a.onRecv = () => { bus.Remove(7, b); bus.Add(7, c); };
+		bus.Send(7);
+		Assert.Equal(new[] { "a:7:" }, log);
+		a.onRecv = null;
+		log.Clear();
+		bus.Send(7);
+		Assert.Equal(new[] { "a:7:", "c:7:" }, log);
+
+		// Once the last listener is gone, nothing is sent; a listener removed and added again goes last.
+		bus.Remove(7, a); bus.Remove(7, c);
+		log.Clear();
+		bus.Send(7);
+		bus.Add(7, c); bus.Add(7, a);
+		bus.Send(7);
+		Assert.Equal(new[] { "c:7:", "a:7:" }, log);
+		bus.Send(8);
+		Assert.Equal("c:8:", log[2]);
+	}
+
+	[Fact]
+	public void ConfigTextComesFromATextEntryThenTheConfigPackThenTheOverrideFile()
+	{
+		StartClient();
+		ResourceManager rm = ResourceManager.Instance;
+		Assert.Equal("id|value", rm.GetConfigText("ParameterConfig")[0]);
+		Assert.Null(rm.GetConfigText("NoSuchConfig"));
+
+		string file = FileUtils.PersistentDataPath("ParameterConfig.txt");
+		ResourceConfig entry = null;
+		try
+		{
+			// A file in the persistent folder wins over the pack; blank and CRLF lines are dropped.
+			FileUtils.WriteFile(file, "id|value\r\n\r\nstring|string\r\nLoadingTipsNum|5\r\n");
+			Assert.Equal(new[] { "id|value", "string|string", "LoadingTipsNum|5" }, rm.GetConfigText("ParameterConfig"));
+			// A loaded text entry of the same name wins over both.
+			entry = rm.Add("ParameterConfig", string.Empty, ".txt");
+			entry.data = "id|value\nstring|string\nLoadingTipsNum|7";
+			Assert.Equal("LoadingTipsNum|7", rm.GetConfigText("ParameterConfig")[2]);
+		}
+		finally
+		{
+			File.Delete(file);
+			if (entry != null) rm.Remove("ParameterConfig");
+		}
+	}
+
+	[Fact]
+	public void AGroupLoadsItsPacksOnePerFrameWithProgressAndALoadedMessage()
+	{
+		StartClient();
+		ResourceManager.Instance.RemoveResource("Config");
+		Assert.False(ResourceManager.Instance.HasResource("Config"));
+		var log = new List<string>();
+		var loaded = new Listener("loaded", log);
+		Message.Instance.Add(1001, loaded);
+		bool done = false;
+		try
+		{
+			Assert.True(LoadManager.Instance.LoadGroup("Start", () => done = true, "Start"));
+			Assert.Equal(0f, LoadManager.Instance.GetProgress());
+			PlayerLoop.RunFrame(1f / 30);
+			Assert.True(done);
+			Assert.Equal(100f, LoadManager.Instance.GetProgress());
+			Assert.Equal(new[] { "loaded:1001:Config" }, log);
+			Assert.NotNull(ResourceManager.Instance.GetResource<TextAsset>("Config", "SoundConfig"));
+			// Everything of the group is in: the callback runs at once and nothing is queued.
+			done = false;
+			Assert.False(LoadManager.Instance.LoadGroup("Start", () => done = true, "Start"));
+			Assert.True(done);
+		}
+		finally { Message.Instance.Remove(1001, loaded); }
+	}
+
+	[Fact]
+	public void TheLanguageTableFallsBackToTheKeyAndAChangeIsKeptForTheNextStart()
+	{
+		StartClient();
+		LanguageManager lm = LanguageManager.Instance;
+		try
+		{
+			Assert.Equal("EN", lm.language);
+			Assert.Equal("Tip", lm.GetLanguage("TipTile"));
+			Assert.Equal("NoSuchKey", lm.GetLanguage("NoSuchKey"));
+			Assert.Equal("Note", lm.GetSystemLanguage("SysTitle"));
+
+			lm.SetLanguage(LanguageManager.CN);
+			Assert.Equal("提示", lm.GetLanguage("TipTile"));
+			// A key of the old language only: the key itself.
+			Assert.Equal("Reconnect", lm.GetLanguage("Reconnect"));
+			Assert.Equal("zh", lm.GetCurLanguageCode());
+			Assert.Equal("提示", lm.GetSystemLanguage("SysTitle"));
+			// The choice is kept for the next start.
+			lm.language = null;
+			lm.Init();
+			Assert.Equal(LanguageManager.CN, lm.language);
+		}
+		finally { lm.SetLanguage(LanguageManager.EN); }
+	}
+
+	[Fact]
+	public void TheWordFilterRejectsAnyTextHoldingAMaskedWord()
+	{
+		StartClient();
+		WordFilterManager filter = WordFilterManager.Instance;
+		Assert.True(filter.IsLegal("hello world"));
+		Assert.False(filter.IsLegal("no cheating"));
+		Assert.False(filter.IsLegal("你是傻瓜吗"));
+		// Part of a word is no match; the header lines are no words.
+		Assert.True(filter.IsLegal("chea傻"));
+		Assert.True(filter.IsLegal("word string"));
+		Assert.True(filter.IsLegal(""));
+	}
+
+	static void RunUntil(Func<bool> done, int ms = 10000)
+	{
+		var watch = System.Diagnostics.Stopwatch.StartNew();
+		while (!done() && watch.ElapsedMilliseconds < ms) { PlayerLoop.RunFrame(1f / 30); System.Threading.Thread.Sleep(2); }
+	}
+
+	// A web folder as the update server holds it: <base>/and/Version.txt, <base>/and/<resVersion>/Resource.txt, the packs.
+	static string WebFolder(string resVersion, string marker, params (string path, string text)[] files)
+	{
+		string web = Path.Combine(Path.GetTempPath(), "services-web-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(web, "and"));
+		File.WriteAllText(Path.Combine(web, "and", "Version.txt"), VersionJson("1.0.0", resVersion, marker, ""));
+		foreach (var f in files)
+		{
+			string path = Path.Combine(web, "and", f.path);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.WriteAllText(path, f.text);
+		}
+		return web;
+	}
+
+	static string VersionJson(string version, string resVersion, string marker, string url)
+	{
+		return "{\"version\":\"" + version + "\",\"resVersion\":\"" + resVersion + "\",\"versionRollbackMarker\":\"" + marker + "\",\"resWebPath\":\"\",\"resTestWebPath\":\"" + url + "\"}";
+	}
+
+	[Fact]
+	public void AHotUpdateFetchesTheNextResourceListAndItsNewPacksBeforeTheStartGoesOn()
+	{
+		string web = WebFolder("1.0.1", "0", ("1.0.1/Resource.txt", "Notice\tGameRes/\t.txt\t0\t0\t5\th1\t0\t0\t1.0.1\n"), ("GameRes/Notice.txt", "hello"));
+		var server = new HttpStandIn.FileServer(web);
+		var log = new List<string>();
+		var tips = new Listener("tips", log);
+		Message.Instance.Add(MsgCMD.UpdateLoadTips, tips);
+		CheckVersionManager cvm = CheckVersionManager.Instance;
+		try
+		{
+			TestHost.Start(1);
+			// The saved version data names the update server.
+			FileUtils.WriteFile(FileUtils.PersistentDataPath("Version.txt"), VersionJson("1.0.0", "1.0.0", "0", server.Url));
+			Global.isCheckVersionUpdate = true;
+			RunUntil(() => log.Count > 0);
+			// 1.0.0 -> 1.0.1 is a patch step: the new pack is listed and the player is asked first.
+			Assert.Equal(new[] { "tips:1009:" }, log);
+			Assert.Equal("Notice", Assert.Single(cvm.updateList).id);
+			Assert.Equal(5, cvm.totalSize);
+			Assert.NotEqual(SceneState.Login, Global.sceneFSM.State);
+
+			cvm.StartUpdate(true);
+			RunUntil(() => Global.sceneFSM.State == SceneState.Login);
+			Assert.Equal(SceneState.Login, Global.sceneFSM.State);
+			Assert.Equal("hello", ResourceManager.Instance.GetResource("Notice"));
+			Assert.Equal("hello", File.ReadAllText(FileUtils.PersistentDataPath("GameRes/Notice.txt")));
+			Assert.Contains("\"resVersion\":\"1.0.1\"", File.ReadAllText(FileUtils.PersistentDataPath("Version.txt")));
+			Assert.Contains("Notice\tGameRes/\t.txt\t0\t0\t5\th1", File.ReadAllText(FileUtils.PersistentDataPath("Resource.txt")));
+		}
+		finally
+		{
+			Global.isCheckVersionUpdate = false;
+			Message.Instance.Remove(MsgCMD.UpdateLoadTips, tips);
+			cvm.RemoveUpdateFile();
+			ResourceManager.Instance.Remove("Notice");
+			server.Stop();
+			Directory.Delete(web, true);
+		}
+	}
+
+	[Fact]
+	public void VersionsCompareByPartsAndARollbackMarkerWipesTheUpdate()
+	{
+		StartClient();
+		CheckVersionManager cvm = CheckVersionManager.Instance;
+		string saved = FileUtils.PersistentDataPath("Version.txt");
+		string web = WebFolder("1.0.3", "2");
+		var server = new HttpStandIn.FileServer(web);
+		try
+		{
+			// A saved update of the same install wins; a newer install (minor part up) drops it.
+			FileUtils.WriteFile(saved, "x");
+			cvm.InitVersion(VersionJson("1.0.0", "1.0.0", "0", "a/"), VersionJson("1.0.0", "1.0.5", "0", "b/"));
+			Assert.Equal("b/and/", FileUtils.WebPath);
+			Assert.True(File.Exists(saved));
+			cvm.InitVersion(VersionJson("1.1.0", "1.1.0", "0", "a/"), VersionJson("1.0.0", "1.0.5", "0", "b/"));
+			Assert.Equal("a/and/", FileUtils.WebPath);
+			Assert.Equal("1.1.0", cvm.version);
+			Assert.False(File.Exists(saved));
+
+			// Only a higher major or minor part on the server forces a new install.
+			Assert.False(cvm.ForceUpdateVersion("1.1.9"));
+			Assert.False(cvm.ForceUpdateVersion("1.0.0"));
+			Assert.False(cvm.ForceUpdateVersion(""));
+			Assert.True(cvm.ForceUpdateVersion("2.0.0"));
+
+			// The server's rollback marker above the saved one wipes the downloaded files, then goes on.
+			FileUtils.WriteFile(saved, "x");
+			cvm.InitVersion(VersionJson("1.0.0", "1.0.0", "0", ""), VersionJson("1.0.0", "1.0.2", "1", server.Url));
+			Global.isCheckVersionUpdate = true;
+			bool done = false;
+			cvm.CheckVersionRoll(() => done = true);
+			RunUntil(() => done);
+			Assert.True(done);
+			Assert.False(File.Exists(saved));
+		}
+		finally
+		{
+			Global.isCheckVersionUpdate = false;
+			cvm.RemoveUpdateFile();
+			server.Stop();
+			Directory.Delete(web, true);
+		}
+	}
+
+	[Fact]
+	public void AMovedObjectReachesItsPointInTheGivenTimeThenCallsBackOnce()
+	{
+		PlayerLoop.Reset();
+		MoveManager.Instance.Clear();
+		var go = new GameObject("Mover");
+		var arrived = new List<object>();
+		MoveEntity move = MoveManager.Instance.Create();
+		move.SetData(go.transform, Vector3.zero, new Vector3(10, 0, 0), 1f, (m, d) => arrived.Add(d), "home");
+		MoveManager.Instance.Add(move);
+		PlayerLoop.RunFrame(0.5f);
+		MoveManager.Instance.Update();
+		Assert.Equal(5f, go.transform.localPosition.x, 3);
+		Assert.Empty(arrived);
+		for (int i = 0; i < 3; i++) { PlayerLoop.RunFrame(0.5f); MoveManager.Instance.Update(); }
+		Assert.Equal(new Vector3(10, 0, 0), go.transform.localPosition);
+		Assert.Equal(new object[] { "home" }, arrived);
+
+		// A removed move stops where it is, without its callback.
+		MoveEntity other = MoveManager.Instance.Create();
+		other.SetData(go.transform, new Vector3(10, 0, 0), new Vector3(10, 0, 10), 1f, (m, d) => arrived.Add(d), "away");
+		MoveManager.Instance.Add(other);
+		PlayerLoop.RunFrame(0.25f);
+		MoveManager.Instance.Update();
+		MoveManager.Instance.Remove(other);
+		PlayerLoop.RunFrame(1f);
+		MoveManager.Instance.Update();
+		Assert.Equal(2.5f, go.transform.localPosition.z, 3);
+		Assert.Single(arrived);
+	}
+
+	static SceneController LookDown(Vector4 rect)
+	{
+		PlayerLoop.Reset();
+		Screen.width = 720; Screen.height = 1280;
+		var camGo = new GameObject("Main Camera");
+		Camera cam = camGo.AddComponent<Camera>();
+		camGo.transform.rotation = Quaternion.Euler(90, 0, 0);
+		var touch = new GameObject("TouchCollider");
+		SceneController ctrl = new GameObject("Scene").AddComponent<SceneController>();
+		ctrl.SetCamera(cam, touch.transform, (type, isUI, isStop) => { }, 10, 30, 0, 100, rect);
+		return ctrl;
+	}
+
+	[Fact]
+	public void TheCameraKeepsItsZoomLimitsEasesToADistanceAndShakesBack()
+	{
+		SceneController ctrl = LookDown(new Vector4(-1000, 1000, 1000, -1000));
+		// Three quarters of the range to start.
+		Assert.Equal(25f, ctrl.CameraDistance);
+		ctrl.SetCameraDistance(50);
+		Assert.Equal(30f, ctrl.CameraDistance);
+		ctrl.SetCameraDistance(1);
+		Assert.Equal(10f, ctrl.CameraDistance);
+		// A pinch may overshoot by the spring-back distance.
+		ctrl.CameraSpringBackDistance = 4;
+		ctrl.SetCameraDistance(50, true);
+		Assert.Equal(34f, ctrl.CameraDistance);
+
+		bool reached = false;
+		ctrl.MoveTo(20f, () => reached = true);
+		PlayerLoop.RunFrame(1f / 30);
+		Assert.InRange(ctrl.CameraDistance, 20.01f, 33.99f);
+		PlayerLoop.Run(60, 1f / 30);
+		Assert.True(reached);
+		Assert.Equal(20f, ctrl.CameraDistance);
+		Assert.Equal(20f, ctrl.CameraTransform.position.y, 3);
+
+		ctrl.StartShake(0, 2, 20);
+		PlayerLoop.RunFrame(0.05f);
+		Assert.Equal(21f, ctrl.CameraTransform.position.y, 3);
+		PlayerLoop.Run(10, 0.05f);
+		Assert.Equal(20f, ctrl.CameraTransform.position.y, 3);
+	}
+
+	[Fact]
+	public void TheCameraViewStaysInsideTheMapRect()
+	{
+		SceneController ctrl = LookDown(new Vector4(-50, 50, 50, -50));
+		ctrl.Point = new Vector3(500, 0, -500);
+		ctrl.SetCameraDistance(10);
+		PlayerLoop.RunFrame(1f / 30);
+		Vector3 topLeft = Vector3.zero, bottomRight = Vector3.zero;
+		GameUtils.GetCameraViewPoint(ref topLeft, ctrl.MCamera, 0, 1, 10);
+		GameUtils.GetCameraViewPoint(ref bottomRight, ctrl.MCamera, 1, 0, 10);
+		// Pushed back to the right and bottom edges; the focus follows.
+		Assert.Equal(50f, bottomRight.x, 2);
+		Assert.Equal(-50f, bottomRight.z, 2);
+		Assert.Equal((topLeft.x + bottomRight.x) / 2, ctrl.Point.x, 2);
+	}
+
+	[Fact]
+	public void TheTraderTakesTheShortestRoundTripThroughTheCities()
+	{
+		StartClient();
+		LuaInterface.LuaState lua = LuaManager.Instance.Lua;
+		// Start city 1 at (0,0), then cities 2, 3, 4 listed out of their order along a line.
+		lua.DoString("function ServicesTestsCities() return { 1,0,0, 2,30,0, 3,10,0, 4,20,0 } end function ServicesTestsCities2() return { 1,0,0, 2,5,5 } end");
+		var table = (LuaInterface.LuaTable)lua.GetFunction("ServicesTestsCities").Call()[0];
+		long[] route = MarketShare.GetTradeCitys(table);
+		Assert.True(route.SequenceEqual(new long[] { 3, 4, 2 }) || route.SequenceEqual(new long[] { 2, 4, 3 }), string.Join(",", route));
+		// A second call starts afresh.
+		Assert.Equal(new long[] { 2 }, MarketShare.GetTradeCitys((LuaInterface.LuaTable)lua.GetFunction("ServicesTestsCities2").Call()[0]));
+	}
+
+	[Fact]
+	public void NewMusicStopsTheOldAnEffectDucksItAndEffectsKeepTheirLimit()
+	{
+		StartClient();
+		SoundManager sm = SoundManager.Instance;
+		SoundEntity login = sm.PlayMusic(101);
+		Assert.Equal("bgm_login", login.id);
+		Assert.True(login.source.loop);
+		Assert.Equal(0.8f, login.source.volume, 3);
+		SoundEntity castle = sm.PlayMusic(102);
+		PlayerLoop.RunFrame(1f / 30);
+		Assert.False(sm.IsPlaying("bgm_login"));
+		Assert.True(sm.IsPlaying("bgm_castle"));
+
+		// The effect halves the music while it plays; when it ends on its own the music comes back.
+		sm.PlayDucking(201);
+		Assert.Equal(0.4f, castle.source.volume, 3);
+		PlayerLoop.Run(2, 1f / 30);
+		Assert.Equal(0.8f, castle.source.volume, 3);
+		Assert.False(sm.IsPlaying("sfx_click"));
+
+		// At most two of this effect at once.
+		Assert.NotNull(sm.PlaySound(201));
+		Assert.NotNull(sm.PlaySound(201));
+		Assert.Null(sm.PlaySound(201));
+		sm.IsMusic = false;
+		PlayerLoop.RunFrame(1f / 30);
+		Assert.False(sm.IsPlaying("bgm_castle"));
+		Assert.Null(sm.PlayMusic(101));
+		sm.IsMusic = true;
+	}
+
+	[Fact]
+	public void HashesOfAFileAreLowercaseHexAndAMissingFileHasNone()
+	{
+		string file = Path.Combine(Path.GetTempPath(), "services-hash-" + Guid.NewGuid().ToString("N") + ".txt");
+		File.WriteAllText(file, "abc");
+		try
+		{
+			Assert.Equal("900150983cd24fb0d6963f7d28e17f72", HashUtils.MD5(file));
+			Assert.Equal("900150983cd24fb0d6963f7d28e17f72", HashUtils.MD5(System.Text.Encoding.ASCII.GetBytes("abc")));
+			Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", HashUtils.SHA1(file));
+			Assert.Equal("352441c2", HashUtils.CRC32(file));
+		}
+		finally { File.Delete(file); }
+		Assert.Equal(string.Empty, HashUtils.MD5(file));
+		Assert.Equal(string.Empty, HashUtils.SHA1(file));
+		Assert.Equal(string.Empty, HashUtils.CRC32(file));
+	}
+}
