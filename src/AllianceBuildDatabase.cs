@@ -42,6 +42,10 @@ public class AllianceBuildDatabase
     {
         buildDict = new Dictionary<int, AllianceBuildData>();
         flagDict = new Dictionary<string, AllianceBuildData>();
+        // 配置id = 建筑类型 + 等级
+        configDict = new Dictionary<int, AllianceBuildingConfig>();
+        foreach (AllianceBuildingConfig cfg in ConfigManager.Instance.GetConfig<AllianceBuildingConfig>()) configDict[cfg.buildingType + cfg.level] = cfg;
+        InitFristConfigs();
     }
 
     #region 解析/数据

@@ -509,6 +509,27 @@ public class ClientReceiver
         DatabaseManager.AllianceWarDatabase.WarDeletedPush(result);
     }
 
+    [PacketAttribute(1101)]
+    public void AllianceBuildInfoAck(ref byte[] data)
+    {
+        Dragon.AllianceBuildInfoAck result = Packet.Deserialize<Dragon.AllianceBuildInfoAck>(ref data);
+        DatabaseManager.AllianceBuildDatabase.AllianceBuildInfoAck(result);
+    }
+
+    [PacketAttribute(1111)]
+    public void AskUserAllianceDepotRes(ref byte[] data)
+    {
+        Dragon.AskUserAllianceDepotRes result = Packet.Deserialize<Dragon.AskUserAllianceDepotRes>(ref data);
+        DatabaseManager.AllianceBuildDatabase.AskUserAllianceDepotRes(result);
+    }
+
+    [PacketAttribute(1112)]
+    public void TakeAllianceDepotDailyRes(ref byte[] data)
+    {
+        Dragon.ResourceData result = Packet.Deserialize<Dragon.ResourceData>(ref data);
+        DatabaseManager.AllianceBuildDatabase.DrawWarehouseInterest(result);
+    }
+
     [PacketAttribute(3306)]
     public void WarSendMarchResponse(ref byte[] data)
     {

@@ -50,6 +50,12 @@ public class EmbattleUIMgr
 				break;
 			}
 		}
+		// 重叠时别的部队可能占走或撤走了它的格子
+		EmbattleData owner;
+		for (int i = 0; state != 0 && i < data.posVList.Count; i++)
+		{
+			if (!placeDic.TryGetValue(data.posVList[i], out owner) || owner != data) moved = true;
+		}
 		if (showStateDic.TryGetValue(data, out oldState) && oldState == state && !moved)
 		{
 			return false;

@@ -104,7 +104,7 @@ public class MapGridMonster : MapGridBase, IMessage {
             // MonsterBase is added once and kept through Clear, so pooled grids reuse it.
             if (mGameObject != null && monsterBase == null)
             {
-                monsterBase = mGameObject.AddComponent<MonsterBase>();
+                monsterBase = mGameObject.GetComponent<MonsterBase>() ?? mGameObject.AddComponent<MonsterBase>();
             }
             if (monsterBase != null)
             {

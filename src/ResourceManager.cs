@@ -228,7 +228,7 @@ public class ResourceManager
                         assetBundle = null;
                     }
                 }
-                else
+                else if (resource.resType == ResourceType.Object)
                 {
                     Dictionary<string, UnityEngine.Object> d = (Dictionary<string, UnityEngine.Object>)resource.data;
                     if (d != null)

@@ -55,9 +55,9 @@ public class WarMarchData
 		startY = dto.from.y;
 		endX = dto.to.x;
 		endY = dto.to.y;
-		// 服务器时间为秒
-		startTime = dto.startTime * 1000d;
-		endTime = dto.endTime * 1000d;
+		// 服务器时间为秒，与DatabaseManager.SysTimeMS相同
+		startTime = dto.startTime;
+		endTime = dto.endTime;
 		state = dto.state;
 		power = dto.powerSpecified ? dto.power : 0;
 	}

@@ -11,6 +11,7 @@ public class WorldMapView : View, IMessage
 	protected override void Start()
 	{
 		labMsg = GetComponent<UILabel>("Top/LabMsg");
+		UIEventListener.Get(GetChildGO("Top/Btn_Back")).onClick = OnClickBack;
 	}
 
 	protected override void Show (params object[] data)

@@ -2,7 +2,7 @@ namespace Dragon
 {
     /// <summary>
     /// State of an alliance building as the client works it out from iIsHave, iBuildStatus,
-    /// iIsRange and the hp window. Repering and Repairing are two spellings used by different views.
+    /// iIsRange and the hp window. Repering and Repairing are one state spelled two ways.
     /// </summary>
     public enum eAlliBuildState
     {
@@ -10,7 +10,7 @@ namespace Dragon
         Constructioning,
         Complete,
         Repering,
-        Repairing,
+        Repairing = Repering,
         LevelUping,
         Destroying,
         Stationing,

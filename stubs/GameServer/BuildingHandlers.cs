@@ -16,9 +16,10 @@ namespace GameServer
 				var req = r.Read<BuildingBuildRequest>();
 				Player p = Me(s);
 				if (p.Buildings.Values.Any(o => o.gridId == req.gridId) || (!req.quick && p.Tasks.Count > 0)) { s.Error(r); return; }
-				BuildingDTO b = p.AddBuilding(req.buildingType, req.gridId, req.quick ? 1 : 0, req.quick ? BuildingState.BUILDING_STATE_IDLE : BuildingState.BUILDING_STATE_BUILDING);
+				BuildingDTO b = p.AddBuilding(req.buildingType, req.gridId, 1, req.quick ? BuildingState.BUILDING_STATE_IDLE : BuildingState.BUILDING_STATE_BUILDING);
 				PushBuildings(s, b);
-				if (!req.quick) StartTask(s, p, b, BuildSeconds);
+				if (req.quick) StartProduction(s, p, b);
+				else StartTask(s, p, b, BuildSeconds);
 				s.Reply(r, new BuildingBuildResponse { buildingId = b.id, quick = req.quick });
 			};
 			handlers[202] = (s, r) =>
@@ -65,7 +66,7 @@ namespace GameServer
 				s.Push(50203, push);
 				s.Reply(r, null);
 			};
-			// Production: one unit a second per building level (twice that while sped up), at most an hour's worth.
+			// Production as the client's BuildingConfig rows count it: 600 an hour per level (twice that while sped up), at most 20000 per level.
 			handlers[401] = (s, r) =>
 			{
 				Player p = Me(s);
@@ -73,8 +74,7 @@ namespace GameServer
 				if (b == null) { s.Error(r); return; }
 				int now = World.Now;
 				ResourceBuildingDTO res = p.ResOf(b.id, now);
-				int secs = System.Math.Min(now - res.lastReapTime, 3600);
-				long amount = secs * b.level * (res.speedUpEndTime > now ? 2 : 1);
+				long amount = System.Math.Min((now - res.lastReapTime) * b.level * (res.speedUpEndTime > now ? 2 : 1) / 6, 20000 * b.level);
 				res.lastReapTime = now;
 				res.currentNum = 0;
 				int type = Player.Produce(b.type);
@@ -127,7 +127,13 @@ namespace GameServer
 		{
 			var push = new ResourceBuildingListPush();
 			push.resourceBuildings.Add(res);
-			s.Push(50401, push);
+			s?.Push(50401, push);
+		}
+
+		// A resource building produces from its completion; the client counts from the push after the building's.
+		void StartProduction(Session s, Player p, BuildingDTO b)
+		{
+			if (Player.Produce(b.type) != Player.Gold || b.type == (int)eBuildingType.GoldOre) PushRes(s, p.ResOf(b.id, World.Now));
 		}
 
 		void PushTowers(Session s, Player p)
@@ -178,11 +184,12 @@ namespace GameServer
 				else
 				{
 					var type = b.state == BuildingState.BUILDING_STATE_BUILDING ? BuildingCompleteType.BUILDING_COMPLETE_BUILD : BuildingCompleteType.BUILDING_COMPLETE_UPGRADE;
-					b.level++;
+					if (type == BuildingCompleteType.BUILDING_COMPLETE_UPGRADE) b.level++;
 					b.state = BuildingState.BUILDING_STATE_IDLE;
 					var push = new BuildingCompletePush { type = type };
 					push.building.Add(b);
 					s?.Push(50204, push);
+					StartProduction(s, p, b);
 				}
 			}
 			s?.Push(50302, new TimerTaskCompletePush { timerTaskId = t.id, target = t.target });

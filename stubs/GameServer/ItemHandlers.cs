@@ -70,7 +70,7 @@ namespace GameServer
 			};
 		}
 
-		// Spends count of an item and pushes its new count.
+		// Spends count of an item and pushes the change, as the client adds pushed counts to its own.
 		bool TakeItem(Session s, Player p, int itemId, int count)
 		{
 			int have;
@@ -78,7 +78,7 @@ namespace GameServer
 			p.Items[itemId] = have - count;
 			if (have == count) p.Items.Remove(itemId);
 			var push = new ItemChangePush { isLogin = false };
-			push.items.Add(new ItemDTO { itemId = itemId, count = have - count });
+			push.items.Add(new ItemDTO { itemId = itemId, count = -count });
 			s.Push(50801, push);
 			return true;
 		}

@@ -40,6 +40,7 @@ namespace GameServer
 			RegisterItems();
 			RegisterMap();
 			RegisterMisc();
+			RegisterAlliance();
 		}
 
 		// Port 0 picks a free port; Port holds the bound one.

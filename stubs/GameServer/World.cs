@@ -17,7 +17,7 @@ namespace GameServer
 		public readonly Dictionary<int, long> Props = new Dictionary<int, long> { { Diamond, 500 }, { Gold, 5000 }, { Wood, 5000 }, { Stone, 5000 }, { Iron, 5000 } };
 		public readonly Dictionary<int, BuildingDTO> Buildings = new Dictionary<int, BuildingDTO>();
 		public readonly Dictionary<long, TimerTaskDTO> Tasks = new Dictionary<long, TimerTaskDTO>();
-		public readonly Dictionary<int, int> Items = new Dictionary<int, int> { { 1040001, 1 }, { 1040004, 1 }, { 1040101, 5 }, { 1040201, 5 } };
+		public readonly Dictionary<int, int> Items = new Dictionary<int, int> { { 1010001, 2 }, { 1040001, 1 }, { 1040004, 1 }, { 1040101, 5 }, { 1040201, 5 } };
 		public readonly Dictionary<int, ResourceBuildingDTO> Res = new Dictionary<int, ResourceBuildingDTO>();
 		public readonly Dictionary<int, int> Towers = new Dictionary<int, int>();
 		public readonly Dictionary<long, MarchInfoDTO> Marches = new Dictionary<long, MarchInfoDTO>();
@@ -109,7 +109,7 @@ namespace GameServer
 			p.Name = "Player" + p.Id;
 			PositionDTO pos = FreeSpot();
 			p.X = pos.x; p.Y = pos.y;
-			p.AddBuilding(Player.Castle, 1, 1, BuildingState.BUILDING_STATE_IDLE);
+			p.AddBuilding(Player.Castle, 9101, 1, BuildingState.BUILDING_STATE_IDLE);
 			byPuid[p.Puid] = p;
 			byId[p.Id] = p;
 			return p;

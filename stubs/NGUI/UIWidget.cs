@@ -50,6 +50,10 @@ public class UISprite : UIBasicSprite
 
 public class UITexture : UIBasicSprite
 {
+	Material mat;
+	// A texture has a (blank) material of its own, as a renderer does.
+	public override Material material { get { return mat ?? (mat = new Material((Shader)null)); } set { mat = value; } }
+
 	// The widget takes the texture's own size.
 	public override void MakePixelPerfect()
 	{

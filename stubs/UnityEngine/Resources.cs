@@ -81,7 +81,8 @@ namespace UnityEngine
 		{
 			bool sprite = want == typeof(Sprite);
 			string key = file + (sprite ? "|sprite" : "");
-			if (cache.TryGetValue(key, out Object cached)) return cached;
+			// An asset destroyed since (DestroyImmediate(asset, true)) is read afresh, as a bundle loaded again gives it.
+			if (cache.TryGetValue(key, out Object cached) && cached != null) return cached;
 			string ext = Path.GetExtension(file).ToLowerInvariant();
 			Object o;
 			if (ext == ".prefab") o = LoadPrefab(file);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using slg.protocol;
 using UnityEngine;
 using Xunit;
@@ -11,11 +10,9 @@ using Xunit;
 public class BattleTests
 {
 	// The client up to its loaded configs (no server on port 1), the battle data emptied.
-	static string Checkout([CallerFilePath] string src = "") => Host.FindCheckout(AppContext.BaseDirectory) ?? Host.FindCheckout(Path.GetDirectoryName(src));
-
 	static void StartClient()
 	{
-		Host.Start(Checkout(), 1);
+		TestHost.Start(1);
 		PlayerLoop.Run(90, 1f / 30);
 		BattleGlobalData.Instance.Clear();
 	}
@@ -229,7 +226,128 @@ public class BattleTests
 		Message.Instance.Send(BattleMsgCMD.BattleStart);
 		PlayerLoop.Run(30 * 40, 1f / 30);
 		// The dead groups are gone once the replay is over.
-		Assert.Equal(2, armies.childCount);
+		Assert.Equal(end.leftFormations.FindAll(f => f.number > 0).Count + end.rightFormations.FindAll(f => f.number > 0).Count, armies.childCount);
+		Assert.InRange(armies.childCount, 1, 3);
 		Assert.Equal(SceneState.Battle, Global.sceneFSM.State);
+		DatabaseManager.BattleDatabase.ExitBattleScene(SceneState.Login);
+		PlayerLoop.Run(60, 1f / 30);
+	}
+
+	static object Call(object target, string method, params object[] args) =>
+		target.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(target, args);
+
+	// The placement cells shown and how many of them are red.
+	static (int shown, int red) Cells(Transform container)
+	{
+		int shown = 0, red = 0;
+		foreach (SpriteRenderer cell in container.GetComponentsInChildren<SpriteRenderer>())
+		{
+			if (cell.name != "EmbattleCell" || !cell.gameObject.activeSelf) continue;
+			shown++;
+			if (cell.color.r == 1 && cell.color.g == 0) red++;
+		}
+		return (shown, red);
+	}
+
+	static void Drag(EmbattleMgr mgr, int fromX, int fromY, int toX, int toY, bool release)
+	{
+		CBattleGridUtils.PlaceGridToPos(fromX, fromY, out float fx, out float fy);
+		CBattleGridUtils.PlaceGridToPos(toX, toY, out float tx, out float ty);
+		Call(mgr, "SetMouseDown", fromX, fromY, fx, fy, false);
+		Call(mgr, "ShowDragFormation", tx, ty, false);
+		if (release) Call(mgr, "MoveEndUp", tx, ty);
+	}
+
+	static void Release(EmbattleMgr mgr, int x, int y)
+	{
+		CBattleGridUtils.PlaceGridToPos(x, y, out float px, out float py);
+		Call(mgr, "MoveEndUp", px, py);
+	}
+
+	[Fact]
+	public void Job7_TroopsArePlacedBeforeTheBattleAndADropOnAnotherOrOffTheGridIsRedAndRefused()
+	{
+		StartClient();
+		// The trained army types, as training reports them, are loaded with the scene.
+		TrainShare.SetHaveUnitType(1020101);
+		TrainShare.SetHaveUnitType(1020201);
+		int before = Global.sceneFSM.State;
+		DatabaseManager.BattleDatabase.EnterBattleScene(BattleSceneType.TestBattle, true);
+		PlayerLoop.Run(60, 1f / 30);
+		var mgr = (EmbattleMgr)typeof(BattleScene).GetField("embattleMgr", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(GameObject.Find("Main").GetComponent<BattleScene>());
+		Assert.True(mgr.isEmbattled);
+		// The placement view adds an army at a cell and one where there is room (archers prefer row 2).
+		Message.Instance.Send(MsgCMD.AddConfirmEmbattleData, (int)eUnitType.Army, 1020101, 2, 30, SBattleGridUtils.P2V(4, 2), 1, 1, null);
+		Message.Instance.Send(MsgCMD.AddRandomEmbattleData, true, (int)eUnitType.Army, 1020201, 2, 30, 1, 1, null);
+		Assert.Equal((4, 0), Cells(mgr.embattleContainer));
+		// The archers (selected, at 9,2) dragged onto the infantry: the shared cell turns red; dropped there they stay.
+		Drag(mgr, 9, 2, 5, 2, false);
+		Assert.Equal(1, Cells(mgr.embattleContainer).red);
+		Release(mgr, 5, 2);
+		Assert.Equal((4, 0), Cells(mgr.embattleContainer));
+		Assert.NotNull(Call(mgr, "CheckHaveFormation", 9, 2));
+		// Half off the right edge: the cell outside is red, and the drop is refused too.
+		Drag(mgr, 9, 2, 19, 2, false);
+		Assert.Equal((5, 1), Cells(mgr.embattleContainer));
+		Release(mgr, 19, 2);
+		Assert.Equal((4, 0), Cells(mgr.embattleContainer));
+		// A drop on free cells moves them.
+		Drag(mgr, 9, 2, 9, 6, true);
+		Assert.Null(Call(mgr, "CheckHaveFormation", 9, 2));
+		Assert.NotNull(Call(mgr, "CheckHaveFormation", 10, 6));
+		Assert.Equal((4, 0), Cells(mgr.embattleContainer));
+		DatabaseManager.BattleDatabase.ExitBattleScene(before);
+		PlayerLoop.Run(60, 1f / 30);
+	}
+}
+
+// The battle against castle monsters through the game server stand-in.
+public class BattleServerTests : IDisposable
+{
+	readonly GameServer.Server server = new GameServer.Server();
+
+	public void Dispose()
+	{
+		Client.Instance.Close();
+		server.Stop();
+	}
+
+	[Fact]
+	public void Job8_TroopsPlacedAgainstMonstersGoToTheServerAndTheBattleItAnswersIsFoughtToTheEnd()
+	{
+		TestHost.LogIn(server);
+		TrainShare.SetHaveUnitType(1020101);
+		TrainShare.SetHaveUnitType(1020201);
+		DatabaseManager.BattleDatabase.SetNpcTroopFormation(410901);
+		DatabaseManager.BattleDatabase.EnterBattleScene(BattleSceneType.TestMonster, false);
+		Assert.True(TestHost.RunUntil(() => GameObject.Find("Main")?.GetComponent<BattleScene>() != null));
+		PlayerLoop.Run(10, 0.1f);
+		var started = new List<object[]>();
+		var startLog = new MessageLog(MsgCMD.StartFightResoult, started);
+		// Nothing placed: the view is told no position was chosen.
+		Message.Instance.Send(MsgCMD.StartFight);
+		Assert.False((bool)started[0][0]);
+		Message.Instance.Send(MsgCMD.AddConfirmEmbattleData, (int)eUnitType.Army, 1020101, 2, 60, SBattleGridUtils.P2V(8, 10), 1, 1, null);
+		Message.Instance.Send(MsgCMD.AddConfirmEmbattleData, (int)eUnitType.Army, 1020201, 2, 60, SBattleGridUtils.P2V(12, 10), 1, 1, null);
+		Message.Instance.Send(MsgCMD.StartFight);
+		// The answer starts the battle: placement is closed and the view told so.
+		Assert.True(TestHost.RunUntil(() => started.Count == 2));
+		Assert.True((bool)started[1][0]);
+		// The battle is fought to its end, which the test scene shows as a tip.
+		string[] ends = { "攻击方胜利", "防守方胜利" };
+		Assert.True(TestHost.RunUntil(() => UIManager.Instance.IsShow("TipView") && Array.IndexOf(ends, GameObject.Find("TipView").transform.Find("Center/Label").GetComponent<UILabel>().text) >= 0, 0.1f, 6000));
+		Assert.Equal(SceneState.Battle, Global.sceneFSM.State);
+		startLog.Stop();
+		DatabaseManager.BattleDatabase.ExitBattleScene(SceneState.Castle);
+		Assert.True(TestHost.RunUntil(() => GameObject.Find("Main")?.GetComponent<BattleScene>() == null));
+	}
+
+	class MessageLog : IMessage
+	{
+		readonly int id;
+		readonly List<object[]> got;
+		public MessageLog(int id, List<object[]> got) { this.id = id; this.got = got; Message.Instance.Add(id, this); }
+		public void Stop() => Message.Instance.Remove(id, this);
+		public void RecvMsg(int cmd, params object[] data) => got.Add(data);
 	}
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
+using System.Linq;
 using slg.protocol;
 using UnityEngine;
 using Xunit;
@@ -15,8 +15,6 @@ public class CityTests
 	static BuildingDatabase Buildings { get { return DatabaseManager.BuildingDatabase; } }
 	static BuildQueueDatabase Queues { get { return DatabaseManager.BuildQueueDatabase; } }
 
-	static string Here([CallerFilePath] string file = "") { return System.IO.Path.GetDirectoryName(file); }
-
 	static void Recv(UnitySocket.ProtocolHandler handler, object msg)
 	{
 		byte[] data = ShareUtils.Serialize(msg);
@@ -27,7 +25,7 @@ public class CityTests
 	// (grid 9101) and a gold mine (grid 9301).
 	static void StartCity(long gold = 5000)
 	{
-		Host.Start(Host.FindCheckout(AppContext.BaseDirectory) ?? Host.FindCheckout(Here()), 1);
+		TestHost.Start(1);
 		PlayerLoop.Run(90, 1f / 30);
 		DatabaseManager.Clear();
 		GuideManager.Instance.Clear();
@@ -365,6 +363,51 @@ public class CityTests
 		Assert.Equal(0, db.GetAllLackAmmo());
 	}
 
+	[Fact]
+	public void AnEraPackIsDownloadedInTheBackgroundWithItsProgress()
+	{
+		StartCity();
+		// The web folder of the packs holds the age 2 pack, listed with its size to come (-2048).
+		string web = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "city-web-" + Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(System.IO.Path.Combine(web, "GameRes"));
+		System.IO.File.WriteAllBytes(System.IO.Path.Combine(web, "GameRes", "CastleAge2.ab"), new byte[2048]);
+		var http = new HttpStandIn.FileServer(web);
+		string webPath = FileUtils.WebPath;
+		var done = new Capture(1002);
+		try
+		{
+			Global.isDownLoadPackage = true;
+			FileUtils.WebPath = http.Url;
+			Assert.True(AgeChangeShare.IsDownload(1));
+			Assert.False(AgeChangeShare.IsDownload(2));
+			Assert.Equal(2048, AgeChangeShare.GetResSize(2));
+			AgeChangeShare.DownloadAge(2);
+			Assert.True(AgeChangeShare.IsDownloading());
+			Assert.Equal(2, PlayerPrefs.GetInt("DownloadAge", 0));
+			Assert.Equal("0.0%", AgeChangeShare.GetDownloadPercent(2, 2048));
+			for (int i = 0; i < 500 && AgeChangeShare.IsDownloading(); i++)
+			{
+				PlayerLoop.RunFrame(0.1f);
+				System.Threading.Thread.Sleep(5);
+			}
+			Assert.Equal(new object[] { 2, true }, done.data);
+			Assert.True(AgeChangeShare.IsDownload(2));
+			Assert.Equal("100.0%", AgeChangeShare.GetDownloadPercent(2, 2048));
+			Assert.False(PlayerPrefs.HasKey("DownloadAge"));
+			Assert.True(System.IO.File.Exists(FileUtils.PersistentDataPath("GameRes/CastleAge2.ab")));
+		}
+		finally
+		{
+			done.Dispose();
+			Global.isDownLoadPackage = false;
+			FileUtils.WebPath = webPath;
+			CheckVersionManager.Instance.RemoveUpdateFile();
+			ResourceManager.Instance.Remove("CastleAge2");
+			http.Stop();
+			System.IO.Directory.Delete(web, true);
+		}
+	}
+
 	// Stands for the script view that listens for a message (the cost tip).
 	class Capture : IMessage
 	{
@@ -391,6 +434,8 @@ public class CityTests
 		GuideManager.Instance.Next();
 		PlayerLoop.Run(5, 1f / 30);
 		Assert.Equal(3101, GuideManager.Instance.Id);
+		// The move step points the finger at the mine's grid.
+		Assert.True(GuideManager.Instance.IsShowFinger);
 		GuideManager.Instance.Next();
 		Assert.Equal(205, GuideManager.Instance.Id);
 
@@ -450,5 +495,64 @@ public class CityTests
 		push.pointes.Add(new RedPointDTO { type = RedPointType.RED_POINT_ALLIANCE_APPLY, num = -1 });
 		Recv(R.RedPointPush, push);
 		Assert.Equal(3, points.GetPoint((int)RedPointType.RED_POINT_ALLIANCE_APPLY));
+	}
+}
+
+// The city by use against the game server stand-in: the client's own calls go out, the state comes back.
+public class CityServerTests : IDisposable
+{
+	readonly GameServer.Server server = new GameServer.Server();
+	static BuildingDatabase Buildings { get { return DatabaseManager.BuildingDatabase; } }
+	static BuildQueueDatabase Queues { get { return DatabaseManager.BuildQueueDatabase; } }
+
+	public void Dispose()
+	{
+		Client.Instance.Close();
+		server.Stop();
+	}
+
+	static void Click(string view, string path)
+	{
+		UICamera.Click(GameObject.Find(view).transform.Find(path).gameObject);
+	}
+
+	[Fact]
+	public void BuildSpeedUpUpgradeReapAndUseAnItem()
+	{
+		GameServer.Player me = TestHost.LogIn(server);
+		BuildingData castle = Buildings.CastleBuilding;
+		Assert.Equal(9101, castle.gridId);
+
+		// A gold mine is built at level 1 in the free queue, then finished for diamonds from the cost tip.
+		BuildingConfig mineConfig = Buildings.GetBuildConfig(eBuildingType.GoldOre, 1);
+		Assert.True(Buildings.BuildingBuildRequest(mineConfig, mineConfig.buildingType, 9301, false));
+		Assert.True(TestHost.RunUntil(() => Queues.freeQueue.IsBusy));
+		BuildingData mine = Buildings.GetBuildingByGid(9301);
+		Assert.Equal(BuildingState.BUILDING_STATE_BUILDING, mine.state);
+		Buildings.BuildingSpeedUpRequest(mine, TimerTaskSpeedUpType.USE_DIAMOND);
+		Click("CostTipView", "Center/Btn_Ok");
+		Assert.True(TestHost.RunUntil(() => !Queues.freeQueue.IsBusy && mine.state == BuildingState.BUILDING_STATE_IDLE));
+		Assert.Equal(1, mine.level);
+		Assert.Equal(499, DatabaseManager.PlayerDatabase.GetPropertyValue(eProperty.Diamond));
+
+		// The castle's upgrade is finished with a five-minute item, as the speed-up view sends it.
+		Assert.True(Buildings.BuildingUpgradeRequest(Buildings.GetBuildConfig(eBuildingType.Castle, 2), castle.id, false));
+		Assert.True(TestHost.RunUntil(() => castle.timerTaskId != 0));
+		Client.Instance.ClientSender.TimerTaskSpeedUpRequest(castle.timerTaskId, TimerTaskSpeedUpType.USE_ITEM, new ItemDTO { itemId = 1040101, count = 1 });
+		Assert.True(TestHost.RunUntil(() => castle.level == 2 && castle.state == BuildingState.BUILDING_STATE_IDLE && !Queues.freeQueue.IsBusy));
+		Assert.Equal(4, DatabaseManager.ItemDatabase.GetItemNum(1040101));
+
+		// Half an hour of the mine's production (600 an hour) is reaped.
+		long gold = DatabaseManager.PlayerDatabase.GetPropertyValue(eProperty.Gold);
+		me.Res[mine.id].lastReapTime = server.World.Now - 1800;
+		DatabaseManager.BuildingResDatabase.ResourceBuildingReapRequest(mine);
+		Assert.True(TestHost.RunUntil(() => DatabaseManager.PlayerDatabase.GetPropertyValue(eProperty.Gold) == gold + 300));
+		Assert.Equal(0, mine.ResNum);
+
+		// A gold item is used from its view: one of the two is spent.
+		ItemDatabase items = DatabaseManager.ItemDatabase;
+		items.ClickItem(items.GetItem(1010001));
+		Click("PropUseView", "Center/Bottom/Btn_Use");
+		Assert.True(TestHost.RunUntil(() => items.GetItemNum(1010001) == 1));
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using slg.protocol;
 using UnityEngine;
 using Xunit;
@@ -9,32 +10,20 @@ using Xunit;
 [Collection("Engine")]
 public class MapTests
 {
-	static string Checkout([System.Runtime.CompilerServices.CallerFilePath] string file = "")
-	{
-		return Host.FindCheckout(AppContext.BaseDirectory) ?? Host.FindCheckout(System.IO.Path.GetDirectoryName(file));
-	}
-
 	static void Frames(int n) { PlayerLoop.Run(n, 1f / 30); }
 
 	static ClientReceiver Receiver { get { return Client.Instance.ClientReceiver; } }
 
 	static byte[] Bytes(ProtoBuf.IExtensible msg) { return Packet.Serialize(msg); }
 
-	// The client at Login with its player placed at (100,100), then the Map state entered. UIManager is bound
-	// to the first UI Root of the process, so the running client is sent back to Login while that root lives.
+	// The client started afresh (no server on port 1) with its player placed at (100,100), then the Map state entered.
 	static void EnterMap()
 	{
-		if (Global.sceneFSM == null || UIManager.Instance.GetLayer(UILayer.Tip) == null || !UIManager.Instance.GetLayer(UILayer.Tip).gameObject.activeInHierarchy)
-		{
-			Host.Start(Checkout(), 1);
-			Frames(90);
-		}
-		else
-		{
-			Global.sceneFSM.State = SceneState.Login;
-			Frames(30);
-		}
+		TestHost.Start(1);
+		Frames(90);
 		DatabaseManager.MapDatabase.Clear();
+		// No jump left over from elsewhere: the map opens on the castle.
+		DatabaseManager.MapDatabase.mapPosX = DatabaseManager.MapDatabase.mapPosY = -1;
 		DatabaseManager.MarchDatabase.Clear();
 		Player me = DatabaseManager.PlayerDatabase.Player;
 		me.pid = 7; me.posX = 100; me.posY = 100;
@@ -301,6 +290,172 @@ public class MapTests
 		db.SetMapObstacle(MapUtils.P2V(30, 30), db.GetMapObstacleConfig(1));
 		Assert.True(db.IsObstacle(30, 30) && db.IsObstacle(31, 30) && db.IsObstacle(30, 31));
 		Assert.False(db.IsObstacle(29, 30));
+	}
+
+	static MapGridDTO Monster(int x, int y, int configId)
+	{
+		return new MapGridDTO { location = new PositionDTO { x = x, y = y }, type = MapGridType.MAP_GRID_TYPE_MONSTER, objId = 800 + x,
+			boss = new MapBossGridDTO { configId = configId } };
+	}
+
+	[Fact]
+	public void AMapMonsterStopsWhenAttackedDiesWithItsSkinAndOtherwiseWanders()
+	{
+		EnterMap();
+		// One to fight and six to wander meanwhile.
+		var others = new[] { (98, 100), (98, 101), (99, 98), (101, 102), (97, 99), (103, 101) };
+		PushGrids(others.Select(c => Monster(c.Item1, c.Item2, 3)).Append(Monster(102, 100, 3)).ToArray());
+		Frames(10);
+		Transform grid = Container("GridContainer").Find("Grid_102_100");
+		MapNpcHoplite skin = grid.GetComponentInChildren<MapNpcHoplite>();
+		// The skin on the monster's model drives it; no second driver is added.
+		Assert.NotNull(skin);
+		Assert.Single(skin.GetComponents<MonsterBase>());
+		Assert.Equal(Vector3.one * 0.25f, skin.transform.localScale);
+
+		// A battle march arriving on it holds it still for 10 s.
+		DatabaseManager.SetSysTime(1000000000L);
+		PushMarches(March(31, MarchState.MARCH_STATE_BATTLE, 100, 100, 102, 100, 1000000 - 5, 1000000 + 5));
+		Vector3 held = grid.position;
+		PlayerLoop.Run(40, 0.1f);
+		Assert.Equal(held, grid.position);
+		Assert.False(skin.isDie);
+
+		// Killed: the script marks it dead, the battle effect ends, it plays its death and goes back to the pool.
+		Message.Instance.Send(MsgCMD.AddDieMonster, 102, 100);
+		DatabaseManager.MarchDatabase.RemoveMarchAttackEffect(31);
+		Assert.True(skin.isDie);
+		Transform idle = FindDeep(skin.transform, "Tex_Shadow"), dead = FindDeep(skin.transform, "Tex_Shadow_dead");
+		Assert.True(idle.gameObject.activeSelf);
+		PlayerLoop.Run(8, 0.1f);
+		Assert.True(dead.gameObject.activeSelf && !idle.gameObject.activeSelf);
+		PlayerLoop.Run(15, 0.1f);
+		Assert.False(grid.gameObject.activeSelf);
+
+		// The others idle 3-5 s or walk a few seconds, picked at random: by now some have walked off their cell centres.
+		bool Moved((int, int) c)
+		{
+			float x, z;
+			HexUtils.GridToWorld(c.Item1, c.Item2, out x, out z);
+			Vector3 p = Container("GridContainer").Find("Grid_" + c.Item1 + "_" + c.Item2).position;
+			return Mathf.Abs(p.x - x) + Mathf.Abs(p.z - z) > 0.01f;
+		}
+		Assert.Contains(others, Moved);
+	}
+
+	// The active child of a scene container standing on the cell.
+	static Transform On(string container, int x, int y)
+	{
+		float wx, wz;
+		HexUtils.GridToWorld(x, y, out wx, out wz);
+		foreach (Transform t in Container(container))
+			if (t.gameObject.activeInHierarchy && Mathf.Abs(t.position.x - wx) < 0.01f && Mathf.Abs(t.position.z - wz) < 0.01f) return t;
+		return null;
+	}
+
+	[Fact]
+	public void TheSiloLaunchMarkerMovesToItsTargetTheStrikeFallsAndABossIsPlacedAndPutAway()
+	{
+		EnterMap();
+		// Launch mode: the marker stands on the chosen cell; a second start while it is on changes nothing.
+		Message.Instance.Send(MsgCMD.MapNuclearsiloLaunch, 101, 101);
+		Frames(5);
+		Assert.Equal(eMapOperationMode.NuclearsiloLaunch, MapDatabase.operationMode);
+		Assert.NotNull(On("TerritoryRangeContainer", 101, 101));
+		Message.Instance.Send(MsgCMD.MapNuclearsiloLaunch, 103, 99);
+		Frames(2);
+		Assert.NotNull(On("TerritoryRangeContainer", 101, 101));
+		Assert.Null(On("TerritoryRangeContainer", 103, 99));
+		// Fired: the mode ends, the marker goes and the map centres on the target.
+		Message.Instance.Send(MsgCMD.MapNuclearsiloLaunchSucceed, 101, 101);
+		Frames(20);
+		Assert.Equal(eMapOperationMode.None, MapDatabase.operationMode);
+		Assert.Null(On("TerritoryRangeContainer", 101, 101));
+		Assert.Equal(MapUtils.P2V(101, 101), DatabaseManager.MapDatabase.rocketLaunchPosKey);
+
+		// The strike point is marked, then hit: the rocket falls and the crater shows when it lands.
+		var push = new MapGridListPush();
+		push.shotPoints.Add(new MapShotPointDTO { id = 5, postion = new PositionDTO { x = 101, y = 101 }, state = MapShotPointState.MAP_GRID_STATE_SPOTTED });
+		byte[] b = Bytes(push);
+		Receiver.MapGridListPush(ref b);
+		Frames(2);
+		Transform point = On("NuclearsiloPointContainer", 101, 101);
+		Assert.True(point.Find("Eft_hedanfanwei").gameObject.activeSelf);
+		Assert.False(point.Find("Eft_hedanfushe").gameObject.activeSelf);
+		push.shotPoints[0].state = MapShotPointState.MAP_GRID_STATE_CRATER;
+		b = Bytes(push);
+		Receiver.MapGridListPush(ref b);
+		Frames(1);
+		Transform rocket = FindDeep(point, "Eft_hedantuowei").parent;
+		Assert.True(rocket.position.y > 10 && rocket.Find("Eft_hedantuowei").gameObject.activeSelf);
+		Assert.False(point.Find("Eft_hedanfushe").gameObject.activeSelf);
+		Frames(60);
+		Assert.True(point.Find("Eft_hedanfushe").gameObject.activeSelf);
+		Assert.False(point.Find("Eft_hedanfanwei").gameObject.activeSelf);
+
+		// Boss placement: the summoned boss stands on the chosen cell, the only one marked; any other message puts it away.
+		Message.Instance.Send(2127, 99, 102, 1060001);
+		Frames(5);
+		Assert.Equal(eMapOperationMode.BossPutDown, MapDatabase.operationMode);
+		Assert.Equal(new List<int> { MapUtils.P2V(99, 102) }, DatabaseManager.MapDatabase.tempPosList);
+		Transform boss = On("TerritoryRangeContainer", 99, 102);
+		Assert.Equal(Vector3.one * 1.5f, boss.GetComponentInChildren<MapNpcHoplite>().transform.Find("Model").localScale);
+		Message.Instance.Send(2127);
+		Frames(2);
+		Assert.Equal(eMapOperationMode.None, MapDatabase.operationMode);
+		Assert.Empty(DatabaseManager.MapDatabase.tempPosList);
+		Assert.Null(On("TerritoryRangeContainer", 99, 102));
+	}
+
+	static Dragon.WarPlayer Warrior(long uid, int x, int y) { return new Dragon.WarPlayer { uid = uid, icon = 1, nickname = System.Text.Encoding.UTF8.GetBytes("p" + uid), pos = new Dragon.Position { x = x, y = y } }; }
+
+	[Fact]
+	public void ADamagedAllianceBuildingRaisesAnAlertItsItemShowsTheRepairAndItGoesWhenRepairedAndAnAttackOnMeSoundsTheAlarm()
+	{
+		EnterMap();
+		DatabaseManager.SetSysTime(1000000000L);
+		int now = DatabaseManager.SysTime;
+		MilitaryDatabase db = DatabaseManager.MilitaryDatabase;
+		// A half-repaired fortress (8000 hp) attacked by two players, and a building at full hp: only the first is an alert.
+		var hurt = new Dragon.BuildSituationInfo { gfbID = new byte[] { 1 }, sBuildKey = new byte[] { 9 }, iBuildID = 1160201, iX = 120, iY = 130, sAllianceName = "Wolves",
+			iBuildStatus = 0, iIsHave = 1, iIsRange = 1, iHpNow = 4000, iBeginTime = now - 100, iEndTime = now + 400 };
+		hurt.attacker.Add(Warrior(41, 118, 131));
+		hurt.attacker.Add(Warrior(42, 121, 128));
+		var whole = new Dragon.BuildSituationInfo { gfbID = new byte[] { 2 }, iBuildID = 1160300, iBuildStatus = 0, iIsHave = 1, iIsRange = 1, iHpNow = 6000 };
+		db.WarSituation(null, new List<Dragon.BuildSituationInfo> { hurt, whole });
+		Assert.Single(db.MilitaryDic);
+		Assert.Equal(1, TrackPointManager.Instance.GetPoint(230));
+		Assert.Equal(0, TrackPointManager.Instance.GetPoint(231));
+		Dragon.MilitaryData alert = new List<Dragon.MilitaryData>(db.MilitaryDic.Values)[0];
+		Assert.Equal(eMilitaryType.AllianceBuild, alert.type);
+
+		// Its item: the two attackers' heads, the plus on the next free place, hp climbing at 8 a second and the time left.
+		GameObject go = PoolManager.Instance.GetAtPool("View", "MilitaryAlliBuildItem", UIManager.Instance.GetLayer(UILayer.Pupop));
+		go.GetComponent<MilitaryAlliBuildItem>().SetData(ScrollData.Create("MilitaryAlliBuildItem", 600, alert.dataHeight, alert, 0));
+		Transform item = go.transform;
+		Assert.Equal("(Wolves) AllianceBuild_1160200", item.Find("Top/Label_gname").GetComponent<UILabel>().text);
+		Assert.Equal("(120,130)", item.Find("Top/Label_buildPos").GetComponent<UILabel>().text);
+		Assert.Equal(new[] { true, true, false, false, false }, new[] { 1, 2, 3, 4, 5 }.Select(i => item.Find("Top/users/user" + i).gameObject.activeSelf));
+		Assert.NotNull(item.Find("Top/users/user2/CommonHeadItem"));
+		Assert.Equal(item.Find("Top/users/user3").position, item.Find("Top/Btn_Plus").position);
+		Assert.Equal(4800f / 8000f, item.Find("Bottom/Spr_ProgressBg").GetComponent<UISlider>().value, 3);
+		Assert.StartsWith("Repairing", item.Find("Bottom/Label_Time").GetComponent<UILabel>().text);
+
+		// An attack on my castle sounds the alarm; a situation without attacker is skipped.
+		var onMe = new Dragon.WarSituationInfo { gfbID = new byte[] { 3 }, last = 60, all = 120 };
+		onMe.attacker.Add(Warrior(43, 90, 90));
+		onMe.defencer.Add(Warrior(7, 100, 100));
+		var broken = new Dragon.WarSituationInfo { gfbID = new byte[] { 4 }, last = 60, all = 120 };
+		broken.defencer.Add(Warrior(7, 100, 100));
+		db.WarSituationPush(new List<Dragon.WarSituationInfo> { broken, onMe }, null);
+		Assert.True(SoundManager.Instance.IsPlaying("sfx_alarm"));
+
+		// Repaired past its full hp: the item drops the alert and the red dot goes.
+		DatabaseManager.SetSysTime((now + 401) * 1000L);
+		Frames(31);
+		Assert.Empty(db.MilitaryDic);
+		Assert.Equal(0, TrackPointManager.Instance.GetPoint(230));
+		PoolManager.Instance.AddToPool("MilitaryAlliBuildItem", go);
 	}
 
 	static Transform FindDeep(Transform t, string name)

@@ -55,7 +55,7 @@ public class ServicesTests
 	[Fact]
 	public void ConfigRowsSkipTheHeadersKeepTheFirstOfADuplicateKeyAndParseEachFieldKind()
 	{
-		PlayerLoop.Reset();
+		TestHost.Reset();
 		lock (errors) errors.Clear();
 		var tables = new Dictionary<string, string[]>
 		{
@@ -216,12 +216,6 @@ public class ServicesTests
 		Assert.True(filter.IsLegal(""));
 	}
 
-	static void RunUntil(Func<bool> done, int ms = 10000)
-	{
-		var watch = System.Diagnostics.Stopwatch.StartNew();
-		while (!done() && watch.ElapsedMilliseconds < ms) { PlayerLoop.RunFrame(1f / 30); System.Threading.Thread.Sleep(2); }
-	}
-
 	// A web folder as the update server holds it: <base>/and/Version.txt, <base>/and/<resVersion>/Resource.txt, the packs.
 	static string WebFolder(string resVersion, string marker, params (string path, string text)[] files)
 	{
@@ -257,7 +251,7 @@ public class ServicesTests
 			// The saved version data names the update server.
 			FileUtils.WriteFile(FileUtils.PersistentDataPath("Version.txt"), VersionJson("1.0.0", "1.0.0", "0", server.Url));
 			Global.isCheckVersionUpdate = true;
-			RunUntil(() => log.Count > 0);
+			TestHost.RunUntil(() => log.Count > 0, 1f / 30);
 			// 1.0.0 -> 1.0.1 is a patch step: the new pack is listed and the player is asked first.
 			Assert.Equal(new[] { "tips:1009:" }, log);
 			Assert.Equal("Notice", Assert.Single(cvm.updateList).id);
@@ -265,7 +259,7 @@ public class ServicesTests
 			Assert.NotEqual(SceneState.Login, Global.sceneFSM.State);
 
 			cvm.StartUpdate(true);
-			RunUntil(() => Global.sceneFSM.State == SceneState.Login);
+			TestHost.RunUntil(() => Global.sceneFSM.State == SceneState.Login, 1f / 30);
 			Assert.Equal(SceneState.Login, Global.sceneFSM.State);
 			Assert.Equal("hello", ResourceManager.Instance.GetResource("Notice"));
 			Assert.Equal("hello", File.ReadAllText(FileUtils.PersistentDataPath("GameRes/Notice.txt")));
@@ -315,7 +309,7 @@ public class ServicesTests
 			Global.isCheckVersionUpdate = true;
 			bool done = false;
 			cvm.CheckVersionRoll(() => done = true);
-			RunUntil(() => done);
+			TestHost.RunUntil(() => done, 1f / 30);
 			Assert.True(done);
 			Assert.False(File.Exists(saved));
 		}
@@ -331,7 +325,7 @@ public class ServicesTests
 	[Fact]
 	public void AMovedObjectReachesItsPointInTheGivenTimeThenCallsBackOnce()
 	{
-		PlayerLoop.Reset();
+		TestHost.Reset();
 		MoveManager.Instance.Clear();
 		var go = new GameObject("Mover");
 		var arrived = new List<object>();
@@ -361,7 +355,7 @@ public class ServicesTests
 
 	static SceneController LookDown(Vector4 rect)
 	{
-		PlayerLoop.Reset();
+		TestHost.Reset();
 		Screen.width = 720; Screen.height = 1280;
 		var camGo = new GameObject("Main Camera");
 		Camera cam = camGo.AddComponent<Camera>();
@@ -481,5 +475,312 @@ public class ServicesTests
 		Assert.Equal(string.Empty, HashUtils.MD5(file));
 		Assert.Equal(string.Empty, HashUtils.SHA1(file));
 		Assert.Equal(string.Empty, HashUtils.CRC32(file));
+	}
+
+	// An atlas as the loader hands it to ResourceManager.AddSprite: walk (action 2) of direction 1 at 10 fps, stand (1) at 5 fps.
+	static void ArmyAtlas(string id)
+	{
+		var atlas = new SpriteAtlas { texture = new Texture2D(64, 32) };
+		atlas.datas = Enumerable.Range(1, 4).Select(i => new SpriteData { name = "walk" + i, x = (i - 1) * 16, w = 16, h = 32, sw = 20, sh = 32, ox = 2 }).ToArray();
+		atlas.animations = new[]
+		{
+			new AnimationData { name = "2_1", frameRate = 10, totalFrame = 4, frames = new[] { "walk1", "walk2", "walk3", "walk4" } },
+			new AnimationData { name = "1_1", frameRate = 5, totalFrame = 2, frames = new[] { "walk1", "walk3" } },
+		};
+		ResourceConfig res = ResourceManager.Instance.Add(id, "GameRes/", ".ab");
+		res.resType = ResourceType.SpriteAtlas;
+		ResourceManager.Instance.AddSprite(res, atlas);
+	}
+
+	[Fact]
+	public void AWalkLoopsForEverAOneShotCallsItsFrameThenEndsAndARemovedAnimationIsReused()
+	{
+		StartClient();
+		AnimationManager am = AnimationManager.Instance;
+		ArmyAtlas("ServicesArmy");
+		var parent = new GameObject("Army").transform;
+		try
+		{
+			// As CastleArmy starts its walk: play count 0.
+			SimpleAnimation walk = am.Create();
+			walk.ATransform.parent = parent;
+			walk.Play("ServicesArmy", ActionType.Walk, 1, false, 0, FrameType.First);
+			am.Add(walk);
+			SpriteRenderer sr = walk.ATransform.GetComponent<SpriteRenderer>();
+			Assert.Equal("walk1", sr.sprite.name);
+			// The pivot puts the untrimmed centre: (20 / 2 - 2) / 16.
+			Assert.Equal(0.5f, sr.sprite.pivot.x, 3);
+			var seen = new List<string>();
+			for (int i = 0; i < 9; i++) { PlayerLoop.RunFrame(0.1f); seen.Add(sr.sprite.name); }
+			Assert.Equal(new[] { "walk2", "walk3", "walk4", "walk1", "walk2", "walk3", "walk4", "walk1", "walk2" }, seen);
+			Assert.True(walk.isPlay);
+
+			// Once, flipped, with a call at frame 2: the call, then the end on the last frame.
+			var calls = new List<string>();
+			SimpleAnimation once = am.Create();
+			once.ATransform.parent = parent;
+			once.PlayToFrame = a => calls.Add("frame" + ((BaseAnimation)a).CurrentFrame);
+			once.PlayComplete = a => calls.Add("done");
+			once.Play("ServicesArmy", ActionType.Stand, 1, true, 1, FrameType.First, 2);
+			am.Add(once);
+			SpriteRenderer osr = once.ATransform.GetComponent<SpriteRenderer>();
+			PlayerLoop.RunFrame(0.2f);
+			Assert.Equal(new[] { "frame2" }, calls);
+			Assert.Equal("walk3", osr.sprite.name);
+			Assert.True(osr.flipX);
+			PlayerLoop.Run(3, 0.2f);
+			Assert.Equal(new[] { "frame2", "done" }, calls);
+			Assert.False(once.isPlay);
+			Assert.Equal("walk3", osr.sprite.name);
+
+			// Removed: hidden and cleared on the next update, then handed out again.
+			am.Remove(walk);
+			PlayerLoop.RunFrame(0.1f);
+			Assert.False(walk.ATransform.gameObject.activeSelf);
+			Assert.Null(sr.sprite);
+			Assert.Same(walk, am.Create());
+
+			// The whole atlas goes: no cache, no resource.
+			am.RemoveAnimation("ServicesArmy");
+			Assert.False(ResourceManager.Instance.HasResource("ServicesArmy"));
+			Assert.Null(am.GetAnimationCache("ServicesArmy"));
+		}
+		finally
+		{
+			am.Clear();
+			ResourceManager.Instance.Remove("ServicesArmy");
+		}
+	}
+
+	[Fact]
+	public void APrefabWaitsForItsPackThenComesFromThePoolOnceReturned()
+	{
+		StartClient();
+		ResourceManager.Instance.RemoveResource("BattleBullet");
+		var parent = new GameObject("Holder").transform;
+		var placed = new List<GameObject>();
+		PrefabEntity first = PrefabManager.Instance.Add("BattleBullet", "Bullet_arrow", parent, e => placed.Add(e.gameObject));
+		Assert.Null(first.gameObject);
+		TestHost.RunUntil(() => placed.Count > 0, 1f / 30);
+		GameObject arrow = Assert.Single(placed);
+		Assert.Same(parent, arrow.transform.parent);
+		Assert.True(arrow.activeInHierarchy);
+
+		// Returned: hidden under the pool root, then the next request of the same prefab gets it back at once.
+		first.Clear();
+		Assert.True(ReferenceEquals(PoolManager.Instance.PoolRoot, arrow.transform.parent));
+		Assert.Null(first.gameObject);
+		var other = new GameObject("Other").transform;
+		PrefabEntity second = PrefabManager.Instance.Add("BattleBullet", "Bullet_arrow", other, e => placed.Add(e.gameObject));
+		Assert.Same(arrow, second.gameObject);
+		Assert.Same(other, arrow.transform.parent);
+		Assert.True(arrow.activeInHierarchy);
+		// Another prefab of the pack is a new object.
+		Assert.NotSame(arrow, PoolManager.Instance.GetAtPool("BattleBullet", "Bullet_stone", other));
+
+		// Copies of a template are pooled under their clone name.
+		GameObject template = new GameObject("Spark");
+		GameObject copy = PoolManager.Instance.GetGo(template, parent);
+		Assert.Equal("Spark(Clone)", copy.name);
+		PoolManager.Instance.PoolGo(copy);
+		Assert.Same(copy, PoolManager.Instance.GetGo(template, other));
+		Assert.NotSame(copy, PoolManager.Instance.GetGo(template, other));
+		PoolManager.Instance.Clear();
+	}
+
+	[Fact]
+	public void StoredBlocksOfTheCopyEncoderInflateBackToTheInput()
+	{
+		byte[] data = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7 + i / 300)).ToArray();
+		Type type = typeof(NoiseProvider).Assembly.GetType("Unity.IO.Compression.CopyEncoder");
+		object encoder = Activator.CreateInstance(type, true);
+		System.Reflection.MethodInfo getBlock = type.GetMethod("GetBlock");
+		var input = new Unity.IO.Compression.DeflateInput { Buffer = data, StartIndex = 0, Count = data.Length };
+		byte[] buffer = new byte[80000];
+		var output = new Unity.IO.Compression.OutputBuffer(buffer);
+		// A block holds at most 65531 bytes; the rest goes in a second one, and an empty final block ends the stream.
+		getBlock.Invoke(encoder, new object[] { input, output, false });
+		Assert.Equal(data.Length - 65531, input.Count);
+		getBlock.Invoke(encoder, new object[] { input, output, false });
+		Assert.Equal(0, input.Count);
+		getBlock.Invoke(encoder, new object[] { null, output, true });
+		Assert.Equal(data.Length + 15, output.BytesWritten);
+
+		var inflated = new MemoryStream();
+		using (var inflate = new Unity.IO.Compression.DeflateStream(new MemoryStream(buffer, 0, output.BytesWritten), Unity.IO.Compression.CompressionMode.Decompress))
+			inflate.CopyTo(inflated);
+		Assert.Equal(data, inflated.ToArray());
+
+		// A block never runs past the free space of the output.
+		var small = new Unity.IO.Compression.OutputBuffer(new byte[105]);
+		input = new Unity.IO.Compression.DeflateInput { Buffer = data, StartIndex = 0, Count = data.Length };
+		getBlock.Invoke(encoder, new object[] { input, small, true });
+		Assert.Equal(105, small.BytesWritten);
+		Assert.Equal(data.Length - 100, input.Count);
+	}
+
+	[Fact]
+	public void PerlinNoiseIsTheSameForASeedAndVariesSmoothly()
+	{
+		var a = new LibNoise.Generator.Perlin(1, 2, 0.5, 6, 7, LibNoise.QualityMode.Medium);
+		var b = new LibNoise.Generator.Perlin(1, 2, 0.5, 6, 7, LibNoise.QualityMode.Medium);
+		var c = new LibNoise.Generator.Perlin(1, 2, 0.5, 6, 8, LibNoise.QualityMode.Medium);
+		var values = new List<double>();
+		for (double x = 0.05; x < 20; x += 0.37)
+		{
+			double v = a.GetValue(x, 0.3, x * 0.5);
+			Assert.Equal(v, b.GetValue(x, 0.3, x * 0.5));
+			Assert.InRange(v, -2, 2);
+			// Close points, close values.
+			Assert.InRange(Math.Abs(a.GetValue(x + 0.001, 0.3, x * 0.5) - v), 0, 0.05);
+			values.Add(v);
+		}
+		Assert.True(values.Distinct().Count() > values.Count / 2);
+		Assert.True(values.Max() - values.Min() > 0.3);
+		Assert.NotEqual(a.GetValue(3.3, 0.3, 1.7), c.GetValue(3.3, 0.3, 1.7));
+		// The map floor's heights: a fifth of the low-quality noise on the ground plane, the same at each call.
+		var provider = new NoiseProvider();
+		var low = new LibNoise.Generator.Perlin { Quality = LibNoise.QualityMode.Low };
+		Assert.Equal((float)low.GetValue(4.2, 0, 9.1) * 0.2f, provider.GetValue(4.2f, 9.1f), 5);
+		Assert.Equal(provider.GetValue(4.2f, 9.1f), new NoiseProvider().GetValue(4.2f, 9.1f));
+	}
+
+	// The client logged in against the game server stand-in, with the views of the start closed.
+	static GameServer.Player LogIn(GameServer.Server server)
+	{
+		GameServer.Player me = TestHost.LogIn(server);
+		lock (errors) errors.Clear();
+		return me;
+	}
+
+	static List<string> Logs(Action act)
+	{
+		var logs = new List<string>();
+		Application.LogCallback cb = (c, s, t) => { lock (logs) logs.Add(c); };
+		Application.logMessageReceived += cb;
+		try { act(); } finally { Application.logMessageReceived -= cb; }
+		return logs;
+	}
+
+	[Fact]
+	public void TheFirstAnswerOfEachTimedRequestIsReportedOnceAndEverySixAnswersTheirAverage()
+	{
+		var server = new GameServer.Server();
+		try
+		{
+			LogIn(server);
+			var wm = new WaitManager();
+			List<string> logs = Logs(() =>
+			{
+				// Role list (100): sent at 0, answered 0.3s later; the frame before was 0.2s ago, so 0.2s is taken off.
+				wm.AddNetDelyListenr(7, OpcodeDefine.CSGetRoleList);
+				wm.AddNetDelyListenr(8, 120);
+				PlayerLoop.RunFrame(0.3f);
+				wm.Remove(OpcodeDefine.CSGetRoleList, 7, Time.realtimeSinceStartup - 0.2f);
+				// A second answer of the same kind is not reported; the delay stays when the sync wait is too long to take off.
+				wm.AddNetDelyListenr(9, OpcodeDefine.CSGetRoleList);
+				wm.Add(10, OpcodeDefine.CSSelectRole, false);
+				PlayerLoop.RunFrame(0.3f);
+				wm.Remove(OpcodeDefine.CSSelectRole, 10, Time.realtimeSinceStartup - 0.1f);
+				wm.Remove(OpcodeDefine.CSGetRoleList, 9, Time.realtimeSinceStartup);
+				// Pushes (50000 and up) end no wait.
+				wm.Remove(50001, 9, Time.realtimeSinceStartup);
+				for (int seq = 11; seq < 15; seq++)
+				{
+					wm.Add(seq, 120, false);
+					wm.Remove(120, seq, Time.realtimeSinceStartup);
+				}
+				TestHost.RunUntil(() => false, 1f / 30, 100);
+			});
+			string[] reports = logs.Where(l => l.StartsWith("send net operate dely:")).ToArray();
+			Assert.Equal(3, reports.Length);
+			Func<string, float> delay = r => float.Parse(r.Split(' ').Last(), System.Globalization.CultureInfo.InvariantCulture);
+			Assert.StartsWith("send net operate dely:100 ", reports[0]);
+			Assert.Equal(0.1f, delay(reports[0]), 3);
+			Assert.StartsWith("send net operate dely:101 ", reports[1]);
+			Assert.Equal(0.3f, delay(reports[1]), 3);
+			// The sixth answer sends the average.
+			Assert.StartsWith("send net operate dely:131 ", reports[2]);
+			Assert.Equal(3, logs.Count(l => l.StartsWith("Send,") && l.EndsWith(" id:131")));
+			Assert.Equal(1, server.ConnectionCount);
+		}
+		finally { server.Stop(); }
+	}
+
+	[Fact]
+	public void AChosenLanguageRelabelsTheOpenViewTellsTheServerAndOtherViewsOnTheirNextShow()
+	{
+		var server = new GameServer.Server();
+		try
+		{
+			GameServer.Player me = LogIn(server);
+			LanguageManager.Instance.SetLanguage(LanguageManager.EN);
+			UIManager.Instance.Show("PlayerChangeLangView");
+			PlayerLoop.RunFrame(0.1f);
+			Transform view = UIManager.Instance.GetLayer(UILayer.Default).Find("PlayerChangeLangView");
+			UILabel title = view.Find("Top/Title/Label_Title").GetComponent<UILabel>();
+			Assert.Equal("Change Language", title.text);
+			Assert.Equal("btn_side_green", view.Find("Top/Btn_English").GetComponent<UISprite>().spriteName);
+
+			UICamera.Click(view.Find("Top/Btn_Chinese").gameObject);
+			Transform dialog = UIManager.Instance.GetLayer(UILayer.Pupop).Find("DialogView");
+			Assert.True(UIManager.Instance.IsShow("DialogView"));
+			// Nothing changes before the player confirms.
+			Assert.Equal(LanguageManager.EN, LanguageManager.Instance.language);
+			UICamera.Click(dialog.Find("Center/Btn0").gameObject);
+			Assert.Equal("切换语言", title.text);
+			Assert.Equal("btn_side_green", view.Find("Top/Btn_Chinese").GetComponent<UISprite>().spriteName);
+			Assert.Equal("btn_side_blue", view.Find("Top/Btn_English").GetComponent<UISprite>().spriteName);
+			Assert.Equal(LanguageManager.CN, PlayerPrefs.GetString("Language"));
+			TestHost.RunUntil(() => me.Language == LanguageManager.CN, 1f / 30, 1000);
+			Assert.Equal(LanguageManager.CN, me.Language);
+
+			// A view that is not shown is relabelled when it is shown again.
+			UIManager.Instance.Hide("PlayerChangeLangView");
+			LanguageManager.Instance.SetLanguage(LanguageManager.EN);
+			UIManager.Instance.LanguageChange();
+			Assert.Equal("切换语言", title.text);
+			UIManager.Instance.Show("PlayerChangeLangView");
+			Assert.Equal("Change Language", title.text);
+		}
+		finally
+		{
+			LanguageManager.Instance.SetLanguage(LanguageManager.EN);
+			UIManager.Instance.HideAll();
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void APurchaseIsPaidOnceAfterTheCheckAndEndsUnpaidWithOrWithoutTheSdk()
+	{
+		var server = new GameServer.Server();
+		try
+		{
+			GameServer.Player me = LogIn(server);
+			long diamonds = DatabaseManager.PlayerDatabase.GetPropertyValue(eProperty.Diamond);
+			List<string> logs = Logs(() =>
+			{
+				// A refused check keeps the order; the accepted one pays it, once.
+				RechargeShare.Pay("gem_1", 1, "1001", "0", "0.99", "60");
+				RechargeShare.RechargeCheckResoult(1);
+				RechargeShare.RechargeCheckResoult(0);
+				RechargeShare.RechargeCheckResoult(0);
+				// Through the store of the platform: no store answers.
+				Global.isUseSdk = true;
+				RechargeShare.Pay("gem_2", 1, "1002", "0", "4.99", "300");
+				RechargeShare.RechargeCheckResoult(0);
+				TestHost.RunUntil(() => false, 1f / 30, 150);
+			});
+			string[] paid = logs.Where(l => l.StartsWith("ReallyPay")).Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1]).ToArray();
+			Assert.Equal(new[] { "productId:gem_1", "productId:", "productId:gem_2" }, paid);
+			Assert.Equal(diamonds, DatabaseManager.PlayerDatabase.GetPropertyValue(eProperty.Diamond));
+			Assert.Equal(500, me.Props[GameServer.Player.Diamond]);
+		}
+		finally
+		{
+			Global.isUseSdk = false;
+			server.Stop();
+		}
 	}
 }

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading;
+using UnityEngine;
 using Xunit;
 
 // The engine stand-in and the client's singletons are static: the tests run one at a time.
@@ -15,11 +18,65 @@ public static class TestHost
 		return Host.FindCheckout(AppContext.BaseDirectory) ?? Host.FindCheckout(Path.GetDirectoryName(file));
 	}
 
+	// An empty engine. A client left by an earlier test is first restarted as the game restarts itself (back to
+	// Login through the scene FSM, so the scene it was in is left and disposed, data cleared, the disconnect tip
+	// lifted) while its objects still exist; the pool's root lives for the process, as the UI root does.
+	public static void Reset()
+	{
+		if (Global.sceneFSM != null && GameObject.Find("Main") != null)
+		{
+			ConnectServerManager.Instance.ReStartGame();
+			for (int i = 0; i < 30 || (i < 300 && ChangeSceneManager.instance != null && ChangeSceneManager.instance.isChange); i++) PlayerLoop.RunFrame(0.1f);
+			Client.Instance.Close();
+		}
+		// The host makes its UI root when nothing is kept yet.
+		if (PlayerLoop.Kept.Count > 0)
+		{
+			KeepPool();
+			PoolManager.Instance.Clear();
+		}
+		PlayerLoop.Reset();
+	}
+
+	static void KeepPool()
+	{
+		GameObject pool = PoolManager.Instance.PoolRoot != null ? PoolManager.Instance.PoolRoot.gameObject : null;
+		if (pool != null && !PlayerLoop.Kept.Contains(pool)) PlayerLoop.Kept.Add(pool);
+	}
+
 	// The client keeps the address it read first, so a later start in the same process is given the port too.
 	public static void Start(int port)
 	{
+		Reset();
 		ConnectServerManager.Instance.IP = "127.0.0.1";
 		ConnectServerManager.Instance.PORT = port;
 		Host.Start(Checkout(), port);
+		KeepPool();
+	}
+
+	// Runs frames of dt, with a short sleep for the socket's answers, until done or maxFrames; done's last answer.
+	public static bool RunUntil(Func<bool> done, float dt = 0.1f, int maxFrames = 3000)
+	{
+		for (int i = 0; i < maxFrames && !done(); i++)
+		{
+			PlayerLoop.RunFrame(dt);
+			Thread.Sleep(3);
+		}
+		return done();
+	}
+
+	// Starts the server and the client, runs until the login is done and the castle scene is in, and closes the
+	// views of the start; the server's player.
+	public static GameServer.Player LogIn(GameServer.Server server)
+	{
+		server.Start(0);
+		Start(server.Port);
+		Assert.True(RunUntil(() => server.World.Players().Any() && server.World.Players().First().SessionId != 0
+			&& DatabaseManager.PlayerDatabase.sessionId == server.World.Players().First().SessionId
+			&& DatabaseManager.PlayerDatabase.Player.pid == (long)server.World.Players().First().Id
+			&& PlayerLoop.ActiveScene.StartsWith("Castle") && !ChangeSceneManager.instance.isChange));
+		UIManager.Instance.HideAll();
+		UIManager.Instance.DestroyAll();
+		return server.World.Players().Single();
 	}
 }

@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine-side services: timers of the building tips, file and map rules, textures, particles, UI animations,
+// flights, screen fitting and the HTTP reports.
+public class EngineServicesTests
+{
+	static void StartClient()
+	{
+		TestHost.Start(1);
+		PlayerLoop.Run(90, 1f / 30);
+	}
+
+	[Fact]
+	public void ResearchAndTrainingTimersFeedTheTipsAndTrainingOutlivesItsCountdown()
+	{
+		DatabaseManager.SetSysTime(1000000L * 1000);
+		int now = DatabaseManager.SysTime;
+		TechShare.SetTime(9, "army", "tech_icon", now - 10, now + 50, "Bronze");
+		BuildingTimeData tech = DatabaseManager.BuildingTipDatabase.techTime;
+		Assert.Equal("tech_icon", tech.techIcon);
+		Assert.Equal(string.Empty, tech.armyIcon);
+		Assert.True(TechShare.IsTeching());
+		TechShare.RemoveTime();
+		Assert.Null(DatabaseManager.BuildingTipDatabase.techTime);
+		Assert.Equal(0, TechShare.timerTaskId);
+		// The kept countdown still says researching until its end passes.
+		Assert.True(TechShare.IsTeching());
+		DatabaseManager.SetSysTime((1000000L + 60) * 1000);
+		Assert.False(TechShare.IsTeching());
+
+		TrainShare.SetTime(301, "army_icon", "", now, now + 30, "Spearman", 20);
+		BuildingTimeData train = DatabaseManager.BuildingTipDatabase.trainingTime[301];
+		Assert.Equal(20, train.showNum);
+		Assert.True(TrainShare.IsTraining(301));
+		// The countdown's end takes the tip away; the building still counts as training until its soldiers are taken.
+		train.callBack();
+		Assert.False(DatabaseManager.BuildingTipDatabase.trainingTime.ContainsKey(301));
+		Assert.True(TrainShare.IsTraining(301));
+		TrainShare.RemoveArmyPao(301);
+		Assert.False(TrainShare.IsTraining(301));
+	}
+
+	[Fact]
+	public void LinesCrossRectsOnlyWithinTheirSegmentAndTheWorldMapSpiralsOut()
+	{
+		// The rect (0,10)-(10,0): world y falls downward.
+		Assert.True(MapUtils.IsLineIntersectRect(-5, 5, 15, 5, 0, 10, 10, 0));
+		Assert.True(MapUtils.IsLineIntersectRect(-5, -5, 15, 15, 0, 10, 10, 0));
+		// The same line, cut short before the rect; and one that passes by.
+		Assert.False(MapUtils.IsLineIntersectRect(-5, 5, -1, 5, 0, 10, 10, 0));
+		Assert.False(MapUtils.IsLineIntersectRect(-5, 20, 15, 20, 0, 10, 10, 0));
+		// Corners given the other way round.
+		Assert.True(MapUtils.IsLineIntersectRect(5, -5, 5, 15, 10, 0, 0, 10));
+		Assert.True(MapUtils.IsPointRect(10, 0, 0, 10, 10, 0));
+		Assert.False(MapUtils.IsPointRect(5, 11, 0, 10, 10, 0));
+
+		int fold;
+		Assert.Equal(new[] { 0, 0, 1, 0, 1, 1, 0, 1, -1, 1, -1, 0 }, MapUtils.GetWorldMapData(5, out fold));
+		Assert.Equal(new[] { 0, 0 }, MapUtils.GetWorldMapData(1, out fold));
+		Assert.Equal(0, fold);
+
+		int gx, gy;
+		MapUtils.RectWorldToGrid(5.2f, -3f, out gx, out gy, 2f, 2f);
+		Assert.Equal((2, 1), (gx, gy));
+		float px, py;
+		MapUtils.RectGridToWorld(2, 1, out px, out py, 2f, 2f);
+		Assert.Equal((4f, -2f), (px, py));
+		MapUtils.isBigMap = false;
+		try { Assert.Equal(new Vector4(-3f, 3f, 199 * 11.55f * 0.1f + 3f, -(199 * 13.337f * 0.1f + 3f)), MapUtils.GetSceneBound()); }
+		finally { MapUtils.isBigMap = true; }
+	}
+
+	[Fact]
+	public void FilesAppendReadBackAndAreListedByExtension()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "EngineServices_" + Guid.NewGuid().ToString("N"));
+		try
+		{
+			string log = Path.Combine(dir, "a", "log.txt");
+			Assert.True(FileUtils.WriteStringFile(log, "one\n"));
+			FileUtils.WriteStringFile(log, "two\n");
+			var lines = new List<string> { "kept" };
+			FileUtils.ReadFile(log, ref lines);
+			Assert.Equal(new[] { "kept", "one", "two" }, lines);
+			Assert.Equal(8, FileUtils.GetFileSize(log));
+			// WriteFile replaces.
+			FileUtils.WriteFile(log, "three");
+			Assert.Equal("three", FileUtils.ReadFile(log));
+			Assert.True(FileUtils.CopyFile(log, Path.Combine(dir, "b", "c", "copy.lua")));
+			File.WriteAllText(Path.Combine(dir, "b", "skip.meta"), "");
+			File.WriteAllText(Path.Combine(dir, "noext"), "");
+			var found = FileUtils.GetFiles(new DirectoryInfo(dir), ".txt.lua", ".meta").Select(f => f.Name).OrderBy(n => n);
+			Assert.Equal(new[] { "copy.lua", "log.txt" }, found);
+			Assert.Equal(new[] { "copy.lua", "log.txt", "skip.meta" }, FileUtils.GetFiles(new DirectoryInfo(dir), "", ".x").Select(f => f.Name).OrderBy(n => n));
+			FileUtils.DeleteFile(log);
+			Assert.Null(FileUtils.ReadFileBytes(log));
+			Assert.Equal(string.Empty, FileUtils.ReadFile(log));
+			Assert.Equal(0, FileUtils.GetFileSize(log));
+		}
+		finally { FileUtils.DeleteDirectory(dir); }
+	}
+
+	[Fact]
+	public void ATimedParticleIsPooledAtItsEndAndReusedAndAnEndlessOneWaitsForItsRemoval()
+	{
+		StartClient();
+		if (!ResourceManager.Instance.HasResource("MapAllianceNuclearsilo")) LoadManager.Instance.Load("MapAllianceNuclearsilo");
+		Assert.True(TestHost.RunUntil(() => ResourceManager.Instance.HasResource("MapAllianceNuclearsilo"), 1f / 30));
+		var parent = new GameObject("Silo").transform;
+		int ended = 0;
+		ParticleEntity timed = ParticleManager.Instance.Add("MapAllianceNuclearsilo", "Eft_nuke", 1f, parent, false, false, () => ended++);
+		GameObject obj = timed.obj;
+		Assert.Same(parent, obj.transform.parent);
+		PlayerLoop.Run(20, 0.03f);
+		Assert.Same(parent, obj.transform.parent);
+		PlayerLoop.Run(20, 0.03f);
+		Assert.Same(ParticleManager.Instance.PoolTransform, obj.transform.parent);
+		Assert.Equal(1, ended);
+		// The pooled one comes back; an endless one (-1) stays until it is removed.
+		ParticleEntity endless = ParticleManager.Instance.Add("MapAllianceNuclearsilo", "Eft_nuke", -1, parent);
+		Assert.Same(obj, endless.obj);
+		Assert.Same(parent, obj.transform.parent);
+		PlayerLoop.Run(60, 0.1f);
+		Assert.Same(parent, obj.transform.parent);
+		ParticleManager.Instance.Remove(endless);
+		Assert.Same(ParticleManager.Instance.PoolTransform, obj.transform.parent);
+		ParticleManager.Instance.Clear();
+		Assert.True(obj == null);
+	}
+
+	[Fact]
+	public void ATweenAnimationCallsBackAfterItsLongestTweenOnceAndARemovedOneNever()
+	{
+		StartClient();
+		var go = new GameObject("Banner");
+		var move = go.AddComponent<TweenPosition>();
+		move.duration = 0.3f; move.delay = 0.2f;
+		go.AddComponent<TweenAlpha>().duration = 0.4f;
+		int code = AniPlayManager.Instance.AddAni(go.transform);
+		var calls = new List<float>();
+		AniPlayManager.Instance.Play(code, true, d => calls.Add(d));
+		PlayerLoop.Run(4, 0.1f);
+		Assert.Empty(calls);
+		PlayerLoop.Run(4, 0.1f);
+		Assert.Equal(new[] { 0.5f }, calls);
+		PlayerLoop.Run(4, 0.1f);
+		Assert.Single(calls);
+		// Played again, then removed before its end: no call; the code is gone.
+		AniPlayManager.Instance.Play(code, false, d => calls.Add(d));
+		AniPlayManager.Instance.RemoveAni(code);
+		PlayerLoop.Run(10, 0.1f);
+		AniPlayManager.Instance.Play(code, true, d => calls.Add(d));
+		PlayerLoop.Run(10, 0.1f);
+		Assert.Single(calls);
+		UnityEngine.Object.Destroy(go);
+	}
+
+	[Fact]
+	public void AFlightReachesItsTargetInItsPointsThenCallsBackOnceAndAnUnregisteredTypeDoesNotFly()
+	{
+		StartClient();
+		var target = new GameObject("ExpBar").transform;
+		target.position = new Vector3(10, 5, 0);
+		var coin = new GameObject("Coin").transform;
+		FlyEffectManager.Instance.RegData(FlyEffectType.Exp, target);
+		var arrived = new List<Transform>();
+		FlyEffectManager.Instance.PlayTF(FlyEffectType.Exp, coin, t => arrived.Add(t), 4);
+		FlyEffectManager.Instance.PlayTF(FlyEffectType.RankDamond, new GameObject("Other").transform, t => arrived.Add(t));
+		PlayerLoop.Run(3, 0.03f);
+		Assert.True(coin.position.x > 0 && coin.position.x < 10);
+		PlayerLoop.Run(2, 0.03f);
+		Assert.Equal(target.position, coin.position);
+		Assert.Empty(arrived);
+		PlayerLoop.Run(5, 0.03f);
+		Assert.Equal(new[] { coin }, arrived);
+		// Cut short by the restart's Clear: still called back once.
+		FlyEffectManager.Instance.PlayTF(FlyEffectType.Exp, coin, t => arrived.Add(t), 40);
+		PlayerLoop.RunFrame(0.03f);
+		FlyEffectManager.Instance.Clear();
+		PlayerLoop.Run(3, 0.03f);
+		Assert.Equal(2, arrived.Count);
+		FlyEffectManager.Instance.Dispose();
+	}
+
+	[Fact]
+	public void AWidgetScalesFromItsAuthoredSizeByTheScreenSide()
+	{
+		int w = Screen.width, h = Screen.height;
+		try
+		{
+			// A tall phone: 640 x 2272 in design units, less the two fixed bars: height scale 2152 / 1136.
+			Screen.width = 640; Screen.height = 2272;
+			var go = new GameObject("Bg");
+			UIWidget widget = go.AddComponent<UIWidget>();
+			widget.width = 100; widget.height = 50;
+			AdaptiveScreen fit = go.AddComponent<AdaptiveScreen>();
+			Assert.Equal((190, 95), (widget.width, widget.height));
+			fit.aspec = UIWidget.AspectRatioSource.BasedOnWidth;
+			go.SetActive(false); go.SetActive(true);
+			Assert.Equal((100, 50), (widget.width, widget.height));
+			fit.aspec = UIWidget.AspectRatioSource.BasedOnHeight;
+			go.SetActive(false); go.SetActive(true);
+			Assert.Equal((190, 95), (widget.width, widget.height));
+			UnityEngine.Object.Destroy(go);
+		}
+		finally { Screen.width = w; Screen.height = h; }
+	}
+
+	[Fact]
+	public void ACutOutIconTakesItsSizeAndCentreFromItsRowAndItsItemIsReusedPerParentAndFromThePool()
+	{
+		StartClient();
+		var slot = new GameObject("AgeSlot").transform;
+		// 200 x 100, centre (50, 40) from the top, radius 25: scaled by 200 / 25 and shifted so the centre sits in the slot.
+		GameObject item = TextureReduceManager.Instance.AddCircleTexture(slot, "TexAge", "age_icon_1", 1f);
+		Assert.Same(slot, item.transform.parent);
+		UITexture tex = item.GetComponent<UITexture>();
+		Assert.Equal((200, 100), (tex.width, tex.height));
+		Assert.Equal(Vector3.one * 8f, item.transform.localScale);
+		Assert.True((new Vector3(400f, -80f, 0f) - item.transform.localPosition).magnitude < 0.01f);
+		Assert.Same(item, TextureReduceManager.Instance.AddSquareTexture(slot, "TexAge", "age_icon_1", 1f));
+		Assert.Equal(Vector3.one * 8f, item.transform.localScale);
+		// Returned to the pool, it serves the next parent, rebuilt for its icon.
+		TextureReduceManager.Instance.RemoveTexture(item);
+		var head = new GameObject("HeadSlot").transform;
+		GameObject again = TextureReduceManager.Instance.AddSquareTexture(head, "TexRole", "role_head_1", 0.5f);
+		Assert.Same(item, again);
+		Assert.Same(head, again.transform.parent);
+		Assert.Equal("role_head_1", again.GetComponent<TextureReduce>().textureName);
+		Assert.Equal(Vector3.one, again.transform.localScale);
+		UnityEngine.Object.Destroy(slot.gameObject);
+		UnityEngine.Object.Destroy(head.gameObject);
+	}
+
+	[Fact]
+	public void EachDistinctExceptionIsWrittenOnceToTheReportFile()
+	{
+		StartClient();
+		string file = FileUtils.PersistentDataPath("ExceptionLogReport.txt");
+		FileUtils.DeleteFile(file);
+		Exception Fault(string m) { try { throw new InvalidOperationException(m); } catch (Exception e) { return e; } }
+		// Each start of the client in this process adds a reporter: every one records a stack once.
+		string[] Records() => FileUtils.ReadFile(file).Split("<br>\r\n", StringSplitOptions.RemoveEmptyEntries);
+		Exception first = Fault("first");
+		try
+		{
+			Debug.LogException(first);
+			int n = Records().Length;
+			Assert.True(n >= 1);
+			Debug.LogException(first);
+			Assert.Equal(n, Records().Length);
+			// Keyed by the stack, not the message; a fault from another place is new.
+			Debug.LogException(Fault("second"));
+			Assert.Equal(n, Records().Length);
+			try { throw new ArgumentException("third"); } catch (Exception e) { Debug.LogException(e); }
+			Assert.Equal(2 * n, Records().Length);
+			var rec = (Dictionary<string, object>)MiniJSON.Json.Deserialize(Records()[0]);
+			Assert.Equal("InvalidOperationException: first", rec["condition"]);
+			Assert.Equal(HashUtils.MD5(System.Text.Encoding.Default.GetBytes(first.StackTrace)), rec["md5"]);
+		}
+		finally { FileUtils.DeleteFile(file); }
+	}
+}
