@@ -1,5 +1,6 @@
 // Stand-in for the web servers the client fetches files from (the version files and packs of a hot update):
-// serves the files of one folder over HTTP on 127.0.0.1; a missing file answers 404.
+// serves the files of one folder over HTTP on 127.0.0.1; a missing file answers 404. As the avatar server, it saves
+// the file of a multipart POST into the folder under its file name.
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -33,7 +34,16 @@ namespace HttpStandIn
 				HttpListenerContext ctx;
 				try { ctx = await listener.GetContextAsync(); } catch { return; }
 				string path = Path.Combine(root, WebUtility.UrlDecode(ctx.Request.Url.AbsolutePath.TrimStart('/')));
-				if (File.Exists(path))
+				if (ctx.Request.HttpMethod == "POST")
+				{
+					var body = new MemoryStream();
+					ctx.Request.InputStream.CopyTo(body);
+					string text = System.Text.Encoding.Latin1.GetString(body.ToArray()), boundary = "\r\n--" + ctx.Request.ContentType.Split("boundary=")[1].Trim('"');
+					int name = text.IndexOf("filename=") + 9, start = text.IndexOf("\r\n\r\n", name) + 4;
+					File.WriteAllBytes(Path.Combine(root, text.Substring(name, text.IndexOfAny(new[] { ';', '\r' }, name) - name).Trim('"')),
+						System.Text.Encoding.Latin1.GetBytes(text.Substring(start, text.IndexOf(boundary, start) - start)));
+				}
+				else if (File.Exists(path))
 				{
 					byte[] bytes = File.ReadAllBytes(path);
 					ctx.Response.ContentLength64 = bytes.Length;

@@ -333,9 +333,10 @@ public class BattleServerTests : IDisposable
 		// The answer starts the battle: placement is closed and the view told so.
 		Assert.True(TestHost.RunUntil(() => started.Count == 2));
 		Assert.True((bool)started[1][0]);
-		// The battle is fought to its end, which the test scene shows as a tip.
+		// The battle is fought to its end, which the test scene shows as a tip: the same win as the service alone (Job1).
 		string[] ends = { "攻击方胜利", "防守方胜利" };
 		Assert.True(TestHost.RunUntil(() => UIManager.Instance.IsShow("TipView") && Array.IndexOf(ends, GameObject.Find("TipView").transform.Find("Center/Label").GetComponent<UILabel>().text) >= 0, 0.1f, 6000));
+		Assert.Equal(ends[0], GameObject.Find("TipView").transform.Find("Center/Label").GetComponent<UILabel>().text);
 		Assert.Equal(SceneState.Battle, Global.sceneFSM.State);
 		startLog.Stop();
 		DatabaseManager.BattleDatabase.ExitBattleScene(SceneState.Castle);

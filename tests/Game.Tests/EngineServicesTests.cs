@@ -18,6 +18,7 @@ public class EngineServicesTests
 	[Fact]
 	public void ResearchAndTrainingTimersFeedTheTipsAndTrainingOutlivesItsCountdown()
 	{
+		TestHost.Reset();
 		DatabaseManager.SetSysTime(1000000L * 1000);
 		int now = DatabaseManager.SysTime;
 		TechShare.SetTime(9, "army", "tech_icon", now - 10, now + 50, "Bronze");
@@ -190,6 +191,7 @@ public class EngineServicesTests
 	[Fact]
 	public void AWidgetScalesFromItsAuthoredSizeByTheScreenSide()
 	{
+		TestHost.Reset();
 		int w = Screen.width, h = Screen.height;
 		try
 		{
@@ -264,5 +266,119 @@ public class EngineServicesTests
 			Assert.Equal(HashUtils.MD5(System.Text.Encoding.Default.GetBytes(first.StackTrace)), rec["md5"]);
 		}
 		finally { FileUtils.DeleteFile(file); }
+	}
+
+	[Fact]
+	public void ABannerTextureWaitsOnItsPackWithThePlaceholderAndEveryWaitingTextureGetsIt()
+	{
+		StartClient();
+		// The start's loading view has fetched the age icon; unloaded, it is fetched again on demand.
+		Assert.True(ResourceManager.Instance.HasResource("icon_age1"));
+		ResourceManager.Instance.RemoveResource("icon_age1");
+		UITexture Tex(string n) => new GameObject(n).AddComponent<UITexture>();
+		UITexture first = Tex("A"), second = Tex("B"), kept = Tex("C");
+		var old = new Texture2D(1, 1);
+		kept.mainTexture = old;
+		TextureLoadManager.Instance.GetTexture("icon_age1", "icon_age1", first, true);
+		TextureLoadManager.Instance.GetTexture("icon_age1", "icon_age1", second, false);
+		TextureLoadManager.Instance.GetTexture("icon_age1", "icon_age1", kept, true);
+		Assert.Equal("banner_common", first.mainTexture.name);
+		Assert.Null(second.mainTexture);
+		Assert.Same(old, kept.mainTexture);
+		Assert.True(TestHost.RunUntil(() => second.mainTexture != null, 1f / 30));
+		foreach (UITexture t in new[] { first, second, kept })
+			Assert.Equal(("icon_age1", 8, 4), (t.mainTexture.name, t.mainTexture.width, t.mainTexture.height));
+		// Present now: applied at once.
+		UITexture later = Tex("D");
+		TextureLoadManager.Instance.GetTexture("icon_age1", "icon_age1", later, true);
+		Assert.Same(first.mainTexture, later.mainTexture);
+	}
+
+	[Fact]
+	public void ADialTurnsClockwiseByItsAngleAndExtraCirclesSlowingDownThenCallsBackOnce()
+	{
+		TestHost.Reset();
+		var dial = DialEffect.GetDialEffect(new GameObject("Dial"));
+		Assert.Same(dial, DialEffect.GetDialEffect(dial.gameObject));
+		PlayerLoop.RunFrame(0.02f);
+		dial.Reset();
+		int calls = 0;
+		dial.SetDialAngle(120, () => calls++);
+		PlayerLoop.Run(100, 0.02f);
+		// 2 s at full speed: 1200 degrees in all, so still turning.
+		Assert.Equal(0, calls);
+		Assert.True(TestHost.RunUntil(() => calls > 0, 0.02f, 1000));
+		PlayerLoop.Run(50, 0.02f);
+		Assert.Equal(1, calls);
+		Assert.True(Mathf.Abs(dial.transform.localEulerAngles.z - 240) < 0.5f);
+	}
+
+	[Fact]
+	public void ATerritoryBorderIsAClosedRibbonOfVertexPairsAndAGridMeshHasTwoTrianglesACell()
+	{
+		TestHost.Reset();
+		var border = new GameObject("Border").AddComponent<CurveMeshBuilder>();
+		border.width = 0.2f;
+		border.AddNodeList(new List<Vector2> { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) });
+		Assert.True(border.BuildMesh());
+		Mesh mesh = border.GetComponent<MeshFilter>().mesh;
+		// Four corners, the closing one and the smoothing one; an outer and an inner vertex each, in the XZ plane.
+		Assert.Equal(12, mesh.vertices.Length);
+		Assert.Equal(30, mesh.triangles.Length);
+		Assert.Equal(new[] { 0, 2, 1, 1, 2, 3 }, mesh.triangles.Take(6));
+		Assert.True((mesh.vertices[0] - new Vector3(0, 0, 0.1f)).magnitude < 1e-4f && (mesh.vertices[1] - new Vector3(0, 0, -0.1f)).magnitude < 1e-4f);
+		// The corner (1,0) is mitred: inside (0.9, 0.1), outside (1.1, -0.1).
+		Assert.True((mesh.vertices[2] - new Vector3(0.9f, 0, 0.1f)).magnitude < 1e-4f && (mesh.vertices[3] - new Vector3(1.1f, 0, -0.1f)).magnitude < 1e-4f);
+		Assert.Equal(new Vector2(border.uvTiling, 0), mesh.uv[11]);
+		border.Clear();
+		Assert.False(border.IsUsed);
+		border.AddNode(Vector2.one);
+		Assert.False(border.BuildMesh());
+
+		var filter = new GameObject("Floor").AddComponent<MeshFilter>();
+		MeshUtils.CreateMesh(filter, 4f, 2f, 2, 1);
+		Assert.Equal(new[] { new Vector3(0, 0, 0), new Vector3(2, 0, 0), new Vector3(4, 0, 0), new Vector3(0, 0, 2), new Vector3(2, 0, 2), new Vector3(4, 0, 2) }, filter.mesh.vertices);
+		Assert.Equal(new[] { 0, 4, 1, 0, 3, 4, 1, 5, 2, 1, 4, 5 }, filter.mesh.triangles);
+		Assert.Equal(new Vector2(0.5f, 1f), filter.mesh.uv[4]);
+	}
+
+	[Fact]
+	public void TheHelpCentreOpensItsPageInTheWebView()
+	{
+		StartClient();
+		LuaDBHelper.HelperCenter("");
+		Assert.True(UIManager.Instance.IsShow("WebView"));
+		UniWebView web = GameObject.Find("WebView").GetComponentInChildren<UniWebView>();
+		string code = LanguageManager.Instance.GetFaqLanguageCode(), user = PlatformManager.platfrom.account.userid.ToString();
+		Assert.Equal("https://help.example/SDKFAQ/index.html?gameCode=YOUR_GAME_CODE&language=" + code + "&userId=" + user + "&source=sdk", web.url);
+		LuaDBHelper.HelperCenter("pay");
+		Assert.EndsWith("&source=sdk&moduleType=pay", web.url);
+		Assert.StartsWith("https://help.example/SDKFAQ/detail.html?", web.url);
+	}
+
+	[Fact]
+	public void APhotoIsUploadedToTheAvatarServerUnderTheNameTheGameServerGives()
+	{
+		var server = new GameServer.Server();
+		string dir = Path.Combine(Path.GetTempPath(), "Avatar_" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		var http = new HttpStandIn.FileServer(dir);
+		try
+		{
+			GameServer.Player me = TestHost.LogIn(server);
+			ConnectServerManager.Instance.SetTestSDKLoginData((long)me.Id, "127.0.0.1", server.Port, "127.0.0.1:" + http.Port + "/upload");
+			string photo = Path.Combine(dir, "camera.png");
+			File.Copy(Path.Combine(TestHost.Checkout(), "Assets", "Resources", "Texture", "banner_common.png"), photo);
+			// The device hands back the photo's path.
+			ExtendManager.Instance.GetPhoto(photo);
+			Assert.True(TestHost.RunUntil(() => File.Exists(Path.Combine(dir, me.Id + ".png"))));
+		}
+		finally
+		{
+			ConnectServerManager.Instance.SetTestSDKLoginData(0, "127.0.0.1", server.Port, "");
+			http.Stop();
+			server.Stop();
+			Directory.Delete(dir, true);
+		}
 	}
 }
