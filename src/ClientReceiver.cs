@@ -163,6 +163,13 @@ public class ClientReceiver
         HeadIconManager.Instance.PlayerIconUploadResponse(resp.fileName, resp.uploadAddress, resp.token);
     }
 
+    [PacketAttribute(132)]
+    public void PlayerQueryServerResponse(ref byte[] data)
+    {
+        PlayerQueryServerResponse resp = Packet.Deserialize<PlayerQueryServerResponse>(ref data);
+        DatabaseManager.ServerListDatabase.PlayerQueryServerResponse(resp.serverCount, resp.servers);
+    }
+
     [PacketAttribute(50131)]
     public void PlayerImageChangePush(ref byte[] data)
     {

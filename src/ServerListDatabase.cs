@@ -149,6 +149,25 @@ using slg.protocol;
             Client.Instance.ClientSender.PlayerQueryServerRequest(startServerId, searchCount);
         }
 
+        //一页服务器数据：存入并记录已请求的范围，通知地球刷新
+        public void PlayerQueryServerResponse(int count, List<ServerDTO> servers)
+        {
+            if (count > 0) serverCount = count;
+            foreach (ServerDTO dto in servers)
+            {
+                ServerData data = new ServerData();
+                data.id = dto.serverId;
+                data.serverId = dto.serverId;
+                data.serverState = dto.state;
+                data.kingName = dto.kingName ?? string.Empty;
+                data.playerName = dto.playerName ?? string.Empty;
+                data.level = dto.level;
+                serverDataDict[dto.serverId] = data;
+                SetRequestConfine(dto.serverId);
+            }
+            Message.Instance.Send(MsgCMD.ServerListRefresh);
+        }
+
         private void SetRequestConfine(int responseServerId)
         {
             // A min of 0 or less and a max of int.MaxValue mean nothing has been loaded yet, so

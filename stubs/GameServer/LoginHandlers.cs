@@ -55,9 +55,18 @@ namespace GameServer
 			};
 			handlers[120] = (s, r) => { Me(s).Language = r.Read<SetLanguageRequest>().language; s.Reply(r, null); };
 			handlers[121] = (s, r) => s.Reply(r, new PlayerIconUploadResponse { fileName = Me(s).Id.ToString(), uploadAddress = "", token = Me(s).SessionId.ToString() });
-			// Delay reports and the server list query (read by the scripts) get an empty reply.
+			// Delay reports get an empty reply.
 			handlers[131] = (s, r) => s.Reply(r, null);
-			handlers[132] = (s, r) => s.Reply(r, null);
+			// Three servers: the player's own is 1, 2 has a king, 3 is full.
+			handlers[132] = (s, r) =>
+			{
+				var req = r.Read<PlayerQueryServerRequest>();
+				var resp = new PlayerQueryServerResponse { serverCount = 3 };
+				for (int id = System.Math.Max(1, req.startServerId); id < req.startServerId + req.count && id <= 3; id++)
+					resp.servers.Add(new ServerDTO { serverId = id, state = id == 3 ? ServerState.FULL : ServerState.NORMAL, kingName = id == 2 ? "Rex" : null,
+						playerName = id == 1 ? Me(s).Name : null, level = id == 1 ? Me(s).Level : 0 });
+				s.Reply(r, resp);
+			};
 		}
 
 		// The player bound to the session; requests before login fail.

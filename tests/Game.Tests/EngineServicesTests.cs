@@ -381,4 +381,71 @@ public class EngineServicesTests
 			Directory.Delete(dir, true);
 		}
 	}
+
+	// The swipe lists: the alliance building carousel (DragPanel) and the mail rows that slide open (DragItem).
+	[Fact]
+	public void TheBuildingCarouselTurnsOneItemASwipeAndAMailRowSlidesOpenUntilClickedShut()
+	{
+		var server = new GameServer.Server();
+		try
+		{
+			TestHost.LogIn(server);
+			AllianceBuildDatabase db = DatabaseManager.AllianceBuildDatabase;
+			var order = new List<AllianceBuildingConfig>(db.firstConfigDict.Values);
+			UIManager.Instance.Show("AllianceConstructView", order[1]);
+			Transform view = UIManager.Instance.GetLayer(UILayer.Secondary).Find("AllianceConstructView");
+			Transform box = view.Find("Bottom/BuildingContainer");
+			UILabel title = view.Find("Top/Title/Label_Title").GetComponent<UILabel>();
+			string Name(int i) => LanguageManager.Instance.GetLanguage(order[i].name.ToString());
+			Assert.Equal(Name(1), title.text);
+			// A short drag does nothing; a long one turns one item, the right spare entering with the wrapped next entry.
+			UICamera.Drag(box.GetChild(2).gameObject, new Vector2(-8, 0));
+			UICamera.Drag(box.GetChild(2).gameObject, new Vector2(-40, 0));
+			UICamera.Drag(box.GetChild(2).gameObject, new Vector2(-40, 0));
+			Assert.Equal(Name(1), title.text);
+			PlayerLoop.Run(8, 0.1f);
+			Assert.Equal(Name(2), title.text);
+			Assert.Equal(order[0].icon, box.GetChild(4).Find("BuildIcon").GetComponent<UISprite>().spriteName);
+			// Clicking the item left of the centre turns back.
+			UICamera.Click(box.GetChild(2).gameObject);
+			PlayerLoop.Run(8, 0.1f);
+			Assert.Equal(Name(1), title.text);
+			UIManager.Instance.HideAll();
+
+			UIManager.Instance.Show("SystemInfoView");
+			ScrollController ctl = GameObject.Find("SystemInfoView").transform.Find("Top/Scroll").GetComponent<ScrollController>();
+			var mails = new[] { "m1", "m2" }.Select(id => new ScrollData("SystemInfoItem", 602, 108, new Dragon.SystemInfoData { id = id, title = "T", name = "Sys", desc = "D", content = "C", timeStr = "12:00", isRead = true }, 0)).ToList();
+			ctl.SetData(mails);
+			var rows = ctl.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
+			GameObject row = rows[0].gameObject;
+			Transform item = rows[0].Find("Item");
+			// A left swipe within 15 degrees slides the row open by 106 and holds the list still; a steep one does not.
+			UICamera.Press(row, true);
+			UICamera.DragStart(row);
+			UICamera.Drag(row, new Vector2(-6, -10));
+			PlayerLoop.Run(5, 0.1f);
+			Assert.Equal(0f, item.localPosition.x);
+			UICamera.Press(row, true);
+			UICamera.DragStart(row);
+			UICamera.Drag(row, new Vector2(-20, 1));
+			PlayerLoop.Run(5, 0.1f);
+			Assert.Equal(-106f, item.localPosition.x);
+			Assert.True(UIScrollView.IsLock);
+			// Clicking an open row only shuts it; the next click opens the mail.
+			UICamera.Click(row);
+			PlayerLoop.Run(5, 0.1f);
+			Assert.Equal(0f, item.localPosition.x);
+			Assert.False(UIScrollView.IsLock);
+			Assert.False(UIManager.Instance.IsShow("SystemInfoDetailsView"));
+			UICamera.Click(row);
+			Assert.True(UIManager.Instance.IsShow("SystemInfoDetailsView"));
+		}
+		finally
+		{
+			UIManager.Instance.HideAll();
+			UIManager.Instance.DestroyAll();
+			ConnectServerManager.Instance.ClearData();
+			server.Stop();
+		}
+	}
 }

@@ -458,6 +458,45 @@ public class MapTests
 		PoolManager.Instance.AddToPool("MilitaryAlliBuildItem", go);
 	}
 
+	[Fact]
+	public void TheServerGlobePagesTheServersInTheWorldMapDrawsTheirCastlesAndChangingServerRestarts()
+	{
+		var server = new GameServer.Server();
+		try
+		{
+			TestHost.LogIn(server);
+			ServerListDatabase db = DatabaseManager.ServerListDatabase;
+			Global.sceneFSM.State = SceneState.ServerList;
+			Assert.True(TestHost.RunUntil(() => PlayerLoop.ActiveScene == "ServerList" && db.GetServerData(3) != null));
+			Assert.Equal(3, db.serverCount);
+			Assert.True(db.GetServerData(1).IsOwnPlayer);
+			Assert.Equal("Rex", db.GetServerData(2).kingName);
+			Assert.Equal(ServerState.FULL, db.GetServerData(3).serverState);
+			// A marker for each server on the globe, named with its king where it has one.
+			TestHost.RunUntil(() => false, 0.1f, 5);
+			Transform dots = GameObject.Find("Main").transform.Find("SceneLand/DotPosition");
+			Assert.All(new[] { 1, 2, 3 }, i => Assert.True(dots.Find("serverId_" + i).gameObject.activeInHierarchy));
+			var tags = UIManager.Instance.GetLayer(UILayer.Scene).GetComponentsInChildren<UILabel>().Select(l => l.text).ToList();
+			Assert.Contains("Kingdom #1", tags);
+			Assert.Contains("Rex#2", tags);
+			// Leaving the globe clears the list; with a page fetched again on the map, the world map draws a castle per server.
+			Global.sceneFSM.State = SceneState.Map;
+			Assert.True(TestHost.RunUntil(() => PlayerLoop.ActiveScene == "Map" && !ChangeSceneManager.instance.isChange));
+			Assert.Null(db.GetServerData(1));
+			db.PlayerQueryServerRequest(1);
+			Assert.True(TestHost.RunUntil(() => db.GetServerData(3) != null));
+			Global.sceneFSM.State = SceneState.WorldMap;
+			Assert.True(TestHost.RunUntil(() => PlayerLoop.ActiveScene == "WorldMap" && !ChangeSceneManager.instance.isChange));
+			Assert.Equal(new[] { 1, 2, 3 }, GameObject.Find("Main").GetComponentsInChildren<WorldMapGrid>().Select(g => g.serverData.id).OrderBy(i => i));
+			// My own server changes nothing; another one restarts the game to log in there.
+			db.ChangeServer(1);
+			Assert.NotEqual(0, DatabaseManager.PlayerDatabase.Player.pid);
+			db.ChangeServer(2);
+			Assert.True(TestHost.RunUntil(() => Global.sceneFSM.State == SceneState.Login || PlayerLoop.ActiveScene == "Login"));
+		}
+		finally { server.Stop(); }
+	}
+
 	static Transform FindDeep(Transform t, string name)
 	{
 		if (t.name == name) return t;
