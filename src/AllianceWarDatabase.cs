@@ -12,7 +12,6 @@ public class AllianceWarDatabase
 	public WarStatus warStatus;
 	public WarAllianceData myAlliance;
 	public WarAllianceData enemyAlliance;
-	public bool isEnemyWallBroken;
 	public int myPosX = -1;
 	public int myPosY = -1;
 	public List<int> busyHeros = new List<int>();
@@ -124,7 +123,6 @@ public class AllianceWarDatabase
 	private void SetGrids(List<WarGridDTO> list)
 	{
 		long myId = DatabaseManager.PlayerDatabase.Player.pid;
-		isEnemyWallBroken = false;
 		for (int i = 0; i < list.Count; i++)
 		{
 			WarGridDTO dto = list[i];
@@ -147,12 +145,21 @@ public class AllianceWarDatabase
 				myPosY = data.posY;
 			}
 		}
-		foreach (WarMapData data in mapDataDic.Values)
+	}
+
+	/// <summary>敌方城门已破</summary>
+	public bool isEnemyWallBroken
+	{
+		get
 		{
-			if (data.type == AllianceWarGridType.GATE && data.isBroken && !DatabaseManager.PlayerDatabase.IsSameAlliance(data.allianceId))
+			foreach (WarMapData data in mapDataDic.Values)
 			{
-				isEnemyWallBroken = true;
+				if (data.type == AllianceWarGridType.GATE && data.isBroken && !DatabaseManager.PlayerDatabase.IsSameAlliance(data.allianceId))
+				{
+					return true;
+				}
 			}
+			return false;
 		}
 	}
 
@@ -268,7 +275,6 @@ public class AllianceWarDatabase
 		remainCount = 0;
 		myAlliance = null;
 		enemyAlliance = null;
-		isEnemyWallBroken = false;
 		myPosX = myPosY = -1;
 		operatePosKey = -1;
 		busyHeros.Clear();

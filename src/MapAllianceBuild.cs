@@ -153,19 +153,7 @@ public class MapAllianceBuild : IMessage
 		mapDatabase.tempPosList.Clear();
 		mapDatabase.tempPosList.Add(MapUtils.P2V(posX, posY));
 		mapDatabase.tempTerritoryRangeList.Clear();
-		int[] range = null;
-		if (buildType == AllianceBuildType.AllianceBuildingBase)
-			range = (posX & 1) == 0 ? HexUtils.even3 : HexUtils.radix3;
-		else if (buildType == AllianceBuildType.AllianceBuildingFlag)
-			range = (posX & 1) == 0 ? HexUtils.even2 : HexUtils.radix2;
-		if (range != null)
-		{
-			for (int i = 0; i + 1 < range.Length; i += 2)
-			{
-				int key = MapUtils.P2V(posX + range[i], posY + range[i + 1]);
-				if (!mapDatabase.tempTerritoryRangeList.Contains(key)) mapDatabase.tempTerritoryRangeList.Add(key);
-			}
-		}
+		MapDatabase.GetTerritoryRange(buildType, posX, posY, mapDatabase.tempTerritoryRangeList);
 		SetPosition();
 		bool isBase = buildType == AllianceBuildType.AllianceBuildingBase;
 		Message.Instance.Send(2107, true, !isBase);

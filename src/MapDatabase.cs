@@ -248,28 +248,33 @@ public class MapDatabase
 	#endregion
 
 	#region 领地
-	private bool SetTerritory(int key, int posX, int posY, MapAllianceData alliance)
+	/// <summary>联盟基地、旗帜的领地格子(中心在前)填进 cells；别的建筑没有领地，返回 false</summary>
+	public static bool GetTerritoryRange(int buildType, int posX, int posY, List<int> cells)
 	{
 		int[] range;
-		if (alliance.type == AllianceBuildType.AllianceBuildingBase)
+		if (buildType == AllianceBuildType.AllianceBuildingBase)
 			range = (posX & 1) == 0 ? HexUtils.even3 : HexUtils.radix3;
-		else if (alliance.type == AllianceBuildType.AllianceBuildingFlag)
+		else if (buildType == AllianceBuildType.AllianceBuildingFlag)
 			range = (posX & 1) == 0 ? HexUtils.even2 : HexUtils.radix2;
 		else
-			return RemoveTerritory(key);
-		// 建造完成后才有领地
-		if (alliance.availableLv <= 0)
-			return RemoveTerritory(key);
-		KeyValuePair<long, List<int>> old;
-		if (territorySourceDic.TryGetValue(key, out old) && old.Key == alliance.allianceId)
 			return false;
-		RemoveTerritory(key);
-		List<int> cells = new List<int> { key };
 		for (int i = 0; i + 1 < range.Length; i += 2)
 		{
 			int cell = MapUtils.P2V(posX + range[i], posY + range[i + 1]);
 			if (!cells.Contains(cell)) cells.Add(cell);
 		}
+		return true;
+	}
+
+	private bool SetTerritory(int key, int posX, int posY, MapAllianceData alliance)
+	{
+		List<int> cells = new List<int>();
+		// 建造完成后才有领地
+		if (alliance.availableLv <= 0 || !GetTerritoryRange(alliance.type, posX, posY, cells))
+			return RemoveTerritory(key);
+		KeyValuePair<long, List<int>> old;
+		if (territorySourceDic.TryGetValue(key, out old) && old.Key == alliance.allianceId)
+			return false;
 		territorySourceDic[key] = new KeyValuePair<long, List<int>>(alliance.allianceId, cells);
 		RebuildTerritory();
 		return true;

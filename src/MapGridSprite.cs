@@ -17,11 +17,7 @@ public class MapGridSprite
 		set
 		{
 			type = value;
-			float a = spriteRenderer.color.a;
 			spriteRenderer.sprite = ResourceManager.Instance.GetSprite("MapRes", "Tex_MapGrid" + type);
-			Color color = spriteRenderer.color;
-			color.a = a;
-			spriteRenderer.color = color;
 		}
 	}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using ProtoBuf;
 using UnityEngine;
 
 /// <summary>
@@ -80,31 +81,16 @@ public static class ShareUtils
 		}
 	}
 
-	public static T Deserialize<T>(byte[] data)
+	public static T Deserialize<T>(byte[] data) where T : IExtensible
 	{
-		using (MemoryStream stream = new MemoryStream(data ?? new byte[0]))
-		{
-			return ProtoBuf.Serializer.Deserialize<T>(stream);
-		}
+		return Packet.Deserialize<T>(data ?? new byte[0]);
 	}
 
 	/// <summary>Writes msg to folder/fileName; false when the file cannot be written.</summary>
 	public static bool SerializeToFile<T>(T msg, string folder, string fileName)
 	{
-		try
-		{
-			Directory.CreateDirectory(folder);
-			using (FileStream stream = File.Create(Path.Combine(folder, fileName)))
-			{
-				ProtoBuf.Serializer.Serialize(stream, msg);
-			}
-			return true;
-		}
-		catch (Exception e)
-		{
-			LogError(e.Message);
-			return false;
-		}
+		byte[] bytes = Serialize(msg);
+		return FileUtils.WriteFile(Path.Combine(folder, fileName), ref bytes);
 	}
 	#endregion
 }

@@ -43,11 +43,6 @@ public class UIEventListener : MonoBehaviour
 		if (onParamClick != null) onParamClick(gameObject, parameter);
 	}
 
-	public void OnDoubleClick()
-	{
-		if (onParamDoubleClick != null) onParamDoubleClick(gameObject, parameter);
-	}
-
 	public void OnPress(bool isPressed)
 	{
 		if (onPress != null) onPress(gameObject, isPressed);
@@ -64,11 +59,6 @@ public class UIEventListener : MonoBehaviour
 	{
 		if (onDrag != null) onDrag(gameObject, delta);
 		if (onParamDrag != null) onParamDrag(gameObject, parameter);
-	}
-
-	public void OnDragOut(GameObject draggedObject)
-	{
-		if (onParamDragOut != null) onParamDragOut(gameObject, parameter);
 	}
 
 	public void OnDragEnd()

@@ -55,20 +55,6 @@ namespace UnityEngine
 	{
 		public Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-		// Hermite interpolation between the keys around t.
-		public float Evaluate(float t)
-		{
-			if (keys.Length == 0) return 0;
-			if (t <= keys[0].time) return keys[0].value;
-			for (int i = 1; i < keys.Length; i++)
-			{
-				Keyframe a = keys[i - 1], b = keys[i];
-				if (t > b.time) continue;
-				float dt = b.time - a.time, s = (t - a.time) / dt, s2 = s * s, s3 = s2 * s;
-				return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * dt * a.outTangent + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * dt * b.inTangent;
-			}
-			return keys[keys.Length - 1].value;
-		}
 	}
 
 	public class AudioClip : Object { public float length { get; set; } }

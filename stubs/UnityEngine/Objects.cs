@@ -87,7 +87,6 @@ namespace UnityEngine
 			get => isEnabled;
 			set { if (isEnabled == value) return; isEnabled = value; (this as MonoBehaviour)?.Refresh(); }
 		}
-		public bool isActiveAndEnabled => isEnabled && gameObject != null && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -109,7 +108,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine);
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(this, routine);
-		public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, null);
 		public static void print(object message) => Debug.Log(message);
 	}
 

@@ -90,7 +90,6 @@ namespace UnityEngine
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Touch", "Build", "Army", "Shadow", "WarFog", "Effect", "MapUI", "Unit" };
 		public int value;
 		public static int NameToLayer(string layerName) => Array.IndexOf(names, layerName);
-		public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
 		public static int GetMask(params string[] layerNames)
 		{
 			int mask = 0;

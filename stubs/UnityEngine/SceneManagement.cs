@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine: SceneManager, loading the scenes that the host registers in PlayerLoop.SceneBuilders.
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene { public string name { get; internal set; } }
-
 	public static class SceneManager
 	{
 		// Completes on a later frame: the roots that are not DontDestroyOnLoad go, then the scene's builder runs.
@@ -13,6 +11,5 @@ namespace UnityEngine.SceneManagement
 			return op;
 		}
 		public static void LoadScene(string sceneName) => PlayerLoop.LoadScene(sceneName);
-		public static Scene GetActiveScene() => new Scene { name = PlayerLoop.ActiveScene };
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.parentTf != null) t = t.parentTf; return t; } }
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public int GetSiblingIndex() => parentTf == null ? 0 : parentTf.children.IndexOf(this);
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
 		public Vector3 position
@@ -49,7 +48,6 @@ namespace UnityEngine
 			v = Quaternion.Inverse(localRotation) * (v - localPosition);
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
 		public void Rotate(float x, float y, float z) => localRotation = localRotation * Quaternion.Euler(x, y, z);

@@ -6,6 +6,7 @@ using Dragon;
 using slg.protocol;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 // The alliance buildings (the older, Dragon-protocol version), the alliance war map and the war fog, against the
 // game server stand-in.
@@ -30,8 +31,6 @@ public class AllianceTests : IDisposable
 		return server.World.Players().Single();
 	}
 
-	static Transform View(string name, UILayer layer) => UIManager.Instance.GetLayer(layer).Find(name);
-	static string Text(Transform tf, string path) => tf.Find(path).GetComponent<UILabel>().text;
 	static byte[] Key(string s) => Encoding.UTF8.GetBytes(s);
 	static FinanceInfo Res(int type, int value) => new FinanceInfo { type = type, value = value };
 
@@ -231,13 +230,6 @@ public class AllianceTests : IDisposable
 
 	static int Active(Transform t) => Enumerable.Range(0, t.childCount).Count(i => t.GetChild(i).gameObject.activeSelf);
 
-	static Transform Deep(Transform t, string name)
-	{
-		if (t.name == name) return t;
-		for (int i = 0; i < t.childCount; i++) { Transform f = Deep(t.GetChild(i), name); if (f != null) return f; }
-		return null;
-	}
-
 	[Fact]
 	public void TheWarMapBuildsGridsDoorsAndArmiesFromTheEnterAnswerAndFollowsThePushes()
 	{
@@ -269,8 +261,8 @@ public class AllianceTests : IDisposable
 		Assert.Equal(3, Active(grids));
 		// The gate's model comes in once loaded, its door closed.
 		Transform gate = grids.Find("Grid_7_2");
-		Assert.True(Deep(gate, "MapAllianceWarDoor1").gameObject.activeSelf);
-		Assert.False(Deep(gate, "MapAllianceWarDoor2").gameObject.activeSelf);
+		Assert.True(FindDeep(gate, "MapAllianceWarDoor1").gameObject.activeSelf);
+		Assert.False(FindDeep(gate, "MapAllianceWarDoor2").gameObject.activeSelf);
 		// Door decorations stand at both door cells except where a grid is.
 		Assert.Equal(1, Active(main.Find("DecorateContainer")));
 		Assert.True(main.Find("FloorContainer").childCount > 0);
@@ -290,8 +282,8 @@ public class AllianceTests : IDisposable
 		Assert.True(db.isEnemyWallBroken);
 		Assert.Equal(30, AllianceWarShare.GetAllianceWarScore(false));
 		Assert.Equal((WarStatus.WAR_BATTLE, 2), (db.warStatus, db.remainCount));
-		Assert.False(Deep(gate, "MapAllianceWarDoor1").gameObject.activeSelf);
-		Assert.True(Deep(gate, "MapAllianceWarDoor2").gameObject.activeSelf);
+		Assert.False(FindDeep(gate, "MapAllianceWarDoor1").gameObject.activeSelf);
+		Assert.True(FindDeep(gate, "MapAllianceWarDoor2").gameObject.activeSelf);
 
 		// The server's removal push takes the march and the wall away.
 		var del = new WarDeletedPush();

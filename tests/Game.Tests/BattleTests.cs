@@ -12,8 +12,7 @@ public class BattleTests
 	// The client up to its loaded configs (no server on port 1), the battle data emptied.
 	static void StartClient()
 	{
-		TestHost.Start(1);
-		PlayerLoop.Run(90, 1f / 30);
+		TestHost.StartOffline();
 		BattleGlobalData.Instance.Clear();
 	}
 

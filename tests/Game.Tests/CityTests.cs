@@ -25,8 +25,7 @@ public class CityTests
 	// (grid 9101) and a gold mine (grid 9301).
 	static void StartCity(long gold = 5000)
 	{
-		TestHost.Start(1);
-		PlayerLoop.Run(90, 1f / 30);
+		TestHost.StartOffline();
 		DatabaseManager.Clear();
 		GuideManager.Instance.Clear();
 		Recv(R.SysTimePush, new SysTimePush { currTime = T0 * 1000 });
@@ -263,7 +262,7 @@ public class CityTests
 
 		items.ClickItem(items.GetItem(1010001));
 		Assert.True(UIManager.Instance.IsShow("PropUseView"));
-		UICamera.Click(GameObject.Find("PropUseView").transform.Find("Center/Bottom/Btn_Use").gameObject);
+		TestHost.Click(GameObject.Find("PropUseView").transform, "Center/Bottom/Btn_Use");
 		Assert.False(UIManager.Instance.IsShow("PropUseView"));
 
 		var used = new ItemsUseResponse { item = new ItemDTO { itemId = 1010001, count = 1 } };
@@ -320,7 +319,7 @@ public class CityTests
 		Assert.True(grids.IsUnlockGrid(9201));
 		grids.ClickGridLock(1);
 		Assert.True(UIManager.Instance.IsShow("GridUnlockView"));
-		UICamera.Click(GameObject.Find("GridUnlockView").transform.Find("Center/Btn_Unlock").gameObject);
+		TestHost.Click(GameObject.Find("GridUnlockView").transform, "Center/Btn_Unlock");
 		Assert.False(UIManager.Instance.IsShow("GridUnlockView"));
 		// 1000 gold of the 2000 it costs: the rest is offered for diamonds.
 		Assert.True(UIManager.Instance.IsShow("BuyLackPropertyView"));
@@ -511,11 +510,6 @@ public class CityServerTests : IDisposable
 		server.Stop();
 	}
 
-	static void Click(string view, string path)
-	{
-		UICamera.Click(GameObject.Find(view).transform.Find(path).gameObject);
-	}
-
 	[Fact]
 	public void BuildSpeedUpUpgradeReapAndUseAnItem()
 	{
@@ -530,7 +524,7 @@ public class CityServerTests : IDisposable
 		BuildingData mine = Buildings.GetBuildingByGid(9301);
 		Assert.Equal(BuildingState.BUILDING_STATE_BUILDING, mine.state);
 		Buildings.BuildingSpeedUpRequest(mine, TimerTaskSpeedUpType.USE_DIAMOND);
-		Click("CostTipView", "Center/Btn_Ok");
+		TestHost.Click(GameObject.Find("CostTipView").transform, "Center/Btn_Ok");
 		Assert.True(TestHost.RunUntil(() => !Queues.freeQueue.IsBusy && mine.state == BuildingState.BUILDING_STATE_IDLE));
 		Assert.Equal(1, mine.level);
 		Assert.Equal(499, DatabaseManager.PlayerDatabase.GetPropertyValue(eProperty.Diamond));
@@ -552,7 +546,7 @@ public class CityServerTests : IDisposable
 		// A gold item is used from its view: one of the two is spent.
 		ItemDatabase items = DatabaseManager.ItemDatabase;
 		items.ClickItem(items.GetItem(1010001));
-		Click("PropUseView", "Center/Bottom/Btn_Use");
+		TestHost.Click(GameObject.Find("PropUseView").transform, "Center/Bottom/Btn_Use");
 		Assert.True(TestHost.RunUntil(() => items.GetItemNum(1010001) == 1));
 	}
 }

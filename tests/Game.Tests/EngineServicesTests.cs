@@ -11,8 +11,7 @@ public class EngineServicesTests
 {
 	static void StartClient()
 	{
-		TestHost.Start(1);
-		PlayerLoop.Run(90, 1f / 30);
+		TestHost.StartOffline();
 	}
 
 	[Fact]

@@ -5,6 +5,7 @@ using LuaInterface;
 using slg.protocol;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 // The C#-to-Lua bridge through the real LuaManager: each test's own lines of Lua play the game scripts.
 [Collection("Client")]
@@ -17,8 +18,6 @@ public class LuaTests : IDisposable
 		ConnectServerManager.Instance.ClearData();
 		server.Stop();
 	}
-
-	static void Frames(int n) { PlayerLoop.Run(n, 1f / 30); }
 
 	// The client started by the host against the game server stand-in and logged in, then a fresh script
 	// state with the project's own reload path.

@@ -4,14 +4,13 @@ using System.Linq;
 using slg.protocol;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 // The world map area: the client is brought up by the host with no server behind it; answers are fed to
 // ClientReceiver as the socket would hand them over.
 [Collection("Engine")]
 public class MapTests
 {
-	static void Frames(int n) { PlayerLoop.Run(n, 1f / 30); }
-
 	static ClientReceiver Receiver { get { return Client.Instance.ClientReceiver; } }
 
 	static byte[] Bytes(ProtoBuf.IExtensible msg) { return Packet.Serialize(msg); }
@@ -19,8 +18,7 @@ public class MapTests
 	// The client started afresh (no server on port 1) with its player placed at (100,100), then the Map state entered.
 	static void EnterMap()
 	{
-		TestHost.Start(1);
-		Frames(90);
+		StartOffline();
 		DatabaseManager.MapDatabase.Clear();
 		// No jump left over from elsewhere: the map opens on the castle.
 		DatabaseManager.MapDatabase.mapPosX = DatabaseManager.MapDatabase.mapPosY = -1;
@@ -495,12 +493,5 @@ public class MapTests
 			Assert.True(TestHost.RunUntil(() => Global.sceneFSM.State == SceneState.Login || PlayerLoop.ActiveScene == "Login"));
 		}
 		finally { server.Stop(); }
-	}
-
-	static Transform FindDeep(Transform t, string name)
-	{
-		if (t.name == name) return t;
-		for (int i = 0; i < t.childCount; i++) { Transform f = FindDeep(t.GetChild(i), name); if (f != null) return f; }
-		return null;
 	}
 }

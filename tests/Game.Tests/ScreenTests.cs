@@ -4,6 +4,7 @@ using System.Linq;
 using slg.protocol;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 // The C# screens opened through UIManager, as the client opens them, against the game server stand-in.
 // UIManager stays bound to the first "UI Root" of the process, so each test starts by closing what is open.
@@ -20,10 +21,6 @@ public class ScreenTests : IDisposable
 
 	GameServer.Player LogIn() => TestHost.LogIn(server);
 
-	// As a property push sets it.
-	static void SetDiamonds(long n) => DatabaseManager.PlayerDatabase.SetPropertys(new List<PropertyDTO> { DatabaseManager.PlayerDatabase.CreateItem((int)eProperty.Diamond, n) }, false);
-	static Transform View(string name, UILayer layer) => UIManager.Instance.GetLayer(layer).Find(name);
-	static string Text(Transform tf, string path) => tf.Find(path).GetComponent<UILabel>().text;
 
 	// Starts a march: the start response switches to the map and opens the queue with one row per march.
 	MarchData StartMarch(GameServer.Player p, int dx)

@@ -19,8 +19,7 @@ public class ServicesTests
 	// The client from its start up to the Login scene: resource list, group "Start" (the Config pack), language.
 	static void StartClient()
 	{
-		TestHost.Start(1);
-		PlayerLoop.Run(90, 1f / 30);
+		TestHost.StartOffline();
 		lock (errors) errors.Clear();
 	}
 

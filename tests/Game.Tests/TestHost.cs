@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using UnityEngine;
+using slg.protocol;
 using Xunit;
 
 // The engine stand-in and the client's singletons are static: the tests run one at a time.
@@ -78,5 +80,26 @@ public static class TestHost
 		UIManager.Instance.HideAll();
 		UIManager.Instance.DestroyAll();
 		return server.World.Players().Single();
+	}
+
+	// The client up in Login with its configs, with no server behind it (port 1).
+	public static void StartOffline()
+	{
+		Start(1);
+		Frames(90);
+	}
+
+	public static void Frames(int n) => PlayerLoop.Run(n, 1f / 30);
+	public static Transform View(string name, UILayer layer) => UIManager.Instance.GetLayer(layer).Find(name);
+	public static string Text(Transform tf, string path) => tf.Find(path).GetComponent<UILabel>().text;
+	public static void Click(Transform tf, string path) => UICamera.Click(tf.Find(path).gameObject);
+	// As a property push sets it.
+	public static void SetDiamonds(long n) => DatabaseManager.PlayerDatabase.SetPropertys(new List<PropertyDTO> { DatabaseManager.PlayerDatabase.CreateItem((int)eProperty.Diamond, n) }, false);
+
+	public static Transform FindDeep(Transform t, string name)
+	{
+		if (t.name == name) return t;
+		for (int i = 0; i < t.childCount; i++) { Transform f = FindDeep(t.GetChild(i), name); if (f != null) return f; }
+		return null;
 	}
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using slg.protocol;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 // The remaining C# screens, opened through UIManager as their callers open them, against the game server stand-in.
 [Collection("Engine")]
@@ -28,9 +29,6 @@ public class ViewTests : IDisposable
 
 	bool ServerGot(int request) { lock (serverLog) return serverLog.Any(l => l.Contains("request " + request + ",")); }
 	static Transform View(string name) => GameObject.Find(name).transform;
-	static string Text(Transform tf, string path) => tf.Find(path).GetComponent<UILabel>().text;
-	static void Click(Transform tf, string path) => UICamera.Click(tf.Find(path).gameObject);
-	static void SetDiamonds(long n) => DatabaseManager.PlayerDatabase.SetPropertys(new List<PropertyDTO> { DatabaseManager.PlayerDatabase.CreateItem((int)eProperty.Diamond, n) }, false);
 
 	class Listener : IMessage, IDisposable
 	{
