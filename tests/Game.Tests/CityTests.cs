@@ -311,6 +311,19 @@ public class CityTests
 	}
 
 	[Fact]
+	public void FiveBirdsFlyOverTheCastle()
+	{
+		StartCity();
+		EnterCastle();
+		Transform birds = GameObject.Find("BirdContainer").transform;
+		Assert.Equal(5, birds.childCount);
+		Vector3 before = birds.GetChild(0).localPosition;
+		Assert.Equal(30, before.y);
+		PlayerLoop.Run(10, 1f / 30);
+		Assert.NotEqual(before, birds.GetChild(0).localPosition);
+	}
+
+	[Fact]
 	public void AnInnerAreaUnlocksFromItsViewOrAsksForTheMissingGold()
 	{
 		StartCity(gold: 1000);

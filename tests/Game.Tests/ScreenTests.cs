@@ -86,7 +86,8 @@ public class ScreenTests : IDisposable
 
 		SetDiamonds(500);
 		UICamera.Click(view.Find("Center/RecallBtn").gameObject);
-		Assert.True(TestHost.RunUntil(() => DatabaseManager.MarchDatabase.GetMarchData(march.id).state == MarchState.MARCH_STATE_BACKWARD));
+		// It turns back; recalled in the second it set out, it is home at once and gone from the list.
+		Assert.True(TestHost.RunUntil(() => DatabaseManager.MarchDatabase.GetMarchData(march.id)?.state != MarchState.MARCH_STATE_FORWARD));
 		Assert.False(UIManager.Instance.IsShow("MarchRecallView"));
 	}
 

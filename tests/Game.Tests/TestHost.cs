@@ -30,6 +30,8 @@ public static class TestHost
 			ConnectServerManager.Instance.ReStartGame();
 			for (int i = 0; i < 30 || (i < 300 && ChangeSceneManager.instance != null && ChangeSceneManager.instance.isChange); i++) PlayerLoop.RunFrame(0.1f);
 			Client.Instance.Close();
+			// The closed socket's read thread wakes every 10 ms; it must be gone before the next connect reuses the socket.
+			Thread.Sleep(50);
 		}
 		// The host makes its UI root when nothing is kept yet.
 		if (PlayerLoop.Kept.Count > 0)
