@@ -280,11 +280,12 @@ public static class GameUtils
 		ResetShader(go);
 	}
 
-	/// <summary>The role name of a unit object: its name without the "(Clone)" suffix, as [0]; null for an empty name.</summary>
+	/// <summary>The parts of a unit object's name "role_unitId" (BattleGroupMgr names them so), without the "(Clone)"
+	/// suffix: the role as [0], then the id; null for an empty name.</summary>
 	public static string[] GetRoleName(string objName)
 	{
 		if (string.IsNullOrEmpty(objName)) return null;
-		return new string[] { objName.Replace("(Clone)", string.Empty).Trim() };
+		return objName.Replace("(Clone)", string.Empty).Trim().Split('_');
 	}
 
 	public static void GetIdleShadowResName(string role, ref string shadow, ref string pack)
