@@ -318,7 +318,7 @@ public class CityTests
 		Transform birds = GameObject.Find("BirdContainer").transform;
 		Assert.Equal(5, birds.childCount);
 		Vector3 before = birds.GetChild(0).localPosition;
-		Assert.Equal(30, before.y);
+		Assert.Equal(30f, before.y, 3);
 		PlayerLoop.Run(10, 1f / 30);
 		Assert.NotEqual(before, birds.GetChild(0).localPosition);
 	}
