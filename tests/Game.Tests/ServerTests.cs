@@ -60,7 +60,8 @@ public class ServerTests : IDisposable
 		ulong first = p.SessionId;
 		server.DropConnections();
 		Assert.True(TestHost.RunUntil(() => p.SessionId != first && DatabaseManager.PlayerDatabase.sessionId == p.SessionId, 0.5f));
-		Assert.Equal(1, server.ConnectionCount);
+		// A connection the client gave up on is gone once the server reads its close.
+		Assert.True(TestHost.RunUntil(() => server.ConnectionCount == 1, 0.1f, 100));
 		Assert.Equal((long)p.Id, DatabaseManager.PlayerDatabase.Player.pid);
 	}
 
