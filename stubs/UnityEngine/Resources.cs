@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Resources, AssetBundle and TextAsset over plain files under Application.dataPath.
 // A prefab is a text file "name.prefab": one line per object, its path from the root ("." for the root itself)
-// followed by its component type names, e.g. ". UIPanel" then "Bg/Title UILabel"; blank lines and "#" lines are skipped.
+// followed by its component type names, e.g. ". UIPanel" then "Bg/Title UILabel", and "layer:Name" for a layer other than
+// Default; blank lines and "#" lines are skipped.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -133,6 +134,7 @@ namespace UnityEngine
 					}
 				for (int i = 1; i < parts.Length; i++)
 				{
+					if (parts[i].StartsWith("layer:")) { t.gameObject.layer = LayerMask.NameToLayer(parts[i].Substring(6)); continue; }
 					Type type = ComponentType(parts[i]);
 					if (type == null) Debug.LogWarning("Prefab " + file + ": no component type " + parts[i]);
 					else if (type != typeof(Transform)) t.gameObject.AddComponent(type);

@@ -477,6 +477,15 @@ public class MapTests
 			var tags = UIManager.Instance.GetLayer(UILayer.Scene).GetComponentsInChildren<UILabel>().Select(l => l.text).ToList();
 			Assert.Contains("Kingdom #1", tags);
 			Assert.Contains("Rex#2", tags);
+			// A click on a full server where I have no character is refused with a tip (the camera stands where the
+			// scene's art would put it, in front of the globe).
+			Global.MainCameraTF.position = new Vector3(0, 0, -20);
+			Input.mousePosition = Global.MainCamera.WorldToScreenPoint(dots.Find("serverId_3").position);
+			Input.SetMouseButton(0, true);
+			PlayerLoop.RunFrame(0.1f);
+			Input.SetMouseButton(0, false);
+			PlayerLoop.RunFrame(0.1f);
+			Assert.Equal("This kingdom is full.", GameObject.Find("TipView").transform.Find("Center/Label").GetComponent<UILabel>().text);
 			// Leaving the globe clears the list; with a page fetched again on the map, the world map draws a castle per server.
 			Global.sceneFSM.State = SceneState.Map;
 			Assert.True(TestHost.RunUntil(() => PlayerLoop.ActiveScene == "Map" && !ChangeSceneManager.instance.isChange));
