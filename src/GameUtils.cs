@@ -57,11 +57,6 @@ public static class GameUtils
 		return num.ToString("#,0");
 	}
 
-	public static string GetMoneyNum(double num)
-	{
-		return GetMoneyNum((long)num);
-	}
-
 	/// <summary>Shortened with K or M and at most one decimal, cut not rounded: 1500 gives "1.5K", 10000 "10K", 2345678 "2.3M".</summary>
 	public static string GetKMNum(long num)
 	{

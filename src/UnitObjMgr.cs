@@ -28,7 +28,7 @@ public class UnitObjMgr : IMessage
 
     public void Init()
     {
-        Message.Instance.Add((int)MsgCMD.CameraChange, this);
+        Message.Instance.Add((int)GameEvent.FOCUS_CHANGE, this);
         Message.Instance.Add((int)BattleEvent.unitObjAdd, this);
         Message.Instance.Add((int)BattleEvent.unitObjMove, this);
         Message.Instance.Add((int)BattleEvent.unitObjDeath, this);
@@ -310,7 +310,7 @@ public class UnitObjMgr : IMessage
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == (int)MsgCMD.CameraChange)
+        if (cmd == (int)GameEvent.FOCUS_CHANGE)
         {
             foreach (UnitObjBase unitObj in unitObjDict.Values)
             {
@@ -416,7 +416,7 @@ public class UnitObjMgr : IMessage
     {
         armyContainer = null;
 
-        Message.Instance.Remove((int)MsgCMD.CameraChange, this);
+        Message.Instance.Remove((int)GameEvent.FOCUS_CHANGE, this);
 
         Message.Instance.Remove((int)BattleEvent.unitObjAdd, this);
         Message.Instance.Remove((int)BattleEvent.unitObjMove, this);

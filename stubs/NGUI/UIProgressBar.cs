@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIWidgetContainer, UIProgressBar, UISlider and UIInput: the value, and onChange raised when
-// it changes (onSubmit on Submit).
+// it changes.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -46,11 +46,5 @@ public class UIInput : MonoBehaviour
 			mValue = value;
 			EventDelegate.Execute(onChange);
 		}
-	}
-
-	// The player pressed Enter.
-	public void Submit()
-	{
-		EventDelegate.Execute(onSubmit);
 	}
 }

@@ -120,7 +120,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) => Prefs.TryGetValue(key, out string v) ? v : defaultValue;
 		public static void SetInt(string key, int value) => Set(key, value.ToString());
 		public static void SetString(string key, string value) => Set(key, value ?? "");
-		public static void Save() { }
 	}
 
 	public static class Screen

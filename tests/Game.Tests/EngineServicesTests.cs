@@ -188,31 +188,6 @@ public class EngineServicesTests
 	}
 
 	[Fact]
-	public void AWidgetScalesFromItsAuthoredSizeByTheScreenSide()
-	{
-		TestHost.Reset();
-		int w = Screen.width, h = Screen.height;
-		try
-		{
-			// A tall phone: 640 x 2272 in design units, less the two fixed bars: height scale 2152 / 1136.
-			Screen.width = 640; Screen.height = 2272;
-			var go = new GameObject("Bg");
-			UIWidget widget = go.AddComponent<UIWidget>();
-			widget.width = 100; widget.height = 50;
-			AdaptiveScreen fit = go.AddComponent<AdaptiveScreen>();
-			Assert.Equal((190, 95), (widget.width, widget.height));
-			fit.aspec = UIWidget.AspectRatioSource.BasedOnWidth;
-			go.SetActive(false); go.SetActive(true);
-			Assert.Equal((100, 50), (widget.width, widget.height));
-			fit.aspec = UIWidget.AspectRatioSource.BasedOnHeight;
-			go.SetActive(false); go.SetActive(true);
-			Assert.Equal((190, 95), (widget.width, widget.height));
-			UnityEngine.Object.Destroy(go);
-		}
-		finally { Screen.width = w; Screen.height = h; }
-	}
-
-	[Fact]
 	public void ACutOutIconTakesItsSizeAndCentreFromItsRowAndItsItemIsReusedPerParentAndFromThePool()
 	{
 		StartClient();

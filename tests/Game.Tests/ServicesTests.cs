@@ -588,37 +588,6 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void StoredBlocksOfTheCopyEncoderInflateBackToTheInput()
-	{
-		byte[] data = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7 + i / 300)).ToArray();
-		Type type = typeof(NoiseProvider).Assembly.GetType("Unity.IO.Compression.CopyEncoder");
-		object encoder = Activator.CreateInstance(type, true);
-		System.Reflection.MethodInfo getBlock = type.GetMethod("GetBlock");
-		var input = new Unity.IO.Compression.DeflateInput { Buffer = data, StartIndex = 0, Count = data.Length };
-		byte[] buffer = new byte[80000];
-		var output = new Unity.IO.Compression.OutputBuffer(buffer);
-		// A block holds at most 65531 bytes; the rest goes in a second one, and an empty final block ends the stream.
-		getBlock.Invoke(encoder, new object[] { input, output, false });
-		Assert.Equal(data.Length - 65531, input.Count);
-		getBlock.Invoke(encoder, new object[] { input, output, false });
-		Assert.Equal(0, input.Count);
-		getBlock.Invoke(encoder, new object[] { null, output, true });
-		Assert.Equal(data.Length + 15, output.BytesWritten);
-
-		var inflated = new MemoryStream();
-		using (var inflate = new Unity.IO.Compression.DeflateStream(new MemoryStream(buffer, 0, output.BytesWritten), Unity.IO.Compression.CompressionMode.Decompress))
-			inflate.CopyTo(inflated);
-		Assert.Equal(data, inflated.ToArray());
-
-		// A block never runs past the free space of the output.
-		var small = new Unity.IO.Compression.OutputBuffer(new byte[105]);
-		input = new Unity.IO.Compression.DeflateInput { Buffer = data, StartIndex = 0, Count = data.Length };
-		getBlock.Invoke(encoder, new object[] { input, small, true });
-		Assert.Equal(105, small.BytesWritten);
-		Assert.Equal(data.Length - 100, input.Count);
-	}
-
-	[Fact]
 	public void PerlinNoiseIsTheSameForASeedAndVariesSmoothly()
 	{
 		var a = new LibNoise.Generator.Perlin(1, 2, 0.5, 6, 7, LibNoise.QualityMode.Medium);

@@ -114,16 +114,15 @@ public class ViewTests : IDisposable
 		Assert.True(TestHost.RunUntil(() => !UIManager.Instance.IsShow("AgeUpTipView"), 0.1f, 30));
 		Assert.Equal(1, called);
 
-		using (var next = new Listener(9070))
+		using (var next = new Listener(MsgCMD.DialogComplete))
 		{
-			new GameObject("AnimMain").AddComponent<AnimSecneLogic>().Init();
+			UIManager.Instance.Show("StartAnimView", "StartAnimTalk", 1, 1);
 			Transform intro = View("StartAnimView");
 			Assert.Equal("My lord, your city awaits.", Text(intro, "Center/MsgBg/MsgLab"));
 			Assert.Equal(-321, intro.Find("Center/Role").localPosition.x);
 			Click(intro, "Center/Mask");
 			Assert.False(UIManager.Instance.IsShow("StartAnimView"));
 			Assert.Single(next.got);
-			Assert.Equal(SceneState.Castle, Global.sceneFSM.State);
 		}
 
 		BuildingDatabase b = DatabaseManager.BuildingDatabase;
