@@ -10,6 +10,9 @@ public class Building
 	public BuildingData buildingData;
 	public Transform mTransform;
 	private string resId = string.Empty;
+	private BuildingTimeMgr timeMgr;
+	private BuildingPaoMgr paoMgr;
+	private int timerId = -1;
 
 	public static Building Create()
 	{
@@ -39,8 +42,68 @@ public class Building
 			GameUtils.Reset(go.transform, gridData.transform);
 			GameUtils.ResetShader(go);
 			mTransform = go.transform;
+			timeMgr = new BuildingTimeMgr(mTransform);
+			paoMgr = new BuildingPaoMgr(mTransform);
 		}
 		SetLevel();
+		timeMgr.buildingData = buildingData;
+		paoMgr.buildingData = buildingData;
+		Check(0);
+		// The countdown runs and a building fills or becomes free as time goes on.
+		TimerManager.Instance.Add(ref timerId, Check, 1f, int.MaxValue);
+	}
+
+	// The countdown over the building and the bubbles of its type and state.
+	private void Check(int n)
+	{
+		bool isBuilding = timeMgr.CheckBuilding();
+		paoMgr.CheckFree();
+		paoMgr.CheckAllianceHelp();
+		switch (buildingData.buildingType)
+		{
+		case eBuildingType.GoldOre:
+		case eBuildingType.Sawmill:
+		case eBuildingType.Quarry:
+		case eBuildingType.IronOre:
+			paoMgr.CheckHarvest();
+			break;
+		case eBuildingType.Hospital:
+			timeMgr.CheckHospital(isBuilding);
+			paoMgr.CheckHospital();
+			break;
+		case eBuildingType.Tech:
+			timeMgr.CheckTech();
+			break;
+		case eBuildingType.BarracksInfantry:
+		case eBuildingType.BarracksBow:
+		case eBuildingType.BarracksCavalry:
+		case eBuildingType.BarracksArtillery:
+		case eBuildingType.BarracksTank:
+			timeMgr.CheckTraining(buildingData.id);
+			paoMgr.CheckBarracks();
+			break;
+		case eBuildingType.Market:
+			timeMgr.CheckMarket();
+			paoMgr.CheckBusinessTimes();
+			break;
+		case eBuildingType.OnlineReward:
+			timeMgr.CheckOnlineReward();
+			paoMgr.CheckOnlineReward();
+			break;
+		case eBuildingType.Altar:
+			paoMgr.CheckFreePray();
+			break;
+		case eBuildingType.Arsenal:
+			paoMgr.CheckArsenal();
+			break;
+		case eBuildingType.Watchtower:
+			paoMgr.CheckWatchTower();
+			break;
+		case eBuildingType.Castle:
+			// Its height follows the castle's age.
+			paoMgr.CheckActivity();
+			break;
+		}
 	}
 
 	private void SetLevel()
@@ -56,6 +119,10 @@ public class Building
 	{
 		if (mTransform != null)
 		{
+			timeMgr.Dispose();
+			paoMgr.Dispose();
+			timeMgr = null;
+			paoMgr = null;
 			GameObject.Destroy(mTransform.gameObject);
 			mTransform = null;
 		}
@@ -63,6 +130,7 @@ public class Building
 
 	public void Dispose()
 	{
+		TimerManager.Instance.Remove(ref timerId);
 		DestroyModel();
 		gridData = null;
 		buildingData = null;

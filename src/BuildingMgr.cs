@@ -36,6 +36,7 @@ public class BuildingMgr : IMessage
         Message.Instance.Add((int)MsgCMD.ShowBuildOperate, this);
         Message.Instance.Add((int)MsgCMD.BuildingUpLv, this);
         Message.Instance.Add((int)MsgCMD.BuildingFlyEffect, this);
+        Message.Instance.Add((int)MsgCMD.BuildChangePosComplete, this);
     }
 
     public void RecvMsg(int cmd, params object[] data)
@@ -137,6 +138,10 @@ public class BuildingMgr : IMessage
             // Convert.ToInt32 accepts any numeric boxed type here, unlike the exact casts used by
             // the other messages.
             BuildingFlyEffect(Convert.ToInt32(data[0]), Convert.ToInt32(data[1]), Convert.ToInt32(data[2]));
+        }
+        else if (cmd == (int)MsgCMD.BuildChangePosComplete)
+        {
+            ChangePosComplete((BuildingData)data[0], (BuildingData)data[1]);
         }
     }
 
@@ -424,6 +429,7 @@ public class BuildingMgr : IMessage
         Message.Instance.Remove((int)MsgCMD.ShowBuildOperate, this);
         Message.Instance.Remove((int)MsgCMD.BuildingUpLv, this);
         Message.Instance.Remove((int)MsgCMD.BuildingFlyEffect, this);
+        Message.Instance.Remove((int)MsgCMD.BuildChangePosComplete, this);
         sceneCtl = null;
         // soundBuilding is set by ClickSound, and here it is reset so no clicked type outlives
         // this manager.

@@ -9,7 +9,6 @@ public class CastleScene : MonoBehaviour
 	private Camera mCamera;
 	private SceneController sceneCtrl;
 	private BuildingMgr buildingMgr;
-	private BuildingPaoMgr buildingPaoMgr;
 	private CastleArmyMgr castleArmyMgr;
 	private CastleBirdMgr castleBirdMgr;
 	private System.Action ageUpCallback;
@@ -25,7 +24,6 @@ public class CastleScene : MonoBehaviour
 		buildingMgr = new BuildingMgr(sceneCtrl);
 		buildingMgr.InitGrid();
 		buildingMgr.InitBuild();
-		buildingPaoMgr = new BuildingPaoMgr(transform);
 		castleArmyMgr = new CastleArmyMgr(Child("RoleContainer"), Child("ArmyContainer"));
 		castleBirdMgr = new CastleBirdMgr(Child("BirdContainer"));
 	}
@@ -93,11 +91,9 @@ public class CastleScene : MonoBehaviour
 		TimerManager.Instance.Remove(ref ageUpTimer);
 		ageUpCallback = null;
 		if (buildingMgr != null) buildingMgr.Dispose();
-		if (buildingPaoMgr != null) buildingPaoMgr.Dispose();
 		if (castleArmyMgr != null) castleArmyMgr.Dispose();
 		if (castleBirdMgr != null) castleBirdMgr.Disponse();
 		buildingMgr = null;
-		buildingPaoMgr = null;
 		castleArmyMgr = null;
 		castleBirdMgr = null;
 		if (Global.sceneCtrl == sceneCtrl)

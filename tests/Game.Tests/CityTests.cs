@@ -311,6 +311,50 @@ public class CityTests
 	}
 
 	[Fact]
+	public void ABuildingShowsItsCountdownAndWhenDoneTheBubbleOfItsType()
+	{
+		StartCity();
+		EnterCastle();
+		Transform scene = UIManager.Instance.GetLayer(UILayer.Scene);
+		Recv(R.BuildingListPush, BuildingList(Dto(3, eBuildingType.Sawmill, 9302, 1, BuildingState.BUILDING_STATE_BUILDING)));
+		PushTasks(Task(11, 3, 600));
+		PushQueues(11);
+		Recv(R.BuildingBuildResponse, new BuildingBuildResponse { buildingId = 3 });
+		UISlider timer = scene.GetComponentInChildren<UISlider>();
+		Assert.NotNull(timer);
+		Assert.StartsWith("00:", timer.transform.Find("Time").GetComponent<UILabel>().text);
+
+		Recv(R.TimerTaskCompletePush, new TimerTaskCompletePush { timerTaskId = 11, target = Task(11, 3, 600).target });
+		var done = new BuildingCompletePush { type = BuildingCompleteType.BUILDING_COMPLETE_BUILD };
+		done.building.Add(Dto(3, eBuildingType.Sawmill, 9302, 1));
+		Recv(R.BuildingCompletePush, done);
+		PushQueues(0);
+		Assert.Null(scene.GetComponentInChildren<UISlider>());
+
+		// The sawmill fills up: its harvest bubble shows at the next check.
+		var res = new ResourceBuildingListPush();
+		res.resourceBuildings.Add(new ResourceBuildingDTO { buildingId = 3, currentNum = 20000, lastReapTime = (int)T0 });
+		Recv(R.ResourceBuildingListPush, res);
+		PlayerLoop.Run(40, 1f / 30);
+		BuildingPao pao = scene.GetComponentInChildren<BuildingPao>();
+		Assert.NotNull(pao);
+		Assert.Equal("ico_wood", pao.transform.Find("Anim/Icon").GetComponent<UISprite>().spriteName);
+	}
+
+	[Fact]
+	public void AMovedBuildingStandsUnderItsNewGrid()
+	{
+		StartCity();
+		EnterCastle();
+		Transform from = GameObject.Find("GridPosRes9301").transform, to = GameObject.Find("GridPosRes9302").transform;
+		int before = to.childCount;
+		Recv(R.BuildingSwapResponse, new BuildingSwapResponse { buildingIdFrom = 9301, buildingIdTo = 9302 });
+		PlayerLoop.Run(2, 1f / 30);
+		Assert.Equal(before + 1, to.childCount);
+		Assert.Equal(before, from.childCount);
+	}
+
+	[Fact]
 	public void FiveBirdsFlyOverTheCastle()
 	{
 		StartCity();
