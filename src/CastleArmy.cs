@@ -68,9 +68,9 @@ public class CastleArmy {
 	//创建动画
 	private void CreateAni(Transform parent)
     {
-        // The resource name and config are empty here, so scaling and direction below keep their
-        // defaults.
-        string armyRes = string.Empty;
+        // The army's frame animations; without an ArmyResConfig, scaling and direction below keep
+        // their defaults.
+        string armyRes = ConfigManager.Instance.GetConfig<int, ArmyConfig>()[armyType].res;
         ArmyResConfig config = null;
 		animation = AnimationManager.Instance.Create();
 		animation.SpriteLayer = armyRes;

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: Resources, AssetBundle and TextAsset over plain files under Application.dataPath.
 // A prefab is a text file "name.prefab": one line per object, its path from the root ("." for the root itself)
 // followed by its component type names, e.g. ". UIPanel" then "Bg/Title UILabel", and "layer:Name" for a layer other than
-// Default; blank lines and "#" lines are skipped.
+// Default; blank lines and "#" lines are skipped. An ".asset" file is a serialized object of the type asked for: its fields in JSON.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -93,6 +93,7 @@ namespace UnityEngine
 				tex.LoadImage(File.ReadAllBytes(file));
 				o = sprite ? Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f)) : tex;
 			}
+			else if (ext == ".asset") o = (Object)System.Text.Json.JsonSerializer.Deserialize(File.ReadAllText(file), want, new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
 			else if (ext == ".mat") o = new Material((Shader)null);
 			else if (sounds.Contains(ext)) o = new AudioClip();
 			else o = new TextAsset(File.ReadAllBytes(file));
