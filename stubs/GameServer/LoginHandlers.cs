@@ -11,16 +11,18 @@ namespace GameServer
 			handlers[100] = (s, r) => s.Reply(r, new UserAccountLoginResponse { playerId = World.Account(r.Read<UserAccountLoginRequest>().puid).Id });
 			handlers[101] = (s, r) =>
 			{
-				Player p = World.Find(r.Read<PlayerLoginRequest>().playerId);
+				var req = r.Read<PlayerLoginRequest>();
+				Player p = World.Find(req.playerId);
 				if (p == null) { s.Error(r); return; }
-				Login(s, p);
+				Login(s, p, req.userInfo);
 				s.Reply(r, new PlayerLoginResponse { sessionId = p.SessionId, systime = World.NowMs, timeZoneOffset = 0, smallMap = false });
 			};
 			// The platform token stands for the account.
 			handlers[119] = (s, r) =>
 			{
-				Player p = World.Account(r.Read<PlatformLoginRequest>().token);
-				Login(s, p);
+				var req = r.Read<PlatformLoginRequest>();
+				Player p = World.Account(req.token);
+				Login(s, p, req.userInfo);
 				s.Reply(r, new PlatformLoginResponse { sessionId = p.SessionId, systime = World.NowMs, timeZoneOffset = 0, smallMap = false });
 			};
 			handlers[102] = (s, r) =>
@@ -82,8 +84,10 @@ namespace GameServer
 			s.Player = p;
 		}
 
-		void Login(Session s, Player p)
+		void Login(Session s, Player p, UserInfoDTO info)
 		{
+			if (p.CreateVersion == null)
+				p.CreateVersion = info != null && !string.IsNullOrEmpty(info.clientVersion) ? info.clientVersion : World.ShippedVersion();
 			p.SessionId = World.NewSessionId();
 			Bind(s, p);
 			PushLoginData(s, p);

@@ -12,7 +12,10 @@ namespace GameServer
 		public const int Castle = (int)eBuildingType.Castle, Diamond = (int)eProperty.Diamond, Gold = (int)eProperty.Gold, Wood = (int)eProperty.Wood, Stone = (int)eProperty.Stone, Iron = (int)eProperty.Iron;
 		public ulong Id, SessionId;
 		public string Puid, Name, Language = "en";
-		public int Level = 1, X, Y, GuideId, NextBuildingId = 1;
+		// A new account starts at the first step of the guide.
+		public int Level = 1, X, Y, GuideId = (int)GuideManager.Eguide.EnterCity, NextBuildingId = 1;
+		// The client version the account was created with, kept from its first login.
+		public string CreateVersion;
 		public bool GuideJump;
 		public readonly Dictionary<int, long> Props = new Dictionary<int, long> { { Diamond, 500 }, { Gold, 5000 }, { Wood, 5000 }, { Stone, 5000 }, { Iron, 5000 } };
 		public readonly Dictionary<int, BuildingDTO> Buildings = new Dictionary<int, BuildingDTO>();
@@ -35,7 +38,7 @@ namespace GameServer
 
 		public PlayerDTO ToDTO()
 		{
-			var d = new PlayerDTO { playerId = Id, name = Name, level = Level, mapGridPosition = new PositionDTO { x = X, y = Y }, icon = "1", image = 1, clientVersion = "", levelRewarded = Level };
+			var d = new PlayerDTO { playerId = Id, name = Name, level = Level, mapGridPosition = new PositionDTO { x = X, y = Y }, icon = "1", image = 1, clientVersion = CreateVersion, levelRewarded = Level };
 			d.properties.AddRange(Props.Select(kv => new PropertyDTO { type = kv.Key, value = kv.Value }));
 			return d;
 		}
@@ -113,6 +116,13 @@ namespace GameServer
 			byPuid[p.Puid] = p;
 			byId[p.Id] = p;
 			return p;
+		}
+
+		// The version of the client shipped beside the server (Version.txt), for a login that tells none.
+		public static string ShippedVersion()
+		{
+			string text = System.IO.File.ReadAllText(System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, "Version.txt"));
+			return ((Dictionary<string, object>)MiniJSON.Json.Deserialize(text))["version"].ToString();
 		}
 
 		public PositionDTO FreeSpot()
