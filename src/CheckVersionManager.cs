@@ -11,6 +11,7 @@ public class CheckVersionManager
     private Dictionary<string, object> webVersionDic;
     private List<ResourceConfig> removeList = new List<ResourceConfig>();
     public List<ResourceConfig> updateList = new List<ResourceConfig>();
+    private List<ResourceConfig> loadingList = new List<ResourceConfig>();
     public LoadManager.LoadCallBack callBack;
     public bool isUpdate;
     public int totalSize;
@@ -77,6 +78,7 @@ public class CheckVersionManager
                 {
                     isUpdate = true;
                     LoadManager.Instance.Load(updateList, UpdateFinish, "update");
+                    loadingList.AddRange(updateList);
                     // The list is cleared after handing it to the loader, so a second call does
                     // not queue the same files again.
                     updateList.Clear();
@@ -310,8 +312,11 @@ public class CheckVersionManager
     public void UpdateFinish()
     {
         // Deletions run after downloads, and Resource.txt is rewritten only when something was
-        // removed.
+        // removed. A file whose download failed is still on the web path: the version is then
+        // not saved, so the next start fetches it again.
         updateList.Clear();
+        bool failed = loadingList.Exists(res => res.pathType == LoadPathType.Web);
+        loadingList.Clear();
         string filePath;
         int count = removeList.Count;
         for (int i = 0; i < count; i++)
@@ -326,7 +331,7 @@ public class CheckVersionManager
         {
             SaveResource();
         }
-        if (webVersionDic != null)
+        if (webVersionDic != null && !failed)
         {
             SaveVersion();
             // resVersion holds the patch just applied; if it is short of the server's value, the

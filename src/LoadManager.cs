@@ -22,6 +22,7 @@ public class LoadManager : MonoBehaviour
 		public bool waiting;
 	}
 
+	private const int MaxTries = 3;
 	private static LoadManager instance;
 	private List<LoadTask> tasks = new List<LoadTask>();
 	private Dictionary<string, List<object>> groups;
@@ -249,12 +250,14 @@ public class LoadManager : MonoBehaviour
 					res.size = bytes.Length;
 					downloadProgress[res.id] = 1f;
 					CheckVersionManager.Instance.SetResource(res);
-					if (!task.isDownload) LoadData(res);
+					// The entry the resource list keeps, which SetResource updated, takes the data.
+					if (!task.isDownload) LoadData(ResourceManager.Instance.ResourceDic[res.id]);
 				}
 				else
 				{
-					++res.errorNum;
 					GameUtils.LogError("LoadManager: download failed " + res.resPath);
+					// Step fetches it again next frame, up to MaxTries in all; a file still missing stays on the web path.
+					if (++res.errorNum < MaxTries) return;
 				}
 				task.done++;
 			});

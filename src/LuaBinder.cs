@@ -22,5 +22,16 @@ public static class LuaBinder
 		LuaReflectWrap.Register(L, typeof(LuaView));
 		LuaReflectWrap.Register(L, typeof(ScrollController));
 		LuaReflectWrap.Register(L, typeof(ScrollData));
+		LuaReflectWrap.Register(L, typeof(AllianceTagShare));
+		LuaReflectWrap.Register(L, typeof(AllianceWarShare));
+		LuaReflectWrap.Register(L, typeof(ChatShare));
+		LuaReflectWrap.Register(L, typeof(ExpeditionShare));
+		LuaReflectWrap.Register(L, typeof(LoardSkillShare));
+		LuaReflectWrap.Register(L, typeof(MarketShare));
+		LuaReflectWrap.Register(L, typeof(MechShare));
+		LuaReflectWrap.Register(L, typeof(RechargeShare));
+		LuaReflectWrap.Register(L, typeof(TaskSkipShare));
+		LuaReflectWrap.Register(L, typeof(TechShare));
+		LuaReflectWrap.Register(L, typeof(TrainShare));
 	}
 }

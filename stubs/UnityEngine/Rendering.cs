@@ -1,6 +1,10 @@
 // Stand-in for the Unity engine: Camera projection, plus renderers, materials, textures, meshes and particles that only hold values.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
 
 namespace UnityEngine
 {
@@ -100,7 +104,35 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 		public void Apply() { }
-		public byte[] EncodeToPNG() => new byte[0];
+		// A PNG (8-bit RGBA, top row first) of the pixels GetPixel gives.
+		public byte[] EncodeToPNG()
+		{
+			var rows = new MemoryStream();
+			using (var z = new ZLibStream(rows, CompressionLevel.Optimal, true))
+				for (int y = height - 1; y >= 0; y--)
+				{
+					z.WriteByte(0);
+					for (int x = 0; x < width; x++)
+					{
+						Color c = GetPixel(x, y);
+						foreach (float v in new[] { c.r, c.g, c.b, c.a }) z.WriteByte((byte)Mathf.RoundToInt(Mathf.Clamp01(v) * 255));
+					}
+				}
+			var png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+			Chunk(png, "IHDR", Int(width).Concat(Int(height)).Concat(new byte[] { 8, 6, 0, 0, 0 }).ToArray());
+			Chunk(png, "IDAT", rows.ToArray());
+			Chunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+		static void Chunk(Stream png, string type, byte[] data)
+		{
+			byte[] typed = Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+			png.Write(Int(data.Length));
+			png.Write(typed);
+			png.Write(Int((int)System.IO.Hashing.Crc32.HashToUInt32(typed)));
+		}
+		static byte[] Int(int v) => new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
 		public Color GetPixel(int x, int y) => default;
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		// Takes the size from a PNG header; the pixels are not decoded.
