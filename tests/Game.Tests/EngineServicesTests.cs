@@ -368,9 +368,13 @@ public class EngineServicesTests
 			ConnectServerManager.Instance.SetTestSDKLoginData((long)me.Id, "127.0.0.1", server.Port, "127.0.0.1:" + http.Port + "/upload");
 			string photo = Path.Combine(dir, "camera.png");
 			File.Copy(Path.Combine(TestHost.Checkout(), "Assets", "Resources", "Texture", "banner_common.png"), photo);
-			// The device hands back the photo's path.
+			// The upload button asks the device for a photo; the device hands back its path.
+			UIManager.Instance.Show("PlayerChangeIconView");
+			TestHost.Click(TestHost.View("PlayerChangeIconView", UILayer.Default), "Bottom/Btn_Upload");
 			ExtendManager.Instance.GetPhoto(photo);
-			Assert.True(TestHost.RunUntil(() => File.Exists(Path.Combine(dir, me.Id + ".png"))));
+			string landed = Path.Combine(dir, me.Id + ".png");
+			Assert.True(TestHost.RunUntil(() => File.Exists(landed) && new FileInfo(landed).Length > 8));
+			Assert.Equal("PNG", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(landed), 1, 3));
 		}
 		finally
 		{

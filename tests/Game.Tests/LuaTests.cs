@@ -77,6 +77,19 @@ public class LuaTests : IDisposable
 	}
 
 	[Fact]
+	public void TheScriptsReachEveryShareLibrary()
+	{
+		LuaState lua = StartLua();
+		foreach (string lib in new[] { "AllianceTagShare", "AllianceWarShare", "ChatShare", "ExpeditionShare", "LoardSkillShare", "MarketShare",
+			"MechShare", "RechargeShare", "TaskSkipShare", "TechShare", "TrainShare" })
+			Assert.Equal("table", Eval(lua, "type(" + lib + ")")[0]);
+		lua.DoString("TaskSkipShare.isGuide = true");
+		Assert.True(TaskSkipShare.isGuide);
+		Assert.Equal(new object[] { false, TechShare.isFree }, Eval(lua, "TrainShare.IsTraining(1), TechShare.isFree"));
+		TaskSkipShare.isGuide = false;
+	}
+
+	[Fact]
 	public void AWrongArgumentCountOrTypeIsALuaErrorAndTheStateGoesOn()
 	{
 		LuaState lua = StartLua();

@@ -236,7 +236,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void AHotUpdateFetchesTheNextResourceListAndItsNewPacksBeforeTheStartGoesOn()
+	public void AHotUpdateFetchesTheNextResourceListAndItsChangedPacksBeforeTheStartGoesOn()
 	{
 		string web = WebFolder("1.0.1", "0", ("1.0.1/Resource.txt", "Notice\tGameRes/\t.txt\t0\t0\t5\th1\t0\t0\t1.0.1\n"), ("GameRes/Notice.txt", "hello"));
 		var server = new HttpStandIn.FileServer(web);
@@ -247,8 +247,9 @@ public class ServicesTests
 		try
 		{
 			TestHost.Start(1);
-			// The saved version data names the update server.
+			// The saved version data names the update server; the client holds the old text of Notice.
 			FileUtils.WriteFile(FileUtils.PersistentDataPath("Version.txt"), VersionJson("1.0.0", "1.0.0", "0", server.Url));
+			ResourceManager.Instance.Add("Notice", "GameRes/", ".txt").data = "old";
 			Global.isCheckVersionUpdate = true;
 			TestHost.RunUntil(() => log.Count > 0, 1f / 30);
 			// 1.0.0 -> 1.0.1 is a patch step: the new pack is listed and the player is asked first.
@@ -707,7 +708,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void AChosenLanguageRelabelsTheOpenViewTellsTheServerAndOtherViewsOnTheirNextShow()
+	public void AChosenLanguageRelabelsTheOpenViewTellsTheServerAndOtherViewsOnTheirNextShowAndTheNextStart()
 	{
 		var server = new GameServer.Server();
 		try
@@ -721,26 +722,33 @@ public class ServicesTests
 			Assert.Equal("Change Language", title.text);
 			Assert.Equal("btn_side_green", view.Find("Top/Btn_English").GetComponent<UISprite>().spriteName);
 
-			UICamera.Click(view.Find("Top/Btn_Chinese").gameObject);
+			UICamera.Click(view.Find("Top/Btn_Russian").gameObject);
 			Transform dialog = UIManager.Instance.GetLayer(UILayer.Pupop).Find("DialogView");
 			Assert.True(UIManager.Instance.IsShow("DialogView"));
 			// Nothing changes before the player confirms.
 			Assert.Equal(LanguageManager.EN, LanguageManager.Instance.language);
 			UICamera.Click(dialog.Find("Center/Btn0").gameObject);
-			Assert.Equal("切换语言", title.text);
-			Assert.Equal("btn_side_green", view.Find("Top/Btn_Chinese").GetComponent<UISprite>().spriteName);
+			Assert.Equal("Сменить язык", title.text);
+			Assert.Equal("btn_side_green", view.Find("Top/Btn_Russian").GetComponent<UISprite>().spriteName);
 			Assert.Equal("btn_side_blue", view.Find("Top/Btn_English").GetComponent<UISprite>().spriteName);
-			Assert.Equal(LanguageManager.CN, PlayerPrefs.GetString("Language"));
-			TestHost.RunUntil(() => me.Language == LanguageManager.CN, 1f / 30, 1000);
-			Assert.Equal(LanguageManager.CN, me.Language);
+			Assert.Equal(LanguageManager.RE, PlayerPrefs.GetString("Language"));
+			TestHost.RunUntil(() => me.Language == LanguageManager.RE, 1f / 30, 1000);
+			Assert.Equal(LanguageManager.RE, me.Language);
 
 			// A view that is not shown is relabelled when it is shown again.
 			UIManager.Instance.Hide("PlayerChangeLangView");
 			LanguageManager.Instance.SetLanguage(LanguageManager.EN);
 			UIManager.Instance.LanguageChange();
-			Assert.Equal("切换语言", title.text);
+			Assert.Equal("Сменить язык", title.text);
 			UIManager.Instance.Show("PlayerChangeLangView");
 			Assert.Equal("Change Language", title.text);
+
+			// The next start comes up in the language chosen.
+			UICamera.Click(view.Find("Top/Btn_Russian").gameObject);
+			UICamera.Click(dialog.Find("Center/Btn0").gameObject);
+			TestHost.StartOffline();
+			Assert.Equal(SceneState.Login, Global.sceneFSM.State);
+			Assert.Equal("Сменить язык", LanguageManager.Instance.GetLanguage("AccountChangeLang"));
 		}
 		finally
 		{
