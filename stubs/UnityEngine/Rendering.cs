@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Camera projection, plus renderers, materials, textures, meshes and particles that only hold values.
+// Stand-in for the Unity engine: Camera projection, plus renderers, materials, textures, meshes and particles that only hold values
+// (a texture encodes its pixels to PNG).
 using System;
 using System.Collections.Generic;
 using System.IO;
