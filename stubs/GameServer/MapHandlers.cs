@@ -1,6 +1,7 @@
 // Stand-in for the game server: the world map (query, enter/exit, migrate, mini map, monster summon)
 // and marches, which go out, gather if the target is a resource field, and come back.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using slg.protocol;
 
@@ -9,6 +10,8 @@ namespace GameServer
 	public partial class Server
 	{
 		public const int MaxMarches = 5, GatherAmount = 100;
+		// The boss a summon item calls up (the second number of the item's parameter5).
+		static readonly Dictionary<int, int> Summons = new Dictionary<int, int> { { 1060001, 410904 } };
 
 		void RegisterMap()
 		{
@@ -41,9 +44,9 @@ namespace GameServer
 			{
 				var req = r.Read<ActivityMonsterSummonRequest>();
 				Player p = Me(s);
-				if (req.item == null || !World.IsFree(req.position.x, req.position.y) || !TakeItem(s, p, req.item.itemId, req.item.count)) { s.Error(r); return; }
+				if (req.item == null || !Summons.ContainsKey(req.item.itemId) || !World.IsFree(req.position.x, req.position.y) || !TakeItem(s, p, req.item.itemId, req.item.count)) { s.Error(r); return; }
 				var push = new MapGridListPush();
-				push.mapGrids.Add(World.AddMonster(req.position.x, req.position.y, req.item.itemId));
+				push.mapGrids.Add(World.AddMonster(req.position.x, req.position.y, Summons[req.item.itemId]));
 				s.Push(50701, push);
 				s.Reply(r, null);
 			};

@@ -148,7 +148,7 @@ namespace GameServer
 
 		public MapGridDTO AddMonster(int x, int y, int configId)
 		{
-			var g = new MapGridDTO { location = new PositionDTO { x = x, y = y }, type = MapGridType.MAP_GRID_TYPE_ACTIVITY_MONSTER, objId = NewId(), boss = new MapBossGridDTO { configId = configId } };
+			var g = new MapGridDTO { location = new PositionDTO { x = x, y = y }, type = MapGridType.MAP_GRID_TYPE_ACTIVITY_MONSTER, objId = NewId(), boss = new MapBossGridDTO { type = 1, configId = configId } };
 			monsters[x * MapSize + y] = g;
 			return g;
 		}

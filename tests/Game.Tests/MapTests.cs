@@ -405,6 +405,65 @@ public class MapTests
 		Assert.Null(On("TerritoryRangeContainer", 99, 102));
 	}
 
+	// Logged in on the server stand-in with the Map state entered; the server's player.
+	static GameServer.Player EnterMapOn(GameServer.Server server)
+	{
+		GameServer.Player p = TestHost.LogIn(server);
+		Global.sceneFSM.State = SceneState.Map;
+		Assert.True(TestHost.RunUntil(() => PlayerLoop.ActiveScene == "Map" && !ChangeSceneManager.instance.isChange));
+		return p;
+	}
+
+	[Fact]
+	public void ConfirmingTheMoveCityViewMovesTheCastleThereWithTheItemHeld()
+	{
+		var server = new GameServer.Server();
+		try
+		{
+			GameServer.Player p = EnterMapOn(server);
+			int x = Enumerable.Range(p.X + 2, 30).First(i => server.World.IsFree(i, p.Y));
+			Message.Instance.Send(MsgCMD.MapMoveCity, x, p.Y);
+			Click(View("MapMoveCityView", UILayer.Secondary), "Center/Btn_Ok");
+			Assert.True(TestHost.RunUntil(() => DatabaseManager.PlayerDatabase.Player.posX == x && MapDatabase.operationMode == eMapOperationMode.None));
+			Assert.Equal(x, p.X);
+			Assert.Equal(0, DatabaseManager.ItemDatabase.GetItemNum(ItemId.AdvancedMoveCity));
+		}
+		finally { server.Stop(); }
+	}
+
+	[Fact]
+	public void ConfirmingTheBossPutDownViewSummonsTheBossThere()
+	{
+		var server = new GameServer.Server();
+		try
+		{
+			GameServer.Player p = EnterMapOn(server);
+			p.Items[1060001] = 1;
+			int x = Enumerable.Range(p.X + 2, 30).First(i => server.World.IsFree(i, p.Y));
+			Message.Instance.Send(MsgCMD.BossPutDown, x, p.Y, 1060001);
+			Click(View("MapBossPutDownView", UILayer.Secondary), "Center/Btn_Ok");
+			Assert.Equal(eMapOperationMode.None, MapDatabase.operationMode);
+			// The boss stands there with its ring effect; the item is spent.
+			Transform Grid() => Container("GridContainer").Find("Grid_" + x + "_" + p.Y);
+			Assert.True(TestHost.RunUntil(() => Grid()?.GetComponentInChildren<MapNpcHoplite>() != null && FindDeep(Grid(), "Eft_yingxiong guangquan_Map(Clone)") != null));
+			Assert.False(p.Items.ContainsKey(1060001));
+		}
+		finally { server.Stop(); }
+	}
+
+	[Fact]
+	public void TheSiloLaunchViewCancelsOrConfirmsTheLaunchCell()
+	{
+		EnterMap();
+		Message.Instance.Send(MsgCMD.MapNuclearsiloLaunch, 101, 101);
+		Click(View("MapNuclearsiloLaunchView", UILayer.Secondary), "Center/Btn_Cancel");
+		Assert.Equal(eMapOperationMode.None, MapDatabase.operationMode);
+		Message.Instance.Send(MsgCMD.MapNuclearsiloLaunch, 102, 101);
+		Click(View("MapNuclearsiloLaunchView", UILayer.Secondary), "Center/Btn_Ok");
+		Assert.Equal(eMapOperationMode.None, MapDatabase.operationMode);
+		Assert.Equal(MapUtils.P2V(102, 101), DatabaseManager.MapDatabase.rocketLaunchPosKey);
+	}
+
 	static Dragon.WarPlayer Warrior(long uid, int x, int y) { return new Dragon.WarPlayer { uid = uid, icon = 1, nickname = System.Text.Encoding.UTF8.GetBytes("p" + uid), pos = new Dragon.Position { x = x, y = y } }; }
 
 	[Fact]
