@@ -464,6 +464,18 @@ public class MapTests
 		Assert.Equal(MapUtils.P2V(102, 101), DatabaseManager.MapDatabase.rocketLaunchPosKey);
 	}
 
+	[Fact]
+	public void AnAllianceSiloWithItsResearchDoneIsDrawnWithTheRocketOnItsPad()
+	{
+		EnterMap();
+		PushGrids(new MapGridDTO { location = new PositionDTO { x = 101, y = 101 }, type = MapGridType.MAP_GRID_TYPE_ALLIANCE, objId = 5,
+			alliance = new MapAllianceBuildDTO { allianceId = 55, buildType = AllianceBuildType.AllianceBuildingNuclearSilo, level = 1, effectLevel = 1, siloState = 2 } });
+		Frames(20);
+		Transform silo = Container("GridContainer").Find("Grid_101_101");
+		Assert.NotNull(FindDeep(silo, "Map_AllianceNuclearsilo"));
+		Assert.NotNull(FindDeep(FindDeep(silo, "RocketPos"), "Eft_hedantuowei"));
+	}
+
 	static Dragon.WarPlayer Warrior(long uid, int x, int y) { return new Dragon.WarPlayer { uid = uid, icon = 1, nickname = System.Text.Encoding.UTF8.GetBytes("p" + uid), pos = new Dragon.Position { x = x, y = y } }; }
 
 	[Fact]

@@ -178,6 +178,21 @@ public class ScreenTests : IDisposable
 	}
 
 	[Fact]
+	public void TheItemCostTipShowsItsTextAndRunsItsActionTellingWhetherTheItemsAreHeld()
+	{
+		LogIn();
+		var held = new List<bool>();
+		UIHelper.CostItemTip("Move", "Use one?", 1, held.Add, ItemId.AdvancedMoveCity);
+		Transform tip = View("CostTipView", UILayer.Pupop);
+		Assert.Equal("Use one?", Text(tip, "Center/Msg"));
+		Click(tip, "Center/Btn_Ok");
+		UIHelper.CostItemTip("Move", "Use two?", 2, held.Add, ItemId.AdvancedMoveCity);
+		Click(tip, "Center/Btn_Ok");
+		Assert.Equal(new[] { true, false }, held);
+		Assert.False(UIManager.Instance.IsShow("CostTipView"));
+	}
+
+	[Fact]
 	public void TheWaitViewShowsWhileARequestOrAGameWaitIsPending()
 	{
 		LogIn();

@@ -86,6 +86,22 @@ public class ServerTests : IDisposable
 	}
 
 	[Fact]
+	public void AnAccountLoginRestartShowsTheLoginViewWhoseButtonLogsIn()
+	{
+		LogIn();
+		try
+		{
+			ConnectServerManager.Instance.SetData("acc", "127.0.0.1", server.Port);
+			ConnectServerManager.Instance.ReStartGame(true);
+			Assert.True(TestHost.RunUntil(() => UIManager.Instance.IsShow("LoginView")));
+			TestHost.Click(TestHost.View("LoginView", UILayer.Default), "Center/Btn_Login");
+			Assert.True(TestHost.RunUntil(() => server.World.Players().Any(p => p.Puid == "acc" && p.SessionId == DatabaseManager.PlayerDatabase.sessionId)
+				&& PlayerLoop.ActiveScene.StartsWith("Castle")));
+		}
+		finally { ConnectServerManager.Instance.SetData(string.Empty, "127.0.0.1", server.Port); }
+	}
+
+	[Fact]
 	public void AFailingHandlerDoesNotStopTheRestOfTheBatch()
 	{
 		LogIn();
