@@ -1,7 +1,7 @@
 // Stand-in for the Unity player's scenes: the first scene ("UI Root" with its cameras, "Main" with the
 // start component) and the root objects of each scene the client loads by name. A scene's "Main" is
 // described by Assets/Scenes/<scene>.prefab (all castle ages share Castle.prefab); every scene also
-// has a "Main Camera".
+// has a "Main Camera", placed where the description's "MainCamera" stands if it has one.
 using System;
 using System.IO;
 using UnityEngine;
@@ -55,11 +55,13 @@ public static class Host
 	{
 		PlayerLoop.SceneBuilders[scene] = () =>
 		{
-			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+			Transform camera = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>().transform;
 			AssetBundle descriptions = AssetBundle.LoadFromFile(Path.Combine(Application.dataPath, "Scenes"));
 			GameObject main = descriptions != null ? descriptions.LoadAsset<GameObject>(file) : null;
 			main = main != null ? UnityEngine.Object.Instantiate(main) : new GameObject();
 			main.name = "Main";
+			Transform place = main.transform.Find("MainCamera");
+			if (place != null) { camera.position = place.position; camera.rotation = place.rotation; }
 			Debug.Log("Scene " + scene + " loaded");
 		};
 	}

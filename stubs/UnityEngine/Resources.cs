@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: Resources, AssetBundle and TextAsset over plain files under Application.dataPath.
 // A prefab is a text file "name.prefab": one line per object, its path from the root ("." for the root itself)
 // followed by its component type names, e.g. ". UIPanel" then "Bg/Title UILabel", and "layer:Name" for a layer other than
-// Default; blank lines and "#" lines are skipped.
+// Default, "size:x,y,z" for the size of the BoxCollider named before it, "pos:x,y,z" and "rot:x,y,z" (Euler angles) for its
+// local place; blank lines and "#" lines are skipped.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -135,12 +136,21 @@ namespace UnityEngine
 				for (int i = 1; i < parts.Length; i++)
 				{
 					if (parts[i].StartsWith("layer:")) { t.gameObject.layer = LayerMask.NameToLayer(parts[i].Substring(6)); continue; }
+					if (parts[i].StartsWith("size:")) { t.GetComponent<BoxCollider>().size = Vec(parts[i].Substring(5)); continue; }
+					if (parts[i].StartsWith("pos:")) { t.localPosition = Vec(parts[i].Substring(4)); continue; }
+					if (parts[i].StartsWith("rot:")) { t.localEulerAngles = Vec(parts[i].Substring(4)); continue; }
 					Type type = ComponentType(parts[i]);
 					if (type == null) Debug.LogWarning("Prefab " + file + ": no component type " + parts[i]);
 					else if (type != typeof(Transform)) t.gameObject.AddComponent(type);
 				}
 			}
 			return root;
+		}
+
+		static Vector3 Vec(string xyz)
+		{
+			float[] v = xyz.Split(',').Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			return new Vector3(v[0], v[1], v[2]);
 		}
 
 		internal static Type ComponentType(string name)

@@ -527,6 +527,16 @@ public class MapTests
 		PoolManager.Instance.AddToPool("MilitaryAlliBuildItem", go);
 	}
 
+	// A press and release of the mouse on the object, as the scene's camera sees it.
+	static void ClickOn(Transform tf)
+	{
+		Input.mousePosition = Global.MainCamera.WorldToScreenPoint(tf.position);
+		Input.SetMouseButton(0, true);
+		PlayerLoop.RunFrame(0.1f);
+		Input.SetMouseButton(0, false);
+		PlayerLoop.RunFrame(0.1f);
+	}
+
 	[Fact]
 	public void TheServerGlobePagesTheServersInTheWorldMapDrawsTheirCastlesAndChangingServerRestarts()
 	{
@@ -548,14 +558,10 @@ public class MapTests
 			var tags = UIManager.Instance.GetLayer(UILayer.Scene).GetComponentsInChildren<UILabel>().Select(l => l.text).ToList();
 			Assert.Contains("Kingdom #1", tags);
 			Assert.Contains("Rex#2", tags);
-			// A click on a full server where I have no character is refused with a tip (the camera stands where the
-			// scene's art would put it, in front of the globe).
-			Global.MainCameraTF.position = new Vector3(0, 0, -20);
-			Input.mousePosition = Global.MainCamera.WorldToScreenPoint(dots.Find("serverId_3").position);
-			Input.SetMouseButton(0, true);
-			PlayerLoop.RunFrame(0.1f);
-			Input.SetMouseButton(0, false);
-			PlayerLoop.RunFrame(0.1f);
+			// A click on a full server where I have no character is refused with a tip, a click on its neighbour is not.
+			ClickOn(dots.Find("serverId_2"));
+			Assert.False(UIManager.Instance.IsShow("TipView"));
+			ClickOn(dots.Find("serverId_3"));
 			Assert.Equal("This kingdom is full.", GameObject.Find("TipView").transform.Find("Center/Label").GetComponent<UILabel>().text);
 			// Leaving the globe clears the list; with a page fetched again on the map, the world map draws a castle per server.
 			Global.sceneFSM.State = SceneState.Map;
@@ -569,6 +575,9 @@ public class MapTests
 			// My own server changes nothing; another one restarts the game to log in there.
 			db.ChangeServer(1);
 			Assert.NotEqual(0, DatabaseManager.PlayerDatabase.Player.pid);
+			// A click on my own server's castle goes home.
+			ClickOn(GameObject.Find("Main").GetComponentsInChildren<WorldMapGrid>().Single(g => g.serverData.id == 1).transform);
+			Assert.True(TestHost.RunUntil(() => PlayerLoop.ActiveScene.StartsWith("Castle") && !ChangeSceneManager.instance.isChange));
 			db.ChangeServer(2);
 			Assert.True(TestHost.RunUntil(() => Global.sceneFSM.State == SceneState.Login || PlayerLoop.ActiveScene == "Login"));
 		}
