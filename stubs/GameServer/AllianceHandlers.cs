@@ -63,13 +63,13 @@ namespace GameServer
 				info.info.AddRange(d.Stock);
 				s.Reply(r, new AskUserAllianceDepotRes { info = info, daily = d.Daily });
 			};
-			// The interest is paid once into the player's resources.
+			// The interest is paid once into the player's resources, each pushed as a property change.
 			handlers[1112] = (s, r) =>
 			{
 				Player p = Me(s);
 				Depot d = DepotOf(p);
 				var res = new ResourceData();
-				foreach (FinanceInfo f in d.Interest) { p.AddProp(f.type, f.value); res.finance.Add(f); }
+				foreach (FinanceInfo f in d.Interest) { PushProps(s, p.AddProp(f.type, f.value)); res.finance.Add(f); }
 				d.Interest.Clear();
 				s.Reply(r, res);
 			};

@@ -64,7 +64,7 @@ namespace GameServer
 				PushMarch(s, m);
 				s.Reply(r, new MarchStartResponse { marchId = m.marchId });
 			};
-			// Halves the time left.
+			// Halves the time left; the march push carries the speed-up count.
 			handlers[602] = (s, r) =>
 			{
 				MarchInfoDTO m = MarchOf(s, r.Read<MarchSpeedUpRequest>().marchId);
@@ -72,6 +72,7 @@ namespace GameServer
 				m.detail.endTime = World.Now + (m.detail.endTime - World.Now) / 2;
 				m.detail.speedUpNum++;
 				s.Push(50603, new MarchTimerPush { marchId = m.marchId, timer = new MarchTimerDTO { startTime = m.detail.startTime, endTime = m.detail.endTime } });
+				PushMarch(s, m);
 				s.Reply(r, new MarchSpeedUpResponse { marchId = m.marchId });
 			};
 			// An outgoing march turns round where it is and takes as long to come back as it has been out.

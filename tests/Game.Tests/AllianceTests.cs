@@ -216,9 +216,9 @@ public class AllianceTests : IDisposable
 		db.OpenWarehouseInterestView();
 		Transform interest = View("WarehouseInterestView", UILayer.Pupop);
 		Assert.Equal(3, interest.Find("Center/Infos").childCount);
-		long wood0 = p.Props[GameServer.Player.Wood];
+		long wood0 = p.Props[GameServer.Player.Wood], mine = DatabaseManager.PlayerDatabase.GetPropertyValue(eProperty.Wood);
 		UICamera.Click(interest.Find("Center/Btn_Draw").gameObject);
-		Assert.True(TestHost.RunUntil(() => !UIManager.Instance.IsShow("WarehouseInterestView")));
+		Assert.True(TestHost.RunUntil(() => !UIManager.Instance.IsShow("WarehouseInterestView") && DatabaseManager.PlayerDatabase.GetPropertyValue(eProperty.Wood) == mine + 30));
 		Assert.Equal(wood0 + 30, p.Props[GameServer.Player.Wood]);
 		Assert.False(DatabaseManager.BuildingTipDatabase.isWarehouseInterest);
 	}

@@ -54,7 +54,7 @@ public class ScreenTests : IDisposable
 		double end = march.endTime;
 		// The speed-up reaches the server, whose timer push brings the end time forward.
 		UICamera.Click(btn);
-		Assert.True(TestHost.RunUntil(() => DatabaseManager.MarchDatabase.GetMarchData(march.id).endTime < end));
+		Assert.True(TestHost.RunUntil(() => DatabaseManager.MarchDatabase.GetMarchData(march.id).endTime < end && DatabaseManager.MarchDatabase.GetMarchData(march.id).speedUpNum == 1));
 		Assert.Equal(1, p.Marches[march.id].detail.speedUpNum);
 		// Too few diamonds: the click only shows the tip, nothing reaches the server.
 		SetDiamonds(10);
