@@ -1,33 +1,25 @@
 using System;
-using UnityEngine;
 
 /// <summary>
-/// Confirms where the summoned boss is put down. Data: cell x, cell y, summon item id. Either
-/// button ends the put-down mode; confirm first spends one item to summon the boss there.
+/// Confirms where the summoned boss is put down. Data: cell x, cell y, summon item id. Confirm
+/// spends one item to summon the boss there and ends the put-down mode.
 /// </summary>
 [UI(Layer = UILayer.Secondary)]
-public class MapBossPutDownView : View
+public class MapBossPutDownView : MapOperateConfirmView
 {
-	private int posX;
-	private int posY;
 	private int itemId;
 
-	protected override void Start()
-	{
-		UIEventListener.Get(GetChildGO("Center/Btn_Ok")).onClick = OnClickOk;
-		UIEventListener.Get(GetChildGO("Center/Btn_Cancel")).onClick = go => Message.Instance.Send(MsgCMD.BossPutDown);
-	}
+	protected override int ModeCmd { get { return MsgCMD.BossPutDown; } }
 
 	protected override void Show(params object[] data)
 	{
-		posX = Convert.ToInt32(data[0]);
-		posY = Convert.ToInt32(data[1]);
+		base.Show(data);
 		itemId = Convert.ToInt32(data[2]);
 	}
 
-	private void OnClickOk(GameObject go)
+	protected override void Confirm()
 	{
 		Client.Instance.ClientSender.ActivityMonsterSummonRequest(posX, posY, itemId, 1);
-		Message.Instance.Send(MsgCMD.BossPutDown);
+		Message.Instance.Send(ModeCmd);
 	}
 }
