@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Shown in the Login scene when an account login restarts; its button connects and logs in.
 /// </summary>
