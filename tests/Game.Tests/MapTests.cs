@@ -405,6 +405,77 @@ public class MapTests
 		Assert.Null(On("TerritoryRangeContainer", 99, 102));
 	}
 
+	// Logged in on the server stand-in with the Map state entered; the server's player.
+	static GameServer.Player EnterMapOn(GameServer.Server server)
+	{
+		GameServer.Player p = TestHost.LogIn(server);
+		Global.sceneFSM.State = SceneState.Map;
+		Assert.True(TestHost.RunUntil(() => PlayerLoop.ActiveScene == "Map" && !ChangeSceneManager.instance.isChange));
+		return p;
+	}
+
+	[Fact]
+	public void ConfirmingTheMoveCityViewMovesTheCastleThereWithTheItemHeld()
+	{
+		var server = new GameServer.Server();
+		try
+		{
+			GameServer.Player p = EnterMapOn(server);
+			int x = Enumerable.Range(p.X + 2, 30).First(i => server.World.IsFree(i, p.Y));
+			Message.Instance.Send(MsgCMD.MapMoveCity, x, p.Y);
+			Click(View("MapMoveCityView", UILayer.Secondary), "Center/Btn_Ok");
+			Assert.True(TestHost.RunUntil(() => DatabaseManager.PlayerDatabase.Player.posX == x && MapDatabase.operationMode == eMapOperationMode.None));
+			Assert.Equal(x, p.X);
+			Assert.Equal(0, DatabaseManager.ItemDatabase.GetItemNum(ItemId.AdvancedMoveCity));
+		}
+		finally { server.Stop(); }
+	}
+
+	[Fact]
+	public void ConfirmingTheBossPutDownViewSummonsTheBossThere()
+	{
+		var server = new GameServer.Server();
+		try
+		{
+			GameServer.Player p = EnterMapOn(server);
+			p.Items[1060001] = 1;
+			int x = Enumerable.Range(p.X + 2, 30).First(i => server.World.IsFree(i, p.Y));
+			Message.Instance.Send(MsgCMD.BossPutDown, x, p.Y, 1060001);
+			Click(View("MapBossPutDownView", UILayer.Secondary), "Center/Btn_Ok");
+			Assert.Equal(eMapOperationMode.None, MapDatabase.operationMode);
+			// The boss stands there with its ring effect; the item is spent.
+			Transform Grid() => Container("GridContainer").Find("Grid_" + x + "_" + p.Y);
+			Assert.True(TestHost.RunUntil(() => Grid()?.GetComponentInChildren<MapNpcHoplite>() != null && FindDeep(Grid(), "Eft_yingxiong guangquan_Map(Clone)") != null));
+			Assert.False(p.Items.ContainsKey(1060001));
+		}
+		finally { server.Stop(); }
+	}
+
+	[Fact]
+	public void TheSiloLaunchViewCancelsOrConfirmsTheLaunchCell()
+	{
+		EnterMap();
+		Message.Instance.Send(MsgCMD.MapNuclearsiloLaunch, 101, 101);
+		Click(View("MapNuclearsiloLaunchView", UILayer.Secondary), "Center/Btn_Cancel");
+		Assert.Equal(eMapOperationMode.None, MapDatabase.operationMode);
+		Message.Instance.Send(MsgCMD.MapNuclearsiloLaunch, 102, 101);
+		Click(View("MapNuclearsiloLaunchView", UILayer.Secondary), "Center/Btn_Ok");
+		Assert.Equal(eMapOperationMode.None, MapDatabase.operationMode);
+		Assert.Equal(MapUtils.P2V(102, 101), DatabaseManager.MapDatabase.rocketLaunchPosKey);
+	}
+
+	[Fact]
+	public void AnAllianceSiloWithItsResearchDoneIsDrawnWithTheRocketOnItsPad()
+	{
+		EnterMap();
+		PushGrids(new MapGridDTO { location = new PositionDTO { x = 101, y = 101 }, type = MapGridType.MAP_GRID_TYPE_ALLIANCE, objId = 5,
+			alliance = new MapAllianceBuildDTO { allianceId = 55, buildType = AllianceBuildType.AllianceBuildingNuclearSilo, level = 1, effectLevel = 1, siloState = 2 } });
+		Frames(20);
+		Transform silo = Container("GridContainer").Find("Grid_101_101");
+		Assert.NotNull(FindDeep(silo, "Map_AllianceNuclearsilo"));
+		Assert.NotNull(FindDeep(FindDeep(silo, "RocketPos"), "Eft_hedantuowei"));
+	}
+
 	static Dragon.WarPlayer Warrior(long uid, int x, int y) { return new Dragon.WarPlayer { uid = uid, icon = 1, nickname = System.Text.Encoding.UTF8.GetBytes("p" + uid), pos = new Dragon.Position { x = x, y = y } }; }
 
 	[Fact]
@@ -456,6 +527,16 @@ public class MapTests
 		PoolManager.Instance.AddToPool("MilitaryAlliBuildItem", go);
 	}
 
+	// A press and release of the mouse on the object, as the scene's camera sees it.
+	static void ClickOn(Transform tf)
+	{
+		Input.mousePosition = Global.MainCamera.WorldToScreenPoint(tf.position);
+		Input.SetMouseButton(0, true);
+		PlayerLoop.RunFrame(0.1f);
+		Input.SetMouseButton(0, false);
+		PlayerLoop.RunFrame(0.1f);
+	}
+
 	[Fact]
 	public void TheServerGlobePagesTheServersInTheWorldMapDrawsTheirCastlesAndChangingServerRestarts()
 	{
@@ -477,14 +558,10 @@ public class MapTests
 			var tags = UIManager.Instance.GetLayer(UILayer.Scene).GetComponentsInChildren<UILabel>().Select(l => l.text).ToList();
 			Assert.Contains("Kingdom #1", tags);
 			Assert.Contains("Rex#2", tags);
-			// A click on a full server where I have no character is refused with a tip (the camera stands where the
-			// scene's art would put it, in front of the globe).
-			Global.MainCameraTF.position = new Vector3(0, 0, -20);
-			Input.mousePosition = Global.MainCamera.WorldToScreenPoint(dots.Find("serverId_3").position);
-			Input.SetMouseButton(0, true);
-			PlayerLoop.RunFrame(0.1f);
-			Input.SetMouseButton(0, false);
-			PlayerLoop.RunFrame(0.1f);
+			// A click on a full server where I have no character is refused with a tip, a click on its neighbour is not.
+			ClickOn(dots.Find("serverId_2"));
+			Assert.False(UIManager.Instance.IsShow("TipView"));
+			ClickOn(dots.Find("serverId_3"));
 			Assert.Equal("This kingdom is full.", GameObject.Find("TipView").transform.Find("Center/Label").GetComponent<UILabel>().text);
 			// Leaving the globe clears the list; with a page fetched again on the map, the world map draws a castle per server.
 			Global.sceneFSM.State = SceneState.Map;
@@ -498,6 +575,9 @@ public class MapTests
 			// My own server changes nothing; another one restarts the game to log in there.
 			db.ChangeServer(1);
 			Assert.NotEqual(0, DatabaseManager.PlayerDatabase.Player.pid);
+			// A click on my own server's castle goes home.
+			ClickOn(GameObject.Find("Main").GetComponentsInChildren<WorldMapGrid>().Single(g => g.serverData.id == 1).transform);
+			Assert.True(TestHost.RunUntil(() => PlayerLoop.ActiveScene.StartsWith("Castle") && !ChangeSceneManager.instance.isChange));
 			db.ChangeServer(2);
 			Assert.True(TestHost.RunUntil(() => Global.sceneFSM.State == SceneState.Login || PlayerLoop.ActiveScene == "Login"));
 		}

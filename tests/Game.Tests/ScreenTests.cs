@@ -54,7 +54,7 @@ public class ScreenTests : IDisposable
 		double end = march.endTime;
 		// The speed-up reaches the server, whose timer push brings the end time forward.
 		UICamera.Click(btn);
-		Assert.True(TestHost.RunUntil(() => DatabaseManager.MarchDatabase.GetMarchData(march.id).endTime < end));
+		Assert.True(TestHost.RunUntil(() => DatabaseManager.MarchDatabase.GetMarchData(march.id).endTime < end && DatabaseManager.MarchDatabase.GetMarchData(march.id).speedUpNum == 1));
 		Assert.Equal(1, p.Marches[march.id].detail.speedUpNum);
 		// Too few diamonds: the click only shows the tip, nothing reaches the server.
 		SetDiamonds(10);
@@ -175,6 +175,21 @@ public class ScreenTests : IDisposable
 		Assert.False(done);
 		Assert.True(TestHost.RunUntil(() => done, 0.5f, 3));
 		Assert.False(UIManager.Instance.IsShow("TipView"));
+	}
+
+	[Fact]
+	public void TheItemCostTipShowsItsTextAndRunsItsActionTellingWhetherTheItemsAreHeld()
+	{
+		LogIn();
+		var held = new List<bool>();
+		UIHelper.CostItemTip("Move", "Use one?", 1, held.Add, ItemId.AdvancedMoveCity);
+		Transform tip = View("CostTipView", UILayer.Pupop);
+		Assert.Equal("Use one?", Text(tip, "Center/Msg"));
+		Click(tip, "Center/Btn_Ok");
+		UIHelper.CostItemTip("Move", "Use two?", 2, held.Add, ItemId.AdvancedMoveCity);
+		Click(tip, "Center/Btn_Ok");
+		Assert.Equal(new[] { true, false }, held);
+		Assert.False(UIManager.Instance.IsShow("CostTipView"));
 	}
 
 	[Fact]
