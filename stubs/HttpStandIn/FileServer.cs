@@ -1,6 +1,7 @@
 // Stand-in for the web servers the client fetches files from (the version files and packs of a hot update):
 // serves the files of one folder over HTTP on 127.0.0.1; a missing file answers 404. As the avatar server, it saves
-// the file of a multipart POST into the folder under its file name.
+// the file of a multipart POST into the folder under its file name. As the battle report server, <path>?reportId=N
+// answers the file <path>/N.
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -34,6 +35,7 @@ namespace HttpStandIn
 				HttpListenerContext ctx;
 				try { ctx = await listener.GetContextAsync(); } catch { return; }
 				string path = Path.Combine(root, WebUtility.UrlDecode(ctx.Request.Url.AbsolutePath.TrimStart('/')));
+				if (ctx.Request.QueryString["reportId"] != null) path = Path.Combine(path, ctx.Request.QueryString["reportId"]);
 				if (ctx.Request.HttpMethod == "POST")
 				{
 					var body = new MemoryStream();

@@ -8,6 +8,10 @@ using UnityEngine;
 
 public static class Host
 {
+	// The report server stand-in, started once per process on Run/web: a report N is the file report/N there.
+	static HttpStandIn.FileServer web;
+	public static string WebFolder;
+
 	static readonly string[] scenes = { "Login", "Map", "MiniMap", "ServerList", "WorldMap", "Anim", "AllianceWar", "Battle", "BattleArena", "BattleExpedition" };
 
 	// The folder holding Game.sln, looked for upwards from the given folder.
@@ -18,7 +22,7 @@ public static class Host
 		return null;
 	}
 
-	// Points the engine at the checkout, sets the server address and builds the first scene.
+	// Points the engine at the checkout, sets the server and report addresses and builds the first scene.
 	public static void Start(string checkout, int port)
 	{
 		PlayerLoop.Reset();
@@ -30,6 +34,9 @@ public static class Host
 		PlayerPrefs.Reload();
 		PlayerPrefs.SetString("IP", "127.0.0.1");
 		PlayerPrefs.SetInt("PORT", port);
+		WebFolder = Directory.CreateDirectory(Path.Combine(checkout, "Run", "web")).FullName;
+		web ??= new HttpStandIn.FileServer(WebFolder);
+		PlayerPrefs.SetString("REPORT", web.Url + "report");
 
 		foreach (string name in scenes) Register(name, name);
 		for (int age = 1; age <= 10; age++) Register("Castle" + age, "Castle");

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: Resources, AssetBundle and TextAsset over plain files under Application.dataPath.
 // A prefab is a text file "name.prefab": one line per object, its path from the root ("." for the root itself)
 // followed by its component type names, e.g. ". UIPanel" then "Bg/Title UILabel", and "layer:Name" for a layer other than
-// Default; blank lines and "#" lines are skipped.
+// Default; a path holding spaces is written in double quotes; blank lines and "#" lines are skipped.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -122,7 +122,9 @@ namespace UnityEngine
 			PlayerLoop.roots.Remove(root);
 			foreach (string raw in File.ReadAllLines(file))
 			{
-				string[] parts = raw.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				int quote = raw.StartsWith('"') ? raw.IndexOf('"', 1) : -1;
+				string[] parts = (quote > 0 ? "\"" + raw.Substring(quote + 1) : raw).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				if (quote > 0) parts[0] = raw.Substring(1, quote - 1);
 				if (parts.Length == 0 || parts[0].StartsWith("#")) continue;
 				Transform t = root.transform;
 				if (parts[0] != ".")

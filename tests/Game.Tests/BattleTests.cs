@@ -204,29 +204,36 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job4_5_AReportFromTheCacheIsShownInTheBattleScene()
+	public void Job4_5_AReportNotCachedIsDownloadedAndReplayedInTheBattleSceneToTheSameEnd()
 	{
 		StartClient();
-		BattleEndStatData end = Simulate(new List<FormationDetailDTO> { Army(1020101, 30, 8, 10), Army(1020201, 30, 12, 10) }, 410901);
-		// The report server's answer as BattleRecordLoadManager caches it: the record, deflated.
-		string cache = FileUtils.PersistentDataPath("BattleRecord/BattleRecord77");
-		Directory.CreateDirectory(Path.GetDirectoryName(cache));
-		using (var file = File.Create(cache))
+		// A hero against the monsters of the battle scene test (Job8), behind a wall.
+		var wall = new BattlePVPBuilding { wallHP = 30, tower1 = new BattlePVPTower { buildingId = 1, ammoAmount = 20, atk = 3 }, tower2 = new BattlePVPTower { buildingId = 2, ammoAmount = 20, atk = 3 } };
+		BattleEndStatData end = Simulate(new List<FormationDetailDTO> { Hero(10, 12), Army(1020101, 60, 8, 10), Army(1020201, 60, 12, 10) }, 410905, wall);
+		Assert.True(end.isWin);
+		// The report server's answer: the record, deflated.
+		string report = Path.Combine(Host.WebFolder, "report", "78");
+		Directory.CreateDirectory(Path.GetDirectoryName(report));
+		using (var file = File.Create(report))
 		using (var deflate = new System.IO.Compression.DeflateStream(file, System.IO.Compression.CompressionMode.Compress))
 			ProtoBuf.Serializer.Serialize(deflate, end.battleRecord);
+		string cache = FileUtils.PersistentDataPath("BattleRecord/BattleRecord78");
+		if (File.Exists(cache)) File.Delete(cache);
 
-		DatabaseManager.BattleDatabase.PlayBattleRecord(BattleSceneType.Normal, 77, 0, BattleUtils.BattleVersion, eUnitTeam.Left, 77);
-		PlayerLoop.Run(60, 1f / 30);
-		Assert.True(DatabaseManager.BattleDatabase.IsRecord);
-		Assert.Equal(SceneState.Battle, Global.sceneFSM.State);
-		Transform armies = GameObject.Find("Main").transform.Find("ArmyContainer");
-		Assert.Equal(4, armies.childCount);
-		// The playback view starts the replay.
+		DatabaseManager.BattleDatabase.PlayBattleRecord(BattleSceneType.Normal, 78, 0, BattleUtils.BattleVersion, eUnitTeam.Left, 78);
+		Assert.True(TestHost.RunUntil(() => GameObject.Find("Main")?.GetComponent<BattleScene>() != null, 1f / 30, 600));
+		PlayerLoop.Run(30, 1f / 30);
+		Assert.True(File.Exists(cache));
+		Transform main = GameObject.Find("Main").transform, armies = main.Find("ArmyContainer");
+		Assert.True(main.Find("SceneLand/Battle sence_1_wall").gameObject.activeSelf);
+		// Three groups a side, the wall and its two towers.
+		Assert.Equal(9, armies.childCount);
+		// The playback view starts the replay. It ends as the battle did: won, so the wall is broken, and the dead groups
+		// are gone (the wall and towers stay).
 		Message.Instance.Send(BattleMsgCMD.BattleStart);
-		PlayerLoop.Run(30 * 40, 1f / 30);
-		// The dead groups are gone once the replay is over.
-		Assert.Equal(end.leftFormations.FindAll(f => f.number > 0).Count + end.rightFormations.FindAll(f => f.number > 0).Count, armies.childCount);
-		Assert.InRange(armies.childCount, 1, 3);
+		int survivors = end.leftFormations.FindAll(f => f.number > 0).Count + end.rightFormations.FindAll(f => f.number > 0).Count;
+		Assert.True(TestHost.RunUntil(() => main.Find("SceneLand/Battle sence_1_wall_broken").gameObject.activeSelf && armies.childCount == survivors + 3, 1f / 30, 30 * 120));
+		Assert.InRange(survivors, 1, 5);
 		Assert.Equal(SceneState.Battle, Global.sceneFSM.State);
 		DatabaseManager.BattleDatabase.ExitBattleScene(SceneState.Login);
 		PlayerLoop.Run(60, 1f / 30);
@@ -317,7 +324,8 @@ public class BattleServerTests : IDisposable
 		TestHost.LogIn(server);
 		TrainShare.SetHaveUnitType(1020101);
 		TrainShare.SetHaveUnitType(1020201);
-		DatabaseManager.BattleDatabase.SetNpcTroopFormation(410901);
+		// The monsters: a hero, a monster hero whose bullets bounce, and a mech.
+		DatabaseManager.BattleDatabase.SetNpcTroopFormation(410905);
 		DatabaseManager.BattleDatabase.EnterBattleScene(BattleSceneType.TestMonster, false);
 		Assert.True(TestHost.RunUntil(() => GameObject.Find("Main")?.GetComponent<BattleScene>() != null));
 		PlayerLoop.Run(10, 0.1f);
@@ -328,11 +336,13 @@ public class BattleServerTests : IDisposable
 		Assert.False((bool)started[0][0]);
 		Message.Instance.Send(MsgCMD.AddConfirmEmbattleData, (int)eUnitType.Army, 1020101, 2, 60, SBattleGridUtils.P2V(8, 10), 1, 1, null);
 		Message.Instance.Send(MsgCMD.AddConfirmEmbattleData, (int)eUnitType.Army, 1020201, 2, 60, SBattleGridUtils.P2V(12, 10), 1, 1, null);
+		Message.Instance.Send(MsgCMD.AddConfirmEmbattleData, (int)eUnitType.Army, 1020101, 2, 60, SBattleGridUtils.P2V(4, 10), 1, 1, null);
+		Message.Instance.Send(MsgCMD.AddConfirmEmbattleData, (int)eUnitType.Army, 1020201, 2, 60, SBattleGridUtils.P2V(16, 10), 1, 1, null);
 		Message.Instance.Send(MsgCMD.StartFight);
 		// The answer starts the battle: placement is closed and the view told so.
 		Assert.True(TestHost.RunUntil(() => started.Count == 2));
 		Assert.True((bool)started[1][0]);
-		// The battle is fought to its end, which the test scene shows as a tip: the same win as the service alone (Job1).
+		// The battle is fought to its end, which the test scene shows as a tip.
 		string[] ends = { "攻击方胜利", "防守方胜利" };
 		Assert.True(TestHost.RunUntil(() => UIManager.Instance.IsShow("TipView") && Array.IndexOf(ends, GameObject.Find("TipView").transform.Find("Center/Label").GetComponent<UILabel>().text) >= 0, 0.1f, 6000));
 		Assert.Equal(ends[0], GameObject.Find("TipView").transform.Find("Center/Label").GetComponent<UILabel>().text);
