@@ -44,7 +44,7 @@ public class BattleRecordLoadManager : MonoBehaviour
             //01-外网：true;02-外部网服务器ip;03-测试服ip
 			bool isWanWang = Global.isRelease||Global.IsOuterNet||ConnectServerManager.Instance.IP.StartsWith("gameserver.example")
 				||ConnectServerManager.Instance.IP.StartsWith("54.") ||ConnectServerManager.Instance.IP.StartsWith("123.");
-			// The PlayerPrefs "REPORT" setting names the report server; unset, the address by net is kept.
+			// The PlayerPrefs "REPORT" setting names the report server; unset, the address picked here is used.
 			string urlHead = PlayerPrefs.GetString("REPORT", isWanWang ? "http://avatar.example/report" : "http://192.168.0.224:8100/report");
             wwwUrl = string.Format("{0}?reportId={1}&timestamp={2}", urlHead, battleId, time);
             loadCoroutine = StartCoroutine(LoadAsset());
