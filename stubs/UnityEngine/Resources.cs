@@ -2,8 +2,8 @@
 // A prefab is a text file "name.prefab": one line per object, its path from the root ("." for the root itself)
 // followed by its component type names, e.g. ". UIPanel" then "Bg/Title UILabel", and "layer:Name" for a layer other than
 // Default, "size:x,y,z" for the size of the BoxCollider named before it, "pos:x,y,z" and "rot:x,y,z" (Euler angles) for its
-// local place; blank lines and "#" lines are skipped. An ".asset" file is a serialized object of the type asked for: its
-// fields in JSON.
+// local place; a path holding spaces is written in double quotes; blank lines and "#" lines are skipped. An ".asset" file
+// is a serialized object of the type asked for: its fields in JSON.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -125,7 +125,9 @@ namespace UnityEngine
 			PlayerLoop.roots.Remove(root);
 			foreach (string raw in File.ReadAllLines(file))
 			{
-				string[] parts = raw.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				int quote = raw.StartsWith('"') ? raw.IndexOf('"', 1) : -1;
+				string[] parts = (quote > 0 ? "\"" + raw.Substring(quote + 1) : raw).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				if (quote > 0) parts[0] = raw.Substring(1, quote - 1);
 				if (parts.Length == 0 || parts[0].StartsWith("#")) continue;
 				Transform t = root.transform;
 				if (parts[0] != ".")
