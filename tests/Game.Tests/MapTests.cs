@@ -465,15 +465,27 @@ public class MapTests
 	}
 
 	[Fact]
-	public void AnAllianceSiloWithItsResearchDoneIsDrawnWithTheRocketOnItsPad()
+	public void AnAllianceSiloWithItsResearchDoneIsDrawnWithTheRocketOnItsPadAndOneResearchingShowsItsCountdown()
 	{
 		EnterMap();
-		PushGrids(new MapGridDTO { location = new PositionDTO { x = 101, y = 101 }, type = MapGridType.MAP_GRID_TYPE_ALLIANCE, objId = 5,
-			alliance = new MapAllianceBuildDTO { allianceId = 55, buildType = AllianceBuildType.AllianceBuildingNuclearSilo, level = 1, effectLevel = 1, siloState = 2 } });
-		Frames(20);
+		int now = DatabaseManager.SysTime;
+		MapGridDTO Silo(int x, int state) => new MapGridDTO { location = new PositionDTO { x = x, y = 101 }, type = MapGridType.MAP_GRID_TYPE_ALLIANCE, objId = x,
+			alliance = new MapAllianceBuildDTO { allianceId = 55, buildType = AllianceBuildType.AllianceBuildingNuclearSilo, level = 1, effectLevel = 1, siloState = state,
+				siloStartTime = now - 25, siloEndTime = now + 75 } };
+		var errors = new List<string>();
+		Application.LogCallback cb = (c, st, t) => { if (t == LogType.Exception || t == LogType.Error) errors.Add(c); };
+		Application.logMessageReceived += cb;
+		try { PushGrids(Silo(101, 2), Silo(103, 1)); Frames(20); }
+		finally { Application.logMessageReceived -= cb; }
+		Assert.Empty(errors);
 		Transform silo = Container("GridContainer").Find("Grid_101_101");
 		Assert.NotNull(FindDeep(silo, "Map_AllianceNuclearsilo"));
 		Assert.NotNull(FindDeep(FindDeep(silo, "RocketPos"), "Eft_hedantuowei"));
+		// The researching one: a quarter done, 1 min 15 s left, the item over its countdown point.
+		Transform timer = View("NuclearsiloTimerItem(Clone)", UILayer.Scene);
+		Assert.InRange(timer.Find("ProgressBg").GetComponent<UISlider>().value, 0.25f, 0.27f);
+		Assert.StartsWith("Researching 00:01:1", Text(timer, "ProgressBg/Time"));
+		Assert.Equal(FindDeep(Container("GridContainer").Find("Grid_103_101"), "CountdownPos").position, timer.position);
 	}
 
 	static Dragon.WarPlayer Warrior(long uid, int x, int y) { return new Dragon.WarPlayer { uid = uid, icon = 1, nickname = System.Text.Encoding.UTF8.GetBytes("p" + uid), pos = new Dragon.Position { x = x, y = y } }; }
