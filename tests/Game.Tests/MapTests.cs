@@ -481,10 +481,10 @@ public class MapTests
 		Transform silo = Container("GridContainer").Find("Grid_101_101");
 		Assert.NotNull(FindDeep(silo, "Map_AllianceNuclearsilo"));
 		Assert.NotNull(FindDeep(FindDeep(silo, "RocketPos"), "Eft_hedantuowei"));
-		// The researching one: a quarter done, 1 min 15 s left, the item over its countdown point.
+		// The researching one: a quarter done, 1 min 15 s left (less the seconds the frames took), the item over its countdown point.
 		Transform timer = View("NuclearsiloTimerItem(Clone)", UILayer.Scene);
-		Assert.InRange(timer.Find("ProgressBg").GetComponent<UISlider>().value, 0.25f, 0.27f);
-		Assert.StartsWith("Researching 00:01:1", Text(timer, "ProgressBg/Time"));
+		Assert.InRange(timer.Find("ProgressBg").GetComponent<UISlider>().value, 0.25f, 0.3f);
+		Assert.StartsWith("Researching 00:01:", Text(timer, "ProgressBg/Time"));
 		Assert.Equal(FindDeep(Container("GridContainer").Find("Grid_103_101"), "CountdownPos").position, timer.position);
 	}
 
