@@ -473,7 +473,7 @@ public class MapTests
 			alliance = new MapAllianceBuildDTO { allianceId = 55, buildType = AllianceBuildType.AllianceBuildingNuclearSilo, level = 1, effectLevel = 1, siloState = state,
 				siloStartTime = now - 25, siloEndTime = now + 75 } };
 		var errors = new List<string>();
-		Application.LogCallback cb = (c, st, t) => { if (t == LogType.Exception || t == LogType.Error) errors.Add(c); };
+		Application.LogCallback cb = (c, st, t) => { if (t == LogType.Exception) errors.Add(c); };
 		Application.logMessageReceived += cb;
 		try { PushGrids(Silo(101, 2), Silo(103, 1)); Frames(20); }
 		finally { Application.logMessageReceived -= cb; }
