@@ -136,6 +136,7 @@ public class AllianceConstructView : View
             {
                 int alliMemberNum = 0;
                 int alliScore = DatabaseManager.PlayerDatabase.Player.allianceScore;
+                this.summaryText = LanguageManager.Instance.GetLanguage(cfgData.description.ToString());
                 this.isConstruct = this.IsConstruct(this.cfgData, alliMemberNum, alliScore);
                 this.mLabSummary.text = summaryText;
                 // The summary turns red and the button grey when construction is not allowed.
