@@ -108,13 +108,17 @@ public class AllianceWarGrid : MonoBehaviour, IMessage
     /// </summary>
     public void Restart()
     {
-        // Attaches the model only if it has finished loading by now; otherwise the pending 1001
-        // message still handles it.
+        // Attaches the model if it has finished loading by now; otherwise it listens again for the
+        // 1001 message of the pending load, which Clear stopped listening to.
         if (allianceWarGridBase.mGameObject == null)
         {
             if (ResourceManager.Instance.HasResource(resId))
             {
                 allianceWarGridBase.SetObject(resId, mTransform, cameraTf);
+            }
+            else
+            {
+                Message.Instance.Add(1001, this);
             }
         }
         allianceWarGridBase.Enable();
@@ -150,7 +154,6 @@ public class AllianceWarGrid : MonoBehaviour, IMessage
         Message.Instance.Remove(1001, this);
 
         mapData = null;
-        cameraTf = null;
         allianceWarGridBase.Clear();
         if (mapGridEffect != null)
         {

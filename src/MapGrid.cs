@@ -165,8 +165,8 @@ public class MapGrid : MonoBehaviour, IMessage
     }
 
     /// <summary>
-    /// Reuses a pooled grid: the model is rebuilt only if it was never built and its bundle is now
-    /// present.
+    /// Reuses a pooled grid: the model is built if it was never built and its bundle is now
+    /// present; while the bundle is still loading, the grid listens again for its completion.
     /// </summary>
     public void Restart()
     {
@@ -174,6 +174,10 @@ public class MapGrid : MonoBehaviour, IMessage
             && ResourceManager.Instance.HasResource(resId))
         {        
             mapGridBase.SetObject(resId, mTransform, cameraTf);
+        }
+        else if (mapGridBase.mGameObject == null)
+        {
+            Message.Instance.Add(MsgCMD.LoadComplete, this);
         }
         mapGridBase.Enable();
     }
