@@ -129,6 +129,7 @@ public class AllianceWarehouseItem : ScrollItem
         {
             // While clearing, if this is not the last index, the view moves to the next item. The
             // move uses a different form depending on whether the visible rect is full.
+            scrollIndex = scrollCtrl.GetIndex(scrollData);
             if (scrollIndex < scrollCtrl.LastIndex)
             {
                 if (scrollCtrl.IsRectFull())
