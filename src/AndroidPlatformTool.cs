@@ -71,9 +71,9 @@ public class AndroidPlatformTool
 	{
 		if (!javaObjectDic.ContainsKey(className + "." + objName))
 		{
-			// This shares its cache key with GetAndroidJavaStaticObject, so for the same names
-			// both methods return whichever object was fetched first.
-			javaObject = GetAndroidJavaClass(className).Get<AndroidJavaObject>(objName);
+			// This reads the same static field as GetAndroidJavaStaticObject and shares its cache
+			// key, so for the same names both methods return the same object.
+			javaObject = GetAndroidJavaClass(className).GetStatic<AndroidJavaObject>(objName);
 			javaObjectDic.Add(className + "." + objName, javaObject);
 		}
 		else
