@@ -68,13 +68,10 @@ public class AnimationEntity
     public void Play()
     {
         float nowTime = Time.realtimeSinceStartup;
-        // A nonzero stopTime means paused. Resuming shifts the timeline by the paused duration.
+        // A nonzero stopTime means paused. Resuming continues from the time reached before the pause.
         // Otherwise playback restarts at frame 1.
         if (stopTime > 0)
         {
-            float dif = nowTime - stopTime;
-            startTime += dif;
-            frameTime += dif;
             stopTime = 0;
         }
         else
@@ -101,6 +98,10 @@ public class AnimationEntity
     public int GetFrame(float time)
     {
         // Time advances only by the caller's delta, not by real time.
+        if (stopTime > 0)
+        {
+            return currentFrame;
+        }
         nowTime += time;
         if (nowTime - frameTime >= space)
         {
