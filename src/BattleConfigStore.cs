@@ -311,9 +311,9 @@ public class BattleConfigStore
 
     public double GetHeroPassiveSkillLvAddition(int skillId, int level)
     {
-        // This checks the skill table but then indexes the level dictionary, so a skill with no
-        // level rows throws KeyNotFoundException. Level 0 returns the null pad.
-        if (heroPassiveSkillCfgDict.ContainsKey(skillId) && heroPassiveSkillLvCfgDict[skillId].Count > level)
+        // This checks the skill table and the level dictionary before indexing the level rows.
+        // Level 0 returns the null pad.
+        if (heroPassiveSkillCfgDict.ContainsKey(skillId) && heroPassiveSkillLvCfgDict.ContainsKey(skillId) && heroPassiveSkillLvCfgDict[skillId].Count > level)
         {
             return heroPassiveSkillLvCfgDict[skillId][level].additionBase;
         }
@@ -324,7 +324,7 @@ public class BattleConfigStore
     public HeroPassiveSkillLevelConfig GetHeroPassiveSkillLvConfig(int skillId, int level)
     {
         // Level 0 returns null without logging, because of the pad entry.
-        if (heroPassiveSkillCfgDict.ContainsKey(skillId) && heroPassiveSkillLvCfgDict[skillId].Count > level)
+        if (heroPassiveSkillCfgDict.ContainsKey(skillId) && heroPassiveSkillLvCfgDict.ContainsKey(skillId) && heroPassiveSkillLvCfgDict[skillId].Count > level)
         {
             return heroPassiveSkillLvCfgDict[skillId][level];
         }

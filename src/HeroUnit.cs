@@ -202,7 +202,8 @@ public class HeroUnit : UnitBase
         propType = (eHeroBattlePassiveSkillType)(skillBaseConfig.additionType);
         targetType = (eHeroBattlePassiveSkillTargetType)(skillBaseConfig.additionTarget);
 
-        double ecddUnitPropRate = BattleConfigStore.Instance.GetHeroPassiveSkillLvConfig(skillId, skillLevel).effectbase;
+        HeroPassiveSkillLevelConfig skillLvConfig = BattleConfigStore.Instance.GetHeroPassiveSkillLvConfig(skillId, skillLevel);
+        double ecddUnitPropRate = skillLvConfig != null ? skillLvConfig.effectbase : 0d;
         // 百分比结果这样算
         if (skillBaseConfig.skillType == 1)
         {
