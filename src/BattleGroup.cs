@@ -443,7 +443,7 @@ public class BattleGroup
 			}
 		}
 		// The spread-out approach only runs for melee army groups of more than three units.
-		if (this.groupType == eUnitType.Army && action == 3 && this.isShortAttackUnit && this.unitLen > 3 && targetId > 0)
+		if (this.groupType == eUnitType.Army && action == 3 && this.isShortAttackUnit && this.unitLen > 3 && targetId > 0 && this.battleGroupMgr.GetBattleGroup(targetId) != null)
 		{
 			if (this.isSomeObjInAttackDelayMoveState && targetId == this.attackTargetId)
 			{
@@ -508,7 +508,7 @@ public class BattleGroup
 					Vector3 vector = target.CurrentPos - this.CurrentPos;
 					vector.y = 0f;
 					vector.Normalize();
-					Vector3 rhs = new Vector3(vector.z, 0f, vector.x);
+					Vector3 rhs = new Vector3(vector.z, 0f, -vector.x);
 					for (int j = num2; j < list.Count; j++)
 					{
 						UnitObjBase unitObjBase = list[j];
