@@ -47,11 +47,11 @@ public class BattleMsgMgr
     /// <returns></returns>
     public bool WriteMsgToFile(string path, long battleId)
     {
-        // Unlike GetBattleMsg, isSwop is not set here, so the saved file carries the DTO's default
-        // for that field.
+        // As in GetBattleMsg, isSwop is set here, so the saved file carries the current swop flag.
         BattleMsgDTO battleMsg = new BattleMsgDTO();
         battleMsg.msgDetail.AddRange(this.eachFrameMsgList);
         battleMsg.resources.AddRange(this.resources);
+        battleMsg.isSwop = this.IsSwop;
         // The file name passed on is "BattleRecord" followed by the battle id, e.g. battleId 42
         // gives "BattleRecord42". The result is whatever ShareUtils reports for the write.
         return ShareUtils.SerializeToFile<BattleMsgDTO>(battleMsg, path, "BattleRecord" + battleId);
