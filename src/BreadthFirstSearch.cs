@@ -138,7 +138,7 @@ public class BFSEntity
 {
     public int id;
     public List<int> nodes;
-    public int num;
+    public int num = int.MaxValue;
     public BFSEntity()
     {
         this.nodes = new List<int>();
