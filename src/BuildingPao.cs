@@ -119,6 +119,7 @@ public class BuildingPao : MonoBehaviour, IMessage
 		{
 			backSp.spriteName = background;
 			backSp.MakePixelPerfect();
+			backSp.gameObject.SetActive(true);
 		}
 		// Only x and y are scaled, and z keeps the prefab's value.
 		Vector3 backScale = backTf.localScale;
