@@ -39,7 +39,7 @@ public class CaptureManager : MonoBehaviour
             RenderTexture.active = rt;
         }
         Texture2D texture = new Texture2D((int)rect.width, (int)rect.height, TextureFormat.RGB24, false);
-        texture.ReadPixels(rect, 0, 0);
+        texture.ReadPixels(camera != null ? new Rect(0, 0, rect.width, rect.height) : rect, 0, 0);
         texture.Apply();
         if (camera != null)
         {
