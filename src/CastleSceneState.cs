@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Castle scene state: downloads the current age's packs if they are missing, loads them, and
-/// reloads in place when message 1014 (age upgrade) arrives.
+/// reloads in place when message 1014 (age upgrade) arrives while it is the current state.
 /// </summary>
 public class CastleSceneState : IFSMState, IMessage
 {
@@ -12,6 +12,7 @@ public class CastleSceneState : IFSMState, IMessage
     private string downloadAge = string.Empty;
     private List<string> enterSceneNeedResList = new List<string>();
     private bool isUpgradeAge = false;
+    private bool isActive = false;
 
     public CastleSceneState()
     {
@@ -22,6 +23,7 @@ public class CastleSceneState : IFSMState, IMessage
         // Listens for message 1014 so an age upgrade can rebuild the castle without leaving this
         // state.
         Message.Instance.Add(1014, this);
+        isActive = true;
         ChangeSceneManager.instance.isChange = true;
         int age = AgeChangeShare.currentAge;
         castle = "Castle" + age;
@@ -108,6 +110,7 @@ public class CastleSceneState : IFSMState, IMessage
             UIManager.Instance.Hide("MainView");
         }
         isExit = !isExit;
+        isActive = false;
     }
 
     public void Execute(float delta)
@@ -117,7 +120,7 @@ public class CastleSceneState : IFSMState, IMessage
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == 1014) //升级
+        if (cmd == 1014 && isActive) //升级
         {
             // isExit is forced to true so that this one Exit call tears the scene down at once.
             // Enter then reloads the castle for the new age, and isExit is back to false
