@@ -164,8 +164,9 @@ public class CheckVersionManager
             int sVersionMarker, pVersionMarker;
             // A missing or unparsable marker becomes 0, so any positive server marker triggers a
             // rollback.
-            int.TryParse(versionDic["versionRollbackMarker"].ToString(), out sVersionMarker);
-            int.TryParse(webVersionDic["versionRollbackMarker"].ToString(), out pVersionMarker);
+            object sMarker, pMarker;
+            int.TryParse(versionDic.TryGetValue("versionRollbackMarker", out sMarker) && sMarker != null ? sMarker.ToString() : null, out sVersionMarker);
+            int.TryParse(webVersionDic.TryGetValue("versionRollbackMarker", out pMarker) && pMarker != null ? pMarker.ToString() : null, out pVersionMarker);
             if (pVersionMarker > sVersionMarker)
             {
                 RemoveUpdateFile();
@@ -407,7 +408,8 @@ public class CheckVersionManager
     {
         // Requires webVersionDic to be non-null; UpdateCall clears it, so this must run before
         // UpdateCall.
-        versionDic["versionRollbackMarker"] = webVersionDic["versionRollbackMarker"];
+        object marker;
+        versionDic["versionRollbackMarker"] = webVersionDic.TryGetValue("versionRollbackMarker", out marker) ? marker : "0";
         versionDic["version"] = webVersionDic["version"];
         versionDic["resVersion"] = resVersion;
         string version = MiniJSON.Json.Serialize(versionDic);
