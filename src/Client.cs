@@ -12,6 +12,7 @@ public class Client
 	/// </summary>
 	private volatile List<Packet> addRecvList = new List<Packet>();
 	private List<Packet> tempRecvList = new List<Packet>();
+	private readonly object recvLock = new object();
 
 	private UnitySocket.ConnectCallBack mainComplete;
 	private ConnectState mainState;
@@ -46,9 +47,13 @@ public class Client
 
 	public void Update()
 	{
-		var recvList = addRecvList;
-		addRecvList = tempRecvList;
-		tempRecvList = recvList;
+		List<Packet> recvList;
+		lock (recvLock)
+		{
+			recvList = addRecvList;
+			addRecvList = tempRecvList;
+			tempRecvList = recvList;
+		}
 		if (recvList.Count > 0)
 		{
 			// Any received packet counts as proof of life for the heartbeat.
@@ -103,7 +108,10 @@ public class Client
 
 	private void OnRecvData(Packet packet)
 	{
-		addRecvList.Add(packet);
+		lock (recvLock)
+		{
+			addRecvList.Add(packet);
+		}
 	}
 
 	public void Connect(string ip, int port, UnitySocket.ConnectCallBack mainComplete)
@@ -179,8 +187,11 @@ public class Client
 	public void Close()
 	{
 		isComplete = false;
-		addRecvList.Clear();
-		tempRecvList.Clear();
+		lock (recvLock)
+		{
+			addRecvList.Clear();
+			tempRecvList.Clear();
+		}
 		mainSocket.Close();
 	}
 }
