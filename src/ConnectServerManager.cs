@@ -183,9 +183,9 @@ public class ConnectServerManager
 			deviceId = PlayerPrefs.GetString("deviceId");
             if (string.IsNullOrEmpty(deviceId))
             {
-                // The fallback device id is a random number from 1 to 99999, saved so it stays the
+                // The fallback device id is a random GUID, saved so it stays the
                 // same across restarts.
-                deviceId = UnityEngine.Random.Range(1, 100000).ToString();
+                deviceId = Guid.NewGuid().ToString("N");
                 PlayerPrefs.SetString("deviceId", deviceId);
             }
 			DatabaseManager.PlayerDatabase.deviceId = deviceId;
