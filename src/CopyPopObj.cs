@@ -19,8 +19,7 @@ public class CopyPopObj : IClear, IDispose
     public bool isFlip;
 
     /// <summary>
-    /// isFlip is not reset here, so a pooled instance keeps the previous owner's flip setting until
-    /// SetCopyObjFlip is called again.
+    /// isFlip is reset here too, so a pooled instance does not keep the previous owner's flip setting.
     /// </summary>
     public void Clear()
     {
@@ -29,6 +28,7 @@ public class CopyPopObj : IClear, IDispose
         postion = Vector3.zero;
         popType = CopyPopPostion.Adjust;
         isFlowing = false;
+        isFlip = false;
     }
 
     public void Dispose()
