@@ -45,14 +45,14 @@ public class DamageCalcLogic
                 if (target != null)
                 {
                     // The line runs 100 units from the target's position in the direction of
-                    // startPos→target. startPos is added back only so ComputeRectDamage can
-                    // recover the direction.
-                    Vector2F targetPos = (target.Position - bullet.startPos).Normalized * 100 + bullet.startPos;
+                    // startPos→target; targetPos lies 100 units beyond the target on that line, so
+                    // ComputeRectDamage recovers the direction at any distance.
+                    Vector2F targetPos = (target.Position - bullet.startPos).Normalized * 100 + target.Position;
                     ComputeRectDamage(bullet.ownerId, target.Position, targetPos, 100, bullet.hitArea, bullet.damage, bullet.DamageRate, bullet.ownerTeam, bullet.targetType);
                 }
                 else
                 {
-                    Vector2F targetPos = (bullet.endPos - bullet.startPos).Normalized * 100 + bullet.startPos;
+                    Vector2F targetPos = (bullet.endPos - bullet.startPos).Normalized * 100 + bullet.endPos;
                     ComputeRectDamage(bullet.ownerId, bullet.endPos, targetPos, 100, bullet.hitArea, bullet.damage, bullet.DamageRate, bullet.ownerTeam, bullet.targetType);
                 }
             }
