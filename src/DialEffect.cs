@@ -39,7 +39,8 @@ public class DialEffect : MonoBehaviour
     void Start()
     {
         rotateTf = transform;
-        callback = null;
+        if (remainAngle <= 0)
+            callback = null;
     }
 
     /// <summary>
@@ -47,6 +48,8 @@ public class DialEffect : MonoBehaviour
     /// </summary>
     public void Reset()
     {
+        if (rotateTf == null)
+            rotateTf = transform;
         SetCurrentAngle(0);
         rotateSpeed = maxSpeed;
         callback = null;
