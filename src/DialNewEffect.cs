@@ -34,8 +34,11 @@ public class DialNewEffect : MonoBehaviour
     }
     void Start()
     {       
-        endCallback = null;
-        perCallback = null;
+        if (needTurnCount <= 0)
+        {
+            endCallback = null;
+            perCallback = null;
+        }
     }
    
     public void SetInitData(int allcount,int end, Action<int> perAction, Action endAction)
