@@ -375,7 +375,7 @@ public class GuideId
     /// <summary>
     /// 引导_510
     /// </summary>
-    public const int Guide_510 = 509;
+    public const int Guide_510 = 510;
 
     /// <summary>
     /// 引导_601
