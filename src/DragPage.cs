@@ -147,7 +147,7 @@ public class DragPage : MonoBehaviour
         // A manual flip postpones the next automatic one even when a tween is already running and
         // the flip is ignored.
         autoStartTime = Time.realtimeSinceStartup + autoSpace;
-        if (!isMoving)
+        if (!isMoving && (loopDragMode || autoPlayMode || (isLeft ? currentPage + 1 < maxPage : currentPage - 1 >= 0)))
         {
             SetPageNo(isLeft);
             PlayTween(isLeft);
