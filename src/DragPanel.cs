@@ -591,6 +591,10 @@ public class DragPanel : MonoBehaviour
     /// </summary>
     public void TurnNext(bool leftOright)
     {
+        if (!isDragEnd)
+        {
+            return;
+        }
         isDragEnd = false;
         float moveDis = 0f;
         if (leftOright)
