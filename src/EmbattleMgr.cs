@@ -193,16 +193,16 @@ public class EmbattleMgr : IMessage
     bool blocked = false;
     int minBlockedX = startX;
     int maxBlockedX = startX;
-    // The scan stops as soon as either edge is reached, not both. If startX sits near one edge,
-    // columns on the far side past the mirrored distance are never tried.
-    while (!reachedLeft && !reachedRight)
+    // The scan stops only once both edges are reached, so columns on the far side of startX are
+    // still tried after the near edge has been passed.
+    while (!reachedLeft || !reachedRight)
     {
       // Spirals outward from startX in the order 0, -1, +1, -2, +2 and so on, so the centre column
       // is tried first and the two sides are tried alternately.
       offset = step % 2 == 0 ? step / 2 : -(step / 2 + 1);
       int x = startX + offset;
       ++step;
-      if (x < 0)
+      if (x < this.xPosMin)
       {
         reachedLeft = true;
       }
