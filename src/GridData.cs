@@ -123,7 +123,10 @@ public	class	GridData : MonoBehaviour
     public	void	SelectThisGrid(bool isSelect = true)
     {
         // Selected frames are light yellow; unselected ones are green.
-        gridFrameMat.color = isSelect ? new Color(1f, 219f / 255f, 101f / 255f) : Color.green;
+        if (gridFrameMat != null)
+        {
+            gridFrameMat.color = isSelect ? new Color(1f, 219f / 255f, 101f / 255f) : Color.green;
+        }
     }
 
 
