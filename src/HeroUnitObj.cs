@@ -57,9 +57,10 @@ public class HeroUnitObj : UnitObjBase
             foreach (ParticleSystem ps in entity.psList)
             {
                 ps.startColor = GetHeroColor();
-                // Simulating 0.1 s pushes the new start colour into particles that are already
-                // visible.
-                ps.Simulate(0.1f);
+                // Simulating 0.1 s without a restart pushes the new start colour into particles
+                // that are already visible; Simulate leaves the system paused, so Play resumes it.
+                ps.Simulate(0.1f, true, false);
+                ps.Play();
             }
             TimerManager.Instance.Remove(ref timerId);
         }
@@ -111,9 +112,9 @@ public class HeroUnitObj : UnitObjBase
                     boss2DelayRotateY = (boss2DelayRotateY + 360) % 360;
                 }
             }
-            // Rotate is relative, so this adds boss2DelayRotateY to the pivot's rotation every
-            // frame; it does not set an absolute angle.
-            boss2RotateRoot.transform.Rotate(0, boss2DelayRotateY, 0);
+            // The pivot is set every frame, as an absolute angle, to the lag's offset from the
+            // group's yaw, so the model holds the lagged yaw and is back at rest once it catches up.
+            boss2RotateRoot.transform.localRotation = Quaternion.Euler(0, boss2DelayRotateY - degree, 0);
         }
     }
 

@@ -234,7 +234,7 @@ namespace UnityEngine
 		public Color startColor { get; set; } = Color.white;
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
-		public void Simulate(float t) { }
+		public void Simulate(float t, bool withChildren = true, bool restart = true) { }
 	}
 
 	public class LightmapData
