@@ -37,9 +37,8 @@ public class ItemConfig : IConfig
         type = int.Parse(datas[index++]);
 
         parameter1 = int.Parse(datas[index++]);
-        // parameter2 is parsed as an integer and then stored as a float, so a decimal cell throws
-        // FormatException.
-        parameter2 = int.Parse(datas[index++]);
+        // parameter2 is parsed as a float, so a decimal cell is accepted.
+        parameter2 = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
         parameter3 = int.Parse(datas[index++]);
         parameter4 = int.Parse(datas[index++]);
         // parameter5 is kept as raw text, and callers parse it themselves.
