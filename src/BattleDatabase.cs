@@ -106,7 +106,7 @@ public class BattleDatabase
     {
         if (!IsCurrentVersion(recordVersion))
         {
-            UIHelper.Tip(LanguageManager.Instance.GetLanguage("publicconststringBattleVersionError"), false);
+            UIHelper.Tip(LanguageManager.Instance.GetLanguage("BattleVersionError"), false);
             ClearExitSceneViewInfo();
             return;
         }

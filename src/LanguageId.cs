@@ -1212,7 +1212,7 @@ public class LanguageId
     /// <summary>
     /// 游戏版本不符
     /// </summary>
-    public const string BattleVersionError = "publicconststringBattleVersionError";
+    public const string BattleVersionError = "BattleVersionError";
     
     /// <summary>
     /// 联盟无法帮助你建造
