@@ -209,7 +209,7 @@ public class LocalNotifactionManager
         // when the first skill is ready.
         foreach (int key in data.Keys)
         {
-            if (isFirst)
+            if (isFirst && data[key].endTime > DatabaseManager.SysTime)
             {
                 endTime = data[key].endTime;
                 thisIndex = key;
