@@ -534,7 +534,7 @@ public static class LuaUtils
         while (true)
         {
             int a = message.IndexOf("[url]");
-            int b = message.IndexOf("[/url]");
+            int b = message.IndexOf("[/url]", Math.Max(a, 0));
             // The loop stops when either marker is missing, and the remaining text is appended
             // unchanged.
             if (a >= 0 && b >= 0)
