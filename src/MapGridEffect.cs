@@ -204,7 +204,7 @@ public class MapGridEffect
         {
             if (allianceCastleBuilding == null)
             {
-                // Uses the same particle as the reverse spy shield. Clear does not remove this
+                // Uses the same particle as the reverse spy shield. Clear also removes this
                 // effect.
                 allianceCastleBuilding = ParticleManager.Instance.Add("Eft_WarFog", "Eft_WarFog", -1, container);
             }
@@ -242,7 +242,8 @@ public class MapGridEffect
         RemoveEffect(ref whiteFlag);
         RemoveEffect(ref reverseSpy);
         RemoveEffect(ref underAtk);
-        // allianceCastleBuilding is not removed here.
+        // allianceCastleBuilding is removed here too.
+        RemoveEffect(ref allianceCastleBuilding);
         RemoveEffect(ref AcitivityEft);
     }
 
