@@ -101,6 +101,12 @@ public class MapNpcChariotsEgypt : MonsterBase, IMessage
         base.Clear();
 
         Message.Instance.Remove(9072, this);
+
+        if (chariotsDieGo != null)
+        {
+            GameObject.DestroyImmediate(chariotsDieGo);
+            chariotsDieGo = null;
+        }
     }
 
     public override void Dispose()
@@ -112,6 +118,11 @@ public class MapNpcChariotsEgypt : MonsterBase, IMessage
         }
         // The archer object is destroyed, not returned to the pool.
         GameObject.DestroyImmediate(archerGo);
+        if (chariotsDieGo != null)
+        {
+            GameObject.DestroyImmediate(chariotsDieGo);
+            chariotsDieGo = null;
+        }
         base.Dispose();
     }
 
