@@ -79,6 +79,10 @@ public class MapNpcTigerTank : MonsterBase, IMessage {
 		// Removing the listener here pairs with the Add in SetData, so a pooled tank gets no stale
 		// messages.
 		Message.Instance.Remove(9072, this);
+		if (this.tigerTankDieGo != null) {
+			UnityEngine.Object.DestroyImmediate(this.tigerTankDieGo);
+			this.tigerTankDieGo = null;
+		}
 		base.Clear();
 	}
 
