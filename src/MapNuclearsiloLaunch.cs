@@ -193,6 +193,7 @@ public class MapNuclearsiloLaunch : IMessage
         sceneCtl.isScale = true;
         Message.Instance.Send(2100);
         Message.Instance.Send(2107, false, false);
+        Message.Instance.Remove(1001, this);
         if (nuclearsiloTf != null){
             UnityEngine.GameObject.DestroyImmediate(nuclearsiloTf.gameObject);
             nuclearsiloTf = null;
