@@ -185,6 +185,7 @@ public class MapPutDownBoss : IMessage
     public void Clear()
     {
         isMove = false;
+        Message.Instance.Remove(1001, this);
         mapDatabase.tempPosList.Clear();
         MapDatabase.operationMode = eMapOperationMode.None;
         sceneCtl.isScale = true;
@@ -247,6 +248,10 @@ public class MapPutDownBoss : IMessage
             GameObject go = ResourceManager.Instance.GetResourceGO("MapMoveCity", "MapMoveCity");
             GameObject monsterGO = ResourceManager.Instance.GetResourceGO(resId, resId);
             GameUtils.ResetShader(monsterGO);
+            if (monsterTF != null)
+            {
+                UnityEngine.GameObject.DestroyImmediate(monsterTF.gameObject);
+            }
             monsterTF = go.transform;
             monsterTF.parent = container;
 
