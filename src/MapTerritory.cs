@@ -138,6 +138,7 @@ public class MapTerritory : IClear,IDispose {
 		wp = Vector3.zero;
 		sideDict.Clear ();
 		firstSide = -1;
+		sumNum = 0;
 	}
 	
 	public void Dispose(){
