@@ -112,10 +112,10 @@ public class MarchQueueItem
             }
             else
             {
-                // A gathering resource march: the button reads as recall, but it stays hidden
-                // because no branch here activates it.
+                // A gathering resource march: the button reads as recall and is shown.
                 targetLab.text = LanguageManager.Instance.GetLanguage("MapBattleQueueCollecting");
                 btnLab.text = LanguageManager.Instance.GetLanguage("MapOperateCollectBack");
+                speedUpBtnGo.SetActive(true);
 
                 if (marchData.gatherMapType == MapGridType.MAP_GRID_TYPE_RESOURCE ||
                     marchData.gatherMapType == MapGridType.MAP_GRID_TYPE_IMPERIAL_RESOURCE)
