@@ -22,9 +22,9 @@ public class MarketConfig : IConfig
     {
         id = int.Parse(datas[0]);
         castleLevel = int.Parse(datas[1]);
-        // This uses float.Parse with the current culture, so a decimal separator that doesn't
-        // match the culture fails.
-        parameter = float.Parse(datas[2]);
+        // This uses float.Parse with the invariant culture, so the config's decimal separator
+        // parses the same on every device.
+        parameter = float.Parse(datas[2], System.Globalization.CultureInfo.InvariantCulture);
         expend = int.Parse(datas[3]);
         weight = int.Parse(datas[4]);
         name = int.Parse(datas[5]);
