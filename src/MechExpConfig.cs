@@ -25,6 +25,6 @@ public class MechExpConfig : IConfig
         // These stats are stored unscaled, unlike the values in MechConfig.
         hp = Double.Parse(datas[4]);
         damage = Double.Parse(datas[5]);
-        defense = Double.Parse(datas[5]);
+        defense = Double.Parse(datas[6]);
 	}
 }
