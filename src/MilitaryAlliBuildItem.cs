@@ -110,14 +110,14 @@ public class MilitaryAlliBuildItem : ScrollItem
         mLabAlliName.text = string.Format(LanguageManager.Instance.GetLanguage("AllianceBuildName"), info.sAllianceName, name);
         mLabBuildCoord.text = string.Format("({0},{1})", info.iX, info.iY);
 
-        // Slot i is shown only while there is a player for it; players beyond five have no slot,
-        // and the loop below would index past the array.
+        // Slot i is shown only while there is a player for it; players beyond five have no slot
+        // and are not drawn.
         for (int i = 0; i < 5; i++)
         {
             usersIcon[i].gameObject.SetActive(warPlayer.Count - i > 0);
         }
 
-        for (int i = 0; i < warPlayer.Count; i++)
+        for (int i = 0; i < warPlayer.Count && i < usersIcon.Length; i++)
         {
             UIHelper.SetHead(warPlayer[i].icon.ToString(), warPlayer[i].uid, usersIcon[i], 60, true);
         }
