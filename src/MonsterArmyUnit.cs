@@ -9,7 +9,7 @@ public class MonsterArmyUnit : UnitBase
     public override int ConfigId { get { return config.type; } }
     public override int ArmyVariety { get { return config.armyVariety; } }
     public override double OneObjectHp { get { return (config.hp + additionData.HpAbsAdd) * (1 + additionData.HpPerAdd / 10000d + HeroPassSkillAddHp) * globalArmyHpPara; } }
-    public override double Atk { get { return (config.damage + additionData.HpAbsAdd) * globalArmyAtkPara; } }
+    public override double Atk { get { return (config.damage + additionData.AtkAbsAdd) * globalArmyAtkPara; } }
     public override double DamageRate { get { return AttackDamageRate + additionData.AtkPerAdd / 10000d + HeroPassSkillAddAtk; } }
     public override double Def { get { return (config.defense + additionData.DefAbsAdd) * (1 + additionData.DefPerAdd / 10000d + HeroPassSkillAddDef) * globalArmyDefPara; } }
     
