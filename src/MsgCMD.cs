@@ -139,7 +139,7 @@ public class MsgCMD
 
     public const int ClaimeAchievementTask = 9002;
     public const int CostResTip = 9004;                 //消耗资源不足
-    public const int CostItemTip = 9000;                 //消耗道具不足
+    public const int CostItemTip = 9003;                 //消耗道具不足
 
     public const int SpeedUpTip = 9005;                 //鄢小钻石加速提示
 

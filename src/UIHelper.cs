@@ -134,10 +134,10 @@ public class UIHelper
 
     public static void CostItemTip(string title, string msg, int costNum, System.Action<bool> action, int propId)
     {
-        // Same pattern as CostResTip but for an item, through message 9000. The callback takes a
-        // bool.
+        // Same pattern as CostResTip but for an item, through message MsgCMD.CostItemTip. The
+        // callback takes a bool.
         UIManager.Instance.Show("CostTipView");
-        Message.Instance.Send(9000, title, msg, costNum, action, propId);
+        Message.Instance.Send(MsgCMD.CostItemTip, title, msg, costNum, action, propId);
     }
 
     [NoToLua]
