@@ -102,6 +102,7 @@ public class ParticleManager : IMessage
     {
         this.particleList.Remove(data);
         this.loadList.Remove(data);
+        this.RemoveWaitTimeList.Remove(data);
         if (data.isDestroy)
         {
             data.Disopse();
@@ -151,6 +152,14 @@ public class ParticleManager : IMessage
         {
             this.particleList[i].Disopse();
         }
+        for (int i = 0, l = this.loadList.Count; i < l; i++)
+        {
+            if (!this.particleList.Contains(this.loadList[i]))
+            {
+                this.loadList[i].Disopse();
+            }
+        }
+        this.loadList.Clear();
         this.particleList.Clear();
 
         Stack<ParticleEntity> pool;
