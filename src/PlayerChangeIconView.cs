@@ -167,6 +167,7 @@ public class PlayerChangeIconView : View, IMessage
 
     private void UpLoadComplete(object data)
     {
+        this._isUploading = false;
         UIHelper.Tip(LanguageManager.Instance.GetLanguage("UpLoading_Photo_Suc"), true);
     }
 }
