@@ -44,6 +44,10 @@ public class PropJumpView : View
     /// </summary>
     private void OnClickCompound(GameObject go)
     {
+        if (itemData == null)
+        {
+            return;
+        }
         if (itemData.config.id == 1040010
             || itemData.config.id == 1040011
             || itemData.config.id == 1040017)
@@ -130,7 +134,7 @@ public class PropJumpView : View
     }
 
     /// <summary>
-    /// Clearing itemData means a compound click after hiding would throw, as would one after a
+    /// Clearing itemData means a compound click after hiding does nothing, as does one after a
     /// three-int show, which never sets it.
     /// </summary>
     protected override void Hide()
