@@ -272,7 +272,7 @@ public class ResourceManager
         if (!atlasDic.TryGetValue(key, out ui))
         {
             ResourceConfig resource;
-            if (resourceDic.TryGetValue(package, out resource))
+            if (resourceDic.TryGetValue(package, out resource) && resource.data != null)
             {
                 AssetBundle ab = (AssetBundle)resource.data;
 
