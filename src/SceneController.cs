@@ -341,6 +341,7 @@ public class SceneController : MonoBehaviour
         else if (Input.GetMouseButtonUp(0))//鼠标点击
         {
             isDown = false;
+            isTouchMove = false;
             prevTouchTime = Time.realtimeSinceStartup;
             bool isUI = IsUI();
             bool hasInertia = false;
