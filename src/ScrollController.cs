@@ -300,7 +300,7 @@ public class ScrollController : UIScrollView
 		}
 		else
 		{
-			if (data.position + data.height > this.rect.y)
+			if (data.position - data.height > this.rect.y)
 			{
 				return -1;
 			}
@@ -382,9 +382,9 @@ public class ScrollController : UIScrollView
 				float num2 = this.rect.x + this.rect.width;
 				if (num > num2)
 				{
-					this.movePos = this.rect.x - num + num2;
+					this.movePos = this.rect.x + num - num2;
 				}
-				else if (num < this.scrollSize)
+				else if (num > this.scrollSize)
 				{
 					this.movePos = this.scrollSize - this.rect.width;
 				}
@@ -838,7 +838,7 @@ public class ScrollController : UIScrollView
 	private bool CheckOnBottom()
 	{
 		int count = this.datas.Count;
-		if (this.lastIndex < count - 1)
+		if (count == 0 || this.lastIndex < count - 1)
 		{
 			return false;
 		}
@@ -860,7 +860,7 @@ public class ScrollController : UIScrollView
 	{
 		if (this.canMoveHorizontally)
 		{
-			return data.position + data.width >= this.rect.x + this.rect.width && data.position >= this.rect.x;
+			return data.position + data.width <= this.rect.x + this.rect.width && data.position >= this.rect.x;
 		}
 		return this.canMoveVertically && (data.position - data.height >= this.rect.y - this.rect.height && data.position <= this.rect.y);
 	}
@@ -888,21 +888,21 @@ public class ScrollController : UIScrollView
 		}
 		if (this.canMoveVertically)
 		{
-			if (this.scrollSize <= this.rect.height)
+			if (this.scrollSize + this.rect.height >= 0f)
 			{
 				this.movePos = 0f;
 			}
-			else if (scrollData.position - scrollData.height / 2f <= this.rect.height / 2f)
+			else if (scrollData.position - scrollData.height / 2f >= -this.rect.height / 2f)
 			{
 				this.movePos = 0f;
 			}
-			else if (scrollData.position - scrollData.height / 2f >= this.scrollSize - this.rect.height / 2f)
+			else if (scrollData.position - scrollData.height / 2f <= this.scrollSize + this.rect.height / 2f)
 			{
-				this.movePos = this.scrollSize - this.rect.height;
+				this.movePos = this.scrollSize + this.rect.height;
 			}
 			else
 			{
-				this.movePos = scrollData.position + scrollData.height / 2f - this.rect.height / 2f;
+				this.movePos = scrollData.position - scrollData.height / 2f + this.rect.height / 2f;
 			}
 		}
 		if (isTween)
