@@ -60,8 +60,8 @@ public class ShopDatabase
     //获取类型商品，按照3个分组
     public List<List<ShopConfig>> GetShopBarList(eNormalShop type)
     {
-        // Null when the type has no configs, in which case configs.Count throws.
-        List<ShopConfig> configs = GetShopList(type);
+        // Empty when the type has no configs.
+        List<ShopConfig> configs = GetShopList(type) ?? new List<ShopConfig>();
         int index = 0;
         List<List<ShopConfig>> toggleGroupList = new List<List<ShopConfig>>();
         List<ShopConfig> configGroup = new List<ShopConfig>();
@@ -102,8 +102,8 @@ public class ShopDatabase
         List<ShopQuickConfig> list;
         quickTypeDict.TryGetValue(type, out list);
         // Copies the cached list so removing entries below never alters quickTypeDict; a type with
-        // no entry leaves list null and this copy throws.
-        list = new List<ShopQuickConfig>(list);
+        // no entry yields an empty list.
+        list = list == null ? new List<ShopQuickConfig>() : new List<ShopQuickConfig>(list);
 
         int len = list.Count,item;
         for (int i = 0; i < len; i++)
