@@ -62,7 +62,7 @@ public class SoundManager
     /// <summary>
     /// Must be called every frame. It pools entities that were flagged, have ended, or have a
     /// destroyed source. The callback runs only for an entity that ended on its own, never for an
-    /// explicit Stop.
+    /// explicit Stop, except the ducking restore, which always runs.
     /// </summary>
     public void Update()
     {
@@ -73,11 +73,11 @@ public class SoundManager
         for (int i = 0; i < count; )
         {
             data = sounds[i];
-            if (data.isRemove || (data.time > 0f && Time.realtimeSinceStartup > data.time) || data.source == null)
+            if (data.isRemove || (!data.isPause && data.time > 0f && Time.realtimeSinceStartup > data.time) || data.source == null)
             {
                 // The callback is copied first because AddToPool clears it. The callback runs
                 // after pooling, so a sound it starts may reuse this same entity.
-                callBack = data.isRemove ? null : data.callBack;
+                callBack = (data.isRemove && data.callBack != (SoundCallBack)PlayDuckingCallback) ? null : data.callBack;
                 sounds.RemoveAt(i);
                 if (soundDic.TryGetValue(data.id, out dic))
                 {
@@ -271,9 +271,13 @@ public class SoundManager
     public SoundEntity PlayDucking(int id, SoundCallBack callBack = null)
     {
         // Music drops to half its originalVolume, so 0.8 becomes 0.4. PlayDuckingCallback restores
-        // it, and Update runs that callback only when the effect ends on its own.
-        SetMusicVolume(true);
-        return PlaySound(id, false, PlayDuckingCallback);
+        // it, and Update runs that callback whenever the effect is removed.
+        SoundEntity ducking = PlaySound(id, false, PlayDuckingCallback);
+        if (ducking != null)
+        {
+            SetMusicVolume(true);
+        }
+        return ducking;
     }
 
     private void PlayDuckingCallback()
@@ -324,6 +328,10 @@ public class SoundManager
             {
                 return -1;
             }
+            return 0;
+        }
+        else if (a.time == -1 && b.time == -1)
+        {
             return 0;
         }
         else if (a.time == -1)
@@ -419,8 +427,12 @@ public class SoundManager
             {
                 if (entity.type == type && entity.isPause)
                 {
-                    entity.source.Play();
                     entity.soundObj.SetActive(true);
+                    entity.source.UnPause();
+                    if (entity.time > 0f)
+                    {
+                        entity.time = Time.realtimeSinceStartup + entity.source.clip.length - entity.source.time;
+                    }
                     entity.isPause = false;
                 }
             }

@@ -71,5 +71,7 @@ namespace UnityEngine
 		public void Play() => isPlaying = clip != null;
 		public void Stop() => isPlaying = false;
 		public void Pause() => isPlaying = false;
+		public void UnPause() => isPlaying = clip != null;
+		public float time { get; set; }
 	}
 }
