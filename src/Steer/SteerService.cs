@@ -314,8 +314,8 @@ namespace Steer
             int totalCellCount = steerService.unitGrid.DynamicCells.Count;
             // All cells are split evenly over the first n-1 workers, and the last worker takes the
             // remainder. For example, 10 cells with 4 workers gives 3 each and 1 left over. A
-            // single-core machine makes this divide by zero.
-            int cellsPerWorker = totalCellCount / (workers.Length - 1);
+            // single-core machine gives every cell to its one worker.
+            int cellsPerWorker = workers.Length > 1 ? totalCellCount / (workers.Length - 1) : 0;
 
             if(cellsPerWorker > 0) {
                 for (int i = 0; i < workers.Length - 1; i++)
