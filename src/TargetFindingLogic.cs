@@ -334,8 +334,8 @@ public class TargetFindingLogic
             if (selectedUnit != null && selectedUnit.Team != unit.Team)
             {
                 Fix32 dis = (selectedUnit.Position - unit.Position).Magnitude;
-                // unit.Target keeps the farthest unit seen so far; the return value reflects only
-                // the last unit scanned, not whether a target was set.
+                // unit.Target keeps the farthest unit seen so far; the return value tells whether
+                // a target was set.
                 if (dis > maxDis)
                 {
                     maxDis = dis;
@@ -348,7 +348,7 @@ public class TargetFindingLogic
             }
         }
 
-        return selectedUnit != null;
+        return maxDis > (Fix32)0;
     }
 
 
@@ -513,7 +513,7 @@ public class TargetFindingLogic
         {
             selectedUnit = battleService.GetUnit(targetList[i]);
             // The current target is remembered so it is only returned when no other valid unit is
-            // found first; note the first valid unit may itself be the current target.
+            // found.
             if (targetList[i] == nowTargetID)
             {
                 nowTarget = selectedUnit;
@@ -522,7 +522,7 @@ public class TargetFindingLogic
             {
                 continue;
             }
-            if (selectedUnit != null && selectedUnit.Team != unit.Team)
+            if (selectedUnit != null && selectedUnit.Team != unit.Team && targetList[i] != nowTargetID)
             {
                 return selectedUnit;
             }
@@ -589,9 +589,8 @@ public class TargetFindingLogic
             {
                 continue;
             }
-            // The life check is on the searching unit, not on the ally found, so the first valid
-            // ally is chosen only while the searcher is hurt.
-            if (selectedUnit != null && selectedUnit.Team == unit.Team && unit.CurrentLife < unit.MaxLife)
+            // The life check is on the ally found, so the first valid hurt ally is chosen.
+            if (selectedUnit != null && selectedUnit.Team == unit.Team && selectedUnit.CurrentLife < selectedUnit.MaxLife)
             {
                 unit.Target = selectedUnit;
                 return true;
@@ -610,7 +609,7 @@ public class TargetFindingLogic
     {
         // The probe reaches two radii ahead toward TargetPosition; a zero-speed ally in the 90
         // degree cone counts as blocking.
-        Vector2F targetPos = (unit.TargetPosition - unit.Position).Normalized * (Fix32)(unit.Radius * 2f);
+        Vector2F targetPos = unit.Position + (unit.TargetPosition - unit.Position).Normalized * (Fix32)(unit.Radius * 2f);
     
         var targetList = DynamicBySector(unit.Position, targetPos, (Fix32)90, unit.Team);
         int count = targetList.Count;
