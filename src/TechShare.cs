@@ -40,12 +40,13 @@ public static class TechShare
     }
 
     /// <summary>
-    /// This clears the database reference, but the cached techTime is kept. That is why IsTeching
-    /// relies on endTime rather than on null.
+    /// This clears the database reference and ends the cached techTime, so IsTeching turns false at
+    /// once.
     /// </summary>
     public static void RemoveTime()
     {
         DatabaseManager.BuildingTipDatabase.techTime = null;
+        techTime.endTime = 0;
         timerTaskId = 0;
     }
     [NoToLua]

@@ -28,9 +28,7 @@ public class EngineServicesTests
 		TechShare.RemoveTime();
 		Assert.Null(DatabaseManager.BuildingTipDatabase.techTime);
 		Assert.Equal(0, TechShare.timerTaskId);
-		// The kept countdown still says researching until its end passes.
-		Assert.True(TechShare.IsTeching());
-		DatabaseManager.SetSysTime((1000000L + 60) * 1000);
+		// Research finished early or cancelled is no longer in progress.
 		Assert.False(TechShare.IsTeching());
 
 		TrainShare.SetTime(301, "army_icon", "", now, now + 30, "Spearman", 20);
