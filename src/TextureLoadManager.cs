@@ -14,10 +14,14 @@ public class TextureLoadManager
 
     private Dictionary<string, List<UITexture>> loaderTextureDic;
 
+    private Dictionary<string, List<string>> loaderIdDic;
+
     public TextureLoadManager() {
         this.loaderDict = new Dictionary<string, TextureLoader>();
 
         this.loaderTextureDic = new Dictionary<string, List<UITexture>>();
+
+        this.loaderIdDic = new Dictionary<string, List<string>>();
     }
 
     public void GetTexture(string package,string id,UITexture uiTexture,bool isSetDefult)
@@ -54,6 +58,14 @@ public class TextureLoadManager
             // No duplicate check, so the same UITexture can be listed twice and simply gets
             // assigned twice.
             uiTextureList.Add(uiTexture);
+
+            List<string> idList = null;
+            if (!this.loaderIdDic.TryGetValue(package, out idList))
+            {
+                idList = new List<string>();
+                this.loaderIdDic.Add(package, idList);
+            }
+            idList.Add(id);
         }         
     }
 
@@ -71,12 +83,16 @@ public class TextureLoadManager
         List<UITexture> uiTextureList = null;
         if (this.loaderTextureDic.TryGetValue(package, out uiTextureList))
         {
+            List<string> idList = null;
+            this.loaderIdDic.TryGetValue(package, out idList);
             for (int i = 0; i < uiTextureList.Count; i++)
             {
-                uiTextureList[i].mainTexture = ResourceManager.Instance.GetResource<Texture2D>(package,id);
+                string texId = (idList != null && i < idList.Count) ? idList[i] : id;
+                uiTextureList[i].mainTexture = ResourceManager.Instance.GetResource<Texture2D>(package,texId);
             }
 
             this.loaderTextureDic.Remove(package);
+            this.loaderIdDic.Remove(package);
         }
     }
 }
