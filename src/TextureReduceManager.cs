@@ -21,8 +21,7 @@ public class TextureReduceManager {
     private TextureReduceConfig GetConfig(string resName) {
         TextureReduceConfig config;
         textureReduceDict.TryGetValue(resName, out config);
-        // Returns null for unknown names; the circle and rect paths then throw on config access,
-        // only the square path checks.
+        // Returns null for unknown names; callers skip shaping when it is null.
         return config;
     }
 
@@ -47,9 +46,11 @@ public class TextureReduceManager {
         var reduce = itemGO.GetComponent<TextureReduce>();
         var texture = ResourceManager.Instance.GetABResource(packageName, textureName) as Texture2D;
         reduce.SetTexture("Custom/ReduceCircle", packageName, textureName, texture, scale);
-        reduce.SetCircle(textureReduceConfig.textureWide, textureReduceConfig.textureHeight,
-            float.Parse(textureReduceConfig.circleInfo[0]), float.Parse(textureReduceConfig.circleInfo[1]),
-            float.Parse(textureReduceConfig.circleInfo[2]));
+        if ( textureReduceConfig != null ) {
+            reduce.SetCircle(textureReduceConfig.textureWide, textureReduceConfig.textureHeight,
+                float.Parse(textureReduceConfig.circleInfo[0]), float.Parse(textureReduceConfig.circleInfo[1]),
+                float.Parse(textureReduceConfig.circleInfo[2]));
+        }
 
         return itemGO;
     }
@@ -74,20 +75,21 @@ public class TextureReduceManager {
         var texture = ResourceManager.Instance.GetABResource(packageName, textureName) as Texture2D;
         reduce.SetTexture("Custom/ReduceRect", packageName, textureName, texture, scale);
 
-        var point = new Vector2(
-            float.Parse(textureReduceConfig.circleInfo[0])
-            , float.Parse(textureReduceConfig.circleInfo[1]));
-        var diameter = float.Parse(textureReduceConfig.circleInfo[2]);
-        var startPosX = point.x - diameter;
-        // Converts the top-origin y to bottom-origin before building the start corner.
-        var startPosY = textureReduceConfig.textureHeight - point.y - diameter;
-        // The last two arguments are end coordinates, while SetRect adds them to the start again,
-        // so the rect passed to the shader spans start plus end.
-        reduce.SetRect(textureReduceConfig.textureWide, textureReduceConfig.textureHeight,
-            startPosX,
-            startPosY,
-            startPosX + diameter * 2,
-            startPosY + diameter * 2);
+        if ( textureReduceConfig != null ) {
+            var point = new Vector2(
+                float.Parse(textureReduceConfig.circleInfo[0])
+                , float.Parse(textureReduceConfig.circleInfo[1]));
+            var diameter = float.Parse(textureReduceConfig.circleInfo[2]);
+            var startPosX = point.x - diameter;
+            // Converts the top-origin y to bottom-origin before building the start corner.
+            var startPosY = textureReduceConfig.textureHeight - point.y - diameter;
+            // The last two arguments are sizes, which SetRect adds to the start.
+            reduce.SetRect(textureReduceConfig.textureWide, textureReduceConfig.textureHeight,
+                startPosX,
+                startPosY,
+                diameter * 2,
+                diameter * 2);
+        }
 
         return itemGO;
     }
