@@ -61,12 +61,15 @@ public class UIDragDragPage : MonoBehaviour {
 	}
 	
 	void OnPageDragStart(GameObject obj){
+		if (obj != gameObject) return;
 		mDragPage.OnPageDragStart(mPage);
 	}
 	void OnPageDrag(GameObject obj, Vector2 delta){
+		if (obj != gameObject) return;
 		mDragPage.OnPageDrag(mPage, delta);
 	}
 	void OnPageDragEnd(GameObject obj){
+		if (obj != gameObject) return;
 		mDragPage.OnPageDragEnd(mPage);
 	}
 }
