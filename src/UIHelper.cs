@@ -46,7 +46,7 @@ public class UIHelper
     /// </summary>
     public static void Guide(string msg, bool isTween = false)
     {
-        UIManager.Instance.Show("GuideView", isTween);
+        UIManager.Instance.Show("GuideView", msg, isTween);
     }
 
     /// <summary>
