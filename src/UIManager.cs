@@ -438,6 +438,7 @@ public class UIManager {
 			if (showList.Remove(item.Key)) {
 				item.Value.Hide();
 			}
+			item.Value.Dispose();
 		}
         viewDic.Clear();
 		luaViewDic.Clear();
