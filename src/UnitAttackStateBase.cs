@@ -327,8 +327,7 @@ public class UnitAttackStateBase : IFSMState
 
     public virtual void Exit()
     {
-        // Fast rotation is switched off only for skills that set inSpecialExecute. Others that
-        // switched it on in Enter keep it.
+        // Fast rotation is switched off for the skills below that switched it on in Enter.
         if(inSpecialExecute && specialExecuteSkillId == 1300051)
         {
             unit.BattleMsgMgr.SetUnitFastRotateMsg(unit.Id, false, 5);
@@ -337,11 +336,11 @@ public class UnitAttackStateBase : IFSMState
         {
             unit.BattleMsgMgr.SetUnitFastRotateMsg(unit.Id, false, 5);
         }
-        if (inSpecialExecute && specialExecuteSkillId == 1300111)
+        if (skill != null && skill.skillId == 1300111)
         {
             unit.BattleMsgMgr.SetUnitFastRotateMsg(unit.Id, false, 5);
         }
-        if (inSpecialExecute && specialExecuteSkillId == 1400012)
+        if (skill != null && skill.skillId == 1400012)
         {
             unit.BattleMsgMgr.SetUnitFastRotateMsg(unit.Id, false, 5);
         }
@@ -353,7 +352,11 @@ public class UnitAttackStateBase : IFSMState
         {
             unit.BattleMsgMgr.SetUnitFastRotateMsg(unit.Id, false, 5);
         }
-        if (inSpecialExecute && specialExecuteSkillId == 1300361)
+        if (skill != null && skill.skillId == 1300361)
+        {
+            unit.BattleMsgMgr.SetUnitFastRotateMsg(unit.Id, false, 5);
+        }
+        if (skill != null && skill.skillId == 1300341)
         {
             unit.BattleMsgMgr.SetUnitFastRotateMsg(unit.Id, false, 5);
         }
