@@ -619,9 +619,9 @@ public abstract class UnitBase
         if (GetUnitType() == eUnitType.Army || GetUnitType() == eUnitType.MonsterArmy)
         {
             // Kills are counted in troops. The overkill is capped at the remaining life and
-            // divided by the hp of one troop, with the result truncated.
+            // converted into troops as a share of max life, with the result truncated.
             double damageHp = damage > CurrentLife ? CurrentLife : damage;
-            battleService.StatisticsData.StatisticsTowerKills(atkUnitId, (int)(damageHp / OneObjectHp));
+            battleService.StatisticsData.StatisticsTowerKills(atkUnitId, (int)(damageHp / MaxLife * MaxMarchNum));
         }
         CurrentLife -= damage;
         if (SkillMgr.NeedRecordDamgeByTime)
