@@ -531,7 +531,7 @@ public class UnitBullet : BulletBase
                         // Units that are not immune are dragged and receive the style buff on each
                         // update while they stay in contact.
                         p.ExtraMoveMgr.StartMove(FixedMath.Vector2F.Zero, 0.5f, 0, 10, 2);
-                        p.BuffMgr.AddBuff(buffConfig, OwnerSkillBuffLevel, ownerTeam, DamageRate, belongTargetMaxNumber, ownerId, 0, 0);
+                        p.BuffMgr.AddBuff(buffConfig, OwnerSkillBuffLevel, ownerTeam, OwnerSkillBuffRate, belongTargetMaxNumber, ownerId, 0, 0);
                     }
                 }
             }
