@@ -588,12 +588,11 @@ public class UnitEffectMgrBase : MonoBehaviour
         if (territoryBuffEffectDict != null)
         {
 
-            // Indexes this dictionary by 0..Count-1, which only matches when those buff ids happen
-            // to be the keys.
-            for (int i = 0, imax = territoryBuffEffectDict.Count; i < imax; ++i)
+            // Removes every stored territory effect, whatever its buff id.
+            foreach (ParticleEntity territoryEffect in territoryBuffEffectDict.Values)
             {
 
-                ParticleManager.Instance.Remove(territoryBuffEffectDict[i]);
+                ParticleManager.Instance.Remove(territoryEffect);
             }
             territoryBuffEffectDict = null;
         }
@@ -605,6 +604,11 @@ public class UnitEffectMgrBase : MonoBehaviour
          {
              GameObject.Destroy(snowmanTarget);
              snowmanTarget = null;
+         }
+         if (snowmanObj != null)
+         {
+             GameObject.Destroy(snowmanObj);
+             snowmanObj = null;
          }
 
     }
@@ -625,7 +629,8 @@ public class UnitEffectMgrBase : MonoBehaviour
     IEnumerator Changetex(float ChangeTime)
     {
         yield return new WaitForSeconds(ChangeTime);
-        TexShadow.gameObject.SetActive(false);
+        if (TexShadow != null)
+            TexShadow.gameObject.SetActive(false);
         if (deadShadow != null)
         {
             yield return new WaitForSeconds(0.1f);
