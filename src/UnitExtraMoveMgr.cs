@@ -70,7 +70,7 @@ public class UnitExtraMoveMgr
     private float FlyHigh;
     /// <summary>
     /// Counts the extra dashes done in three-times mode. OnUpdate stops that mode once this reaches
-    /// 3.
+    /// 3 and the third extra dash has run its time.
     /// </summary>
     private int MoveTimes;
     /// <summary>
@@ -226,6 +226,9 @@ public class UnitExtraMoveMgr
         this.speed = speed;
         allTime = float.MaxValue;
         startTime = 0f;
+        timeRate = 0f;
+        highJump = 0f;
+        curHightJump = 0f;
         this.isMove = true;
     }
     /// <summary>
@@ -440,9 +443,9 @@ public class UnitExtraMoveMgr
 
         if (isFindTargetToMoveThreeTimes == true)
         {
-            // After three redirects the mode ends on the next update. A dash that runs out of time
-            // starts a new one at once, without moving in that tick.
-            if (MoveTimes < 3)
+            // After three redirects the mode ends once the third redirected dash has run its time.
+            // A dash that runs out of time starts a new one at once, without moving in that tick.
+            if (MoveTimes < 3 || passTime < allTime)
             {
                 if (passTime >= allTime)
                     {
@@ -541,7 +544,9 @@ public class UnitExtraMoveMgr
     {
         isMove = false;
         IsMoveFrontAndBack = false;
+        IsInMoveFrontState = false;
         IsFlyMove = false;
+        isFindTargetToMoveThreeTimes = false;
     }
     public void Dispose()
     {
