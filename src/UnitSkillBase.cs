@@ -265,10 +265,12 @@ public abstract class UnitSkillBase
             {
                 bulletHandle.ReleaseSkill(multiCount, -1);
             }
-            // The ids are cleared after the bullet handle runs. When a skill has both a bullet
-            // handle and a damage handle, the damage handle always gets -1 instead of the picked
-            // targets.
-            multTargetIds = null;
+            // The ids are cleared after the bullet handle runs, unless a damage handle still
+            // needs the picked targets.
+            if (damageHandle == null)
+            {
+                multTargetIds = null;
+            }
         }
         if (damageHandle != null)
         {
