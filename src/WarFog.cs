@@ -712,6 +712,7 @@ public class WarFog : MonoEmbody
             }
             else
             {
+                _dead[i].Update();
                 i++;
             }
         }
