@@ -52,6 +52,10 @@ public class WordFilterManager
 					}
 					currentDic = value;
 				}
+				if (!((Dictionary<char, object>)currentDic).ContainsKey('\0'))
+				{
+					((Dictionary<char, object>)currentDic).Add('\0', new Dictionary<char, object>());
+				}
 			}
 
 			Resources.UnloadAsset(ta);
@@ -76,7 +80,7 @@ public class WordFilterManager
 				if (((Dictionary<char, object>)currentDic).TryGetValue(chars[j], out value))
 				{
 					currentDic = value;
-					if (((Dictionary<char, object>)currentDic).Count == 0)
+					if (((Dictionary<char, object>)currentDic).ContainsKey('\0'))
 					{
 						return false;
 					}
