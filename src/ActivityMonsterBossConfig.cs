@@ -20,6 +20,6 @@ public class ActivityMonsterBossConfig : IConfig {
         type = int.Parse(datas[3]);
         quality = string.IsNullOrEmpty(datas[4]) ? 0 : int.Parse(datas[4]);
         // The scale cell is in percent, so 150 becomes 1.5.
-        scale = float.Parse(datas[5]) / 100;
+        scale = float.Parse(datas[5], System.Globalization.CultureInfo.InvariantCulture) / 100;
     }
 }

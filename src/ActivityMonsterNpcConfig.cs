@@ -21,7 +21,7 @@ public class ActivityMonsterNpcConfig : IConfig {
         firstReward = datas[i++];
         troop = int.Parse(datas[i++]);
         // The scale cell is in percent, so 80 becomes 0.8.
-        scale = float.Parse(datas[i++]) / 100;
+        scale = float.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture) / 100;
         // extraReward and rewardShow must be numeric. An empty cell throws.
         extraReward = int.Parse(datas[i++]);
         rewardShow = int.Parse(datas[i++]);

@@ -52,9 +52,9 @@ public class ArmyConfig : IConfig , System.IComparable<ArmyConfig>
         id = int.Parse(datas[i++]);
         type = int.Parse(datas[i++]);
         unLockLimit = int.Parse(datas[i++]);
-        hp = double.Parse(datas[i++]);
-        damage = double.Parse(datas[i++]);
-        defense = double.Parse(datas[i++]);
+        hp = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture);
+        damage = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture);
+        defense = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture);
         speed = int.Parse(datas[i++]);
         load = int.Parse(datas[i++]);
         marchSpeed = int.Parse(datas[i++]);
@@ -78,7 +78,7 @@ public class ArmyConfig : IConfig , System.IComparable<ArmyConfig>
         // Any nonzero value marks the unit as flying.
         isfly = 0 != int.Parse(datas[i++]);
         row = int.Parse(datas[i++]);
-        radius = float.Parse(datas[i++]);
+        radius = float.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture);
         // Stored in thousandths, like the muzzle offsets.
         animStandMoveSpeed = int.Parse(datas[i++]) / 1000f;
         armyVariety = int.Parse(datas[i++]);

@@ -18,7 +18,7 @@ public class ArmyResConfig : IConfig {
     public void Init(string[] datas) {
         armyType = datas[0];
         dirNum = int.Parse(datas[1]);
-        scale = float.Parse(datas[2]);
+        scale = float.Parse(datas[2], System.Globalization.CultureInfo.InvariantCulture);
         // Only the exact text "1" sets isAttack.
         isAttack = datas[3] == "1";
     }

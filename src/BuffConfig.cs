@@ -38,7 +38,7 @@ public class BuffConfig:IConfig {
             // above.
             list.Add(0);
             for(int j = 1; j < ds.Length;j++) {
-                list.Add(float.Parse(ds[j]));
+                list.Add(float.Parse(ds[j], System.Globalization.CultureInfo.InvariantCulture));
             }
             // A repeated buff type within one row throws, because Dictionary.Add rejects duplicate
             // keys.

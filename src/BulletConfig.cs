@@ -33,16 +33,16 @@ public class BulletConfig:IConfig {
         effectFly = datas[2];
         // speed must be an integer cell, even though it is stored as a float.
         speed = int.Parse(datas[3]);
-        gravity = float.Parse(datas[4]);
+        gravity = float.Parse(datas[4], System.Globalization.CultureInfo.InvariantCulture);
         effectEnd = datas[5];
         icon = datas[6];
         res = datas[7];
 		// scale multiplies the prefab's base size of 1.
-		scale = float.Parse(datas[8]);
+		scale = float.Parse(datas[8], System.Globalization.CultureInfo.InvariantCulture);
 		hitBodyEffect = datas[9];
 		hitArmorEffect = datas[10];
         //特效显示位置配置
-		HitPointY = float.Parse(datas[11]);
+		HitPointY = float.Parse(datas[11], System.Globalization.CultureInfo.InvariantCulture);
         //飞行结束命中的配置
         HitFlyEndEffect = datas[12];
         hitSound = int.Parse(datas[13]);

@@ -12,7 +12,7 @@ public class DamageCalcLogic
     public DamageCalcLogic(BattleService battleService)
     {
         this.battleService = battleService;
-        defensecorrection = double.Parse(BattleConfigStore.Instance.GetParameter("defensecorrection"));
+        defensecorrection = double.Parse(BattleConfigStore.Instance.GetParameter("defensecorrection"), System.Globalization.CultureInfo.InvariantCulture);
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ public class FormationConfig : IConfig {
             int len = str.Length;
             pos = new float[len];
             for(int i = 0;i < len; i++) {
-                pos[i] = float.Parse(str[i]);
+                pos[i] = float.Parse(str[i], System.Globalization.CultureInfo.InvariantCulture);
             }
         }
         else

@@ -35,7 +35,7 @@ public class GiftConfig : IConfig {
         name = datas[i++];
         rechargeIOS = int.Parse(datas[i++]);
         rechargeAndroid = int.Parse(datas[i++]);
-        discount = float.Parse(datas[i++]);
+        discount = float.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture);
         duration = int.Parse(datas[i++]);
         times = int.Parse(datas[i++]);
         icon = datas[i++];

@@ -11,7 +11,7 @@ public class HeroColorConfig : IConfig {
     public string shard;
     public void Init(string[] datas) {
         level = int.Parse(datas[0]);
-        param = double.Parse(datas[1]) / 10000;
+        param = double.Parse(datas[1], System.Globalization.CultureInfo.InvariantCulture) / 10000;
         shard =datas[2];
     }
 

@@ -49,12 +49,12 @@ public class HeroConfig : IConfig {
         heroType = int.Parse(datas[i++]);
         color = int.Parse(datas[i++]);
         // The six stat columns are divided by 10000, so 12000 becomes 1.2.
-        hp = double.Parse(datas[i++]) / 10000;
-        damage = double.Parse(datas[i++]) / 10000;
-        defense = double.Parse(datas[i++]) / 10000;
-        fight = double.Parse(datas[i++]) / 10000;
-        develop = double.Parse(datas[i++]) / 10000;
-        assist = double.Parse(datas[i++]) / 10000;
+        hp = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture) / 10000;
+        damage = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture) / 10000;
+        defense = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture) / 10000;
+        fight = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture) / 10000;
+        develop = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture) / 10000;
+        assist = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture) / 10000;
         speed = int.Parse(datas[i++]);
         profession = int.Parse(datas[i++]);
         range = int.Parse(datas[i++]);
@@ -73,7 +73,7 @@ public class HeroConfig : IConfig {
         muzzleZOffet = int.Parse(datas[i++]) / 1000f;
         muzzleXOffet = int.Parse(datas[i++]) / 1000f;
         row = int.Parse(datas[i++]);
-        radius = float.Parse(datas[i++]);
+        radius = float.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture);
         animStandMoveSpeed = int.Parse(datas[i++]) / 1000f;
         hurtSound = int.Parse(datas[i++]);
         deadSound = int.Parse(datas[i++]);

@@ -22,9 +22,9 @@ public class HeroExpConfig : IConfig {
         level = int.Parse(datas[i++]);
         unlock = int.Parse(datas[i++]);
         exp = int.Parse(datas[i++]);
-        hp = double.Parse(datas[i++]);
-        damage = double.Parse(datas[i++]);
-        defense = double.Parse(datas[i++]);
+        hp = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture);
+        damage = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture);
+        defense = double.Parse(datas[i++], System.Globalization.CultureInfo.InvariantCulture);
         fight = int.Parse(datas[i++]);
         develop = int.Parse(datas[i++]);
         assist = int.Parse(datas[i++]);

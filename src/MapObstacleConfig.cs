@@ -19,7 +19,7 @@ public class MapObstacleConfig : IConfig
     public void Init(string[] datas)
     {
         id = int.Parse(datas[0]);
-        rotation = float.Parse(datas[1]);
+        rotation = float.Parse(datas[1], System.Globalization.CultureInfo.InvariantCulture);
         mode = datas[2];
         material = datas[3];
         ShareUtils.String2Ints(datas[4], ConfigManager.Comma_Semicolon, ref coordinateOdd);

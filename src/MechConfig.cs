@@ -40,9 +40,9 @@ public class MechConfig : IConfig
 		int index = 0;
 		mechType = int.Parse(datas[index++]);
 		// The hp, damage and defense columns are scaled by 10000, for example 25000 becomes 2.5.
-		hp = double.Parse(datas[index++])/10000.0D;
-        damage = double.Parse(datas[index++]) / 10000.0D;
-        defense = double.Parse(datas[index++]) / 10000.0D;
+		hp = double.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture)/10000.0D;
+        damage = double.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture) / 10000.0D;
+        defense = double.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture) / 10000.0D;
 		speed = int.Parse(datas[index++]);
 		range = int.Parse(datas[index++]);
 		atkSkill = int.Parse(datas[index++]);
@@ -60,7 +60,7 @@ public class MechConfig : IConfig
 		muzzleZOffet = int.Parse(datas[index++])/1000.0f;
 		muzzleXOffet = int.Parse(datas[index++])/1000.0f;
 		row = int.Parse(datas[index++]);
-		radius = float.Parse(datas[index++]);
+		radius = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
 		animStandMoveSpeed = int.Parse(datas[index++])/1000.0f;
 		hurtSound = int.Parse(datas[index++]);
         deadSound = int.Parse(datas[index++]);

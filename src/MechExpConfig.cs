@@ -23,8 +23,8 @@ public class MechExpConfig : IConfig
 		strengthen = int.Parse(datas[2]);
 		cost = int.Parse(datas[3]);
         // These stats are stored unscaled, unlike the values in MechConfig.
-        hp = Double.Parse(datas[4]);
-        damage = Double.Parse(datas[5]);
-        defense = Double.Parse(datas[6]);
+        hp = Double.Parse(datas[4], System.Globalization.CultureInfo.InvariantCulture);
+        damage = Double.Parse(datas[5], System.Globalization.CultureInfo.InvariantCulture);
+        defense = Double.Parse(datas[6], System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

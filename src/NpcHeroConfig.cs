@@ -62,7 +62,7 @@ public class NpcHeroConfig : IConfig
         muzzleX = int.Parse(datas[index++]) / 1000f;
         row = int.Parse(datas[index++]);
         // radius is parsed directly as a float, with no scaling, unlike the muzzle values.
-        radius = float.Parse(datas[index++]);
+        radius = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
         variety = int.Parse(datas[index++]);
     }
 }

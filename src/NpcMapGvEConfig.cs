@@ -18,7 +18,7 @@ public class NpcMapGvEConfig : IConfig  //( 26_npc_gve.xls)
         level = int.Parse(datas[1]);
         troop = int.Parse(datas[2]);
         // Scale is stored as a percent: 120 becomes 1.2.
-        scale = float.Parse(datas[3]) / 100f;
+        scale = float.Parse(datas[3], System.Globalization.CultureInfo.InvariantCulture) / 100f;
         shadow = datas[4];
         reward = datas[5];
     }

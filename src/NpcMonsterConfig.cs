@@ -36,6 +36,6 @@ public class NpcMonsterConfig : IConfig
         ShareUtils.String2Ints(datas[3], ConfigManager.Comma_Semicolon, ref firstReward);
         troop = int.Parse(datas[4]);
         // Scale is stored as a percent: 150 becomes 1.5.
-        scale = float.Parse(datas[5]) / 100.0f;
+        scale = float.Parse(datas[5], System.Globalization.CultureInfo.InvariantCulture) / 100.0f;
     }
 }

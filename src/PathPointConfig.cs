@@ -14,8 +14,8 @@ public class PathPointConfig : IConfig
     public void Init(string[] datas)
     {
         id = int.Parse(datas[0]);
-        x = float.Parse(datas[1]);
-        y = float.Parse(datas[2]);
-        z = float.Parse(datas[3]);
+        x = float.Parse(datas[1], System.Globalization.CultureInfo.InvariantCulture);
+        y = float.Parse(datas[2], System.Globalization.CultureInfo.InvariantCulture);
+        z = float.Parse(datas[3], System.Globalization.CultureInfo.InvariantCulture);
     }
 }

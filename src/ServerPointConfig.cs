@@ -17,11 +17,11 @@ public class ServerPointConfig : IConfig
         // order.
         int index = 0;
         id = int.Parse(datas[index++]);
-        px = float.Parse(datas[index++]);
-        py = float.Parse(datas[index++]);
-        pz = float.Parse(datas[index++]);
-        rx = float.Parse(datas[index++]);
-        ry = float.Parse(datas[index++]);
-        rz = float.Parse(datas[index++]);
+        px = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
+        py = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
+        pz = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
+        rx = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
+        ry = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
+        rz = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
     }
 }

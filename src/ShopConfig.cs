@@ -22,7 +22,7 @@ public class ShopConfig : IConfig  //( 82_shop.xls)
         price = int.Parse(datas[5]);
         expend = int.Parse(datas[6]);
         // discount is parsed as a float with no scaling, unlike the percent fields elsewhere.
-        discount = float.Parse(datas[7]);
+        discount = float.Parse(datas[7], System.Globalization.CultureInfo.InvariantCulture);
         isView = int.Parse(datas[8]);
     }
 }

@@ -44,7 +44,7 @@ public class SoundConfig : IConfig
         // Only a cell of exactly 1 enables looping. Any other number means no loop.
         loop = int.Parse(datas[index++]) == 1;
         // The sheet holds volume times 100: 80 becomes 0.8.
-        volume = float.Parse(datas[index++]) * 0.01f;
+        volume = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture) * 0.01f;
         priority = int.Parse(datas[index++]);
         limit = int.Parse(datas[index++]);
     }

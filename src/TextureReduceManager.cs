@@ -48,8 +48,8 @@ public class TextureReduceManager {
         reduce.SetTexture("Custom/ReduceCircle", packageName, textureName, texture, scale);
         if ( textureReduceConfig != null ) {
             reduce.SetCircle(textureReduceConfig.textureWide, textureReduceConfig.textureHeight,
-                float.Parse(textureReduceConfig.circleInfo[0]), float.Parse(textureReduceConfig.circleInfo[1]),
-                float.Parse(textureReduceConfig.circleInfo[2]));
+                float.Parse(textureReduceConfig.circleInfo[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(textureReduceConfig.circleInfo[1], System.Globalization.CultureInfo.InvariantCulture),
+                float.Parse(textureReduceConfig.circleInfo[2], System.Globalization.CultureInfo.InvariantCulture));
         }
 
         return itemGO;
@@ -77,9 +77,9 @@ public class TextureReduceManager {
 
         if ( textureReduceConfig != null ) {
             var point = new Vector2(
-                float.Parse(textureReduceConfig.circleInfo[0])
-                , float.Parse(textureReduceConfig.circleInfo[1]));
-            var diameter = float.Parse(textureReduceConfig.circleInfo[2]);
+                float.Parse(textureReduceConfig.circleInfo[0], System.Globalization.CultureInfo.InvariantCulture)
+                , float.Parse(textureReduceConfig.circleInfo[1], System.Globalization.CultureInfo.InvariantCulture));
+            var diameter = float.Parse(textureReduceConfig.circleInfo[2], System.Globalization.CultureInfo.InvariantCulture);
             var startPosX = point.x - diameter;
             // Converts the top-origin y to bottom-origin before building the start corner.
             var startPosY = textureReduceConfig.textureHeight - point.y - diameter;
@@ -119,8 +119,8 @@ public class TextureReduceManager {
             reduce.SetTexture("Custom/ReduceRect", packageName, textureName, texture, scale);
             if ( textureReduceConfig != null ) {
                 reduce.SetSquare(textureReduceConfig.textureWide, textureReduceConfig.textureHeight,
-                    float.Parse(textureReduceConfig.circleInfo[0]), float.Parse(textureReduceConfig.circleInfo[1]),
-                    float.Parse(textureReduceConfig.circleInfo[2]));
+                    float.Parse(textureReduceConfig.circleInfo[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(textureReduceConfig.circleInfo[1], System.Globalization.CultureInfo.InvariantCulture),
+                    float.Parse(textureReduceConfig.circleInfo[2], System.Globalization.CultureInfo.InvariantCulture));
             }
         }
         return itemGO;

@@ -243,7 +243,7 @@ namespace Dragon {
 
 		/// <summary>
 		/// A row needs at least 10 columns. The four bonuses read as int must be whole numbers; the
-		/// rest go through float.Parse with the current culture.
+		/// rest go through float.Parse with the invariant culture.
 		/// </summary>
 		public void Init(string[] datas)
 		{
@@ -251,12 +251,12 @@ namespace Dragon {
 			point = int.Parse(datas[1]);
 			teamAdd = int.Parse(datas[2]);
 			buildingAdd = int.Parse(datas[3]);
-			outputAdd = float.Parse(datas[4]);
-			collectAdd = float.Parse(datas[5]);
-			pveSpeedAdd = float.Parse(datas[6]);
-			speedAdd = float.Parse(datas[7]);
-			hpAdd = float.Parse(datas[8]);
-			atkAdd = float.Parse(datas[9]);
+			outputAdd = float.Parse(datas[4], System.Globalization.CultureInfo.InvariantCulture);
+			collectAdd = float.Parse(datas[5], System.Globalization.CultureInfo.InvariantCulture);
+			pveSpeedAdd = float.Parse(datas[6], System.Globalization.CultureInfo.InvariantCulture);
+			speedAdd = float.Parse(datas[7], System.Globalization.CultureInfo.InvariantCulture);
+			hpAdd = float.Parse(datas[8], System.Globalization.CultureInfo.InvariantCulture);
+			atkAdd = float.Parse(datas[9], System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 }
