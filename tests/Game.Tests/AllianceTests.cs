@@ -163,6 +163,17 @@ public class AllianceTests : IDisposable
 		Assert.Equal("2", Text(house, "Top/BuildDesGroup/Label_PeopleNum"));
 		Assert.Equal(GameUtils.GetMoneyNum(750), Text(house, "Top/BuildDesGroup/Label_AllStoreNum"));
 		Assert.Equal("Wolves", Text(house, "Top/BuildDesGroup/Label_guildName"));
+
+		// An unfolded row cleared as the view leaves it moves the list to the row after it; one cleared as
+		// the list is shown again does no harm.
+		ScrollController ctl = house.Find("Top/UIScrollView").GetComponent<ScrollController>();
+		List<AllianceWarehouseItem> Rows() => ctl.GetComponentsInChildren<AllianceWarehouseItem>().Where(r => r.gameObject.activeSelf).ToList();
+		UICamera.Click(Rows()[0].transform.Find("Btn_Unfold").gameObject);
+		for (int u = 3; u <= 40; u++) depot.list.Add(new AllianceDepotOnceInfo { uid = u, info = { Res(GameServer.Player.Wood, 600) } });
+		UIManager.Instance.Show("AllianceWarehouseView", depot);
+		UICamera.Click(Rows()[3].transform.Find("Btn_Unfold").gameObject);
+		ctl.MoveTo(25, false);
+		Assert.Equal(4, ctl.FirstIndex);
 	}
 
 	[Fact]

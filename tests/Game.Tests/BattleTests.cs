@@ -158,6 +158,41 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AMonsterTroopsAttackTakesItsAttackBonusNotItsHpBonus()
+	{
+		StartClient();
+		var monster = new FormationDetailDTO
+		{
+			formation = new FormationDTO { formationId = 2, type = UnitType.UNIT_TYPE_MONSTER_ARMY, configId = 1020101, count = 25, position = SBattleGridUtils.P2V(8, 10) },
+			level = 1,
+			additions = { new AdditionDTO { type = AdditionType.ATK, abs = 7 }, new AdditionDTO { type = AdditionType.HP, abs = 100 } },
+		};
+		BattleService service = Place(new List<FormationDetailDTO> { Army(1020201, 25, 8, 10) }, new List<FormationDetailDTO> { monster });
+		UnitBase unit = service.RightUnitList[0];
+		Assert.IsType<MonsterArmyUnit>(unit);
+		Assert.Equal((BattleConfigStore.Instance.GetArmyConfig(1020101).damage + 7) * UnitBase.globalArmyAtkPara, unit.Atk, 6);
+	}
+
+	[Fact]
+	public void TowerKillsCountTroopsAsAShareOfMaxLife()
+	{
+		StartClient();
+		BattleGlobalData.Instance.Clear();
+		BattleGlobalData.Instance.SetActorFormation(new List<FormationDetailDTO> { Army(1020101, 25, 8, 10) }, true);
+		BattleGlobalData.Instance.SetDefenseBuilding(new BattlePVPBuilding { wallHP = 30, tower1 = new BattlePVPTower { buildingId = 1, ammoAmount = 20, atk = 3 }, tower2 = new BattlePVPTower { buildingId = 2, ammoAmount = 20, atk = 3 } });
+		var service = new BattleService();
+		service.Init(new SteerParams());
+		service.InitBattle(BattleGlobalData.Instance, new BattleStartData(), d => { });
+		UnitBase infantry = service.LeftUnitList[0];
+		BuildingUnit tower = service.BuildingList[1];
+		// 25 troops of 100 hp make 500 life (100 x sqrt 25); a blow that takes it all kills all 25.
+		Assert.Equal(500, infantry.MaxLife, 6);
+		service.DamageCalcLogic.ComputeSingleDamage(tower.Id, infantry.Id, 0, 1000000, 1, eUnitTeam.Right, TargetType.Both);
+		Assert.True(infantry.CurrentLife <= 0);
+		Assert.Equal(25, service.StatisticsData.TowerKills);
+	}
+
+	[Fact]
 	public void BuffsStackRefreshStunAndExpire()
 	{
 		StartClient();
@@ -302,6 +337,23 @@ public class BattleTests
 		Assert.Null(Call(mgr, "CheckHaveFormation", 9, 2));
 		Assert.NotNull(Call(mgr, "CheckHaveFormation", 10, 6));
 		Assert.Equal((4, 0), Cells(mgr.embattleContainer));
+		DatabaseManager.BattleDatabase.ExitBattleScene(before);
+		PlayerLoop.Run(60, 1f / 30);
+	}
+
+	[Fact]
+	public void RowPlacementKeepsTheChosenRowWhenItsFirstColumnIsTaken()
+	{
+		StartClient();
+		TrainShare.SetHaveUnitType(1020101);
+		int before = Global.sceneFSM.State;
+		DatabaseManager.BattleDatabase.EnterBattleScene(BattleSceneType.TestBattle, true);
+		PlayerLoop.Run(60, 1f / 30);
+		var mgr = (EmbattleMgr)typeof(BattleScene).GetField("embattleMgr", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(GameObject.Find("Main").GetComponent<BattleScene>());
+		Message.Instance.Send(MsgCMD.AddConfirmEmbattleData, (int)eUnitType.Army, 1020101, 2, 30, SBattleGridUtils.P2V(0, 5), 1, 1, null);
+		Assert.True(LuaUtils.AddRowFormation(2, 2, 5));
+		Message.Instance.Send(MsgCMD.AddRowEmbattleData, true, (int)eUnitType.Army, 1020101, 2, 30, 1, 1, null);
+		Assert.NotNull(Call(mgr, "CheckHaveFormation", 9, 5));
 		DatabaseManager.BattleDatabase.ExitBattleScene(before);
 		PlayerLoop.Run(60, 1f / 30);
 	}

@@ -283,6 +283,9 @@ public class CityTests
 		Recv(R.ItemChangePush, login);
 		List<ShopQuickConfig> quick = shop.GetQuickList((eQuickShop)1);
 		Assert.Equal(new[] { 1040101, 1040201 }, quick.ConvertAll(q => q.item).ToArray());
+		// A shop with no rows: one empty group, an empty quick list.
+		Assert.Empty(shop.GetShopBarList((eNormalShop)99).Single());
+		Assert.Empty(shop.GetQuickList((eQuickShop)99));
 	}
 
 	[Fact]

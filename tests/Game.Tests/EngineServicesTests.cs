@@ -207,6 +207,12 @@ public class EngineServicesTests
 		Assert.Same(head, again.transform.parent);
 		Assert.Equal("role_head_1", again.GetComponent<TextureReduce>().textureName);
 		Assert.Equal(Vector3.one, again.transform.localScale);
+		// An icon with no row, as a training tip's army icon, gets the item unshaped.
+		var army = new GameObject("ArmySlot").transform;
+		GameObject plain = TextureReduceManager.Instance.AddCircleTexture(army, "TexHead", "army_icon", 0.1f);
+		Assert.Same(army, plain.transform.parent);
+		Assert.Equal("army_icon", plain.GetComponent<TextureReduce>().textureName);
+		UnityEngine.Object.Destroy(army.gameObject);
 		UnityEngine.Object.Destroy(slot.gameObject);
 		UnityEngine.Object.Destroy(head.gameObject);
 	}

@@ -312,6 +312,14 @@ public class ServicesTests
 			TestHost.RunUntil(() => done, 1f / 30);
 			Assert.True(done);
 			Assert.False(File.Exists(saved));
+
+			// Saved data from before the marker was written counts as marker 0: the server's 2 still wipes the update.
+			FileUtils.WriteFile(saved, "x");
+			cvm.InitVersion(VersionJson("1.0.0", "1.0.0", "0", ""), "{\"version\":\"1.0.0\",\"resVersion\":\"1.0.2\",\"resWebPath\":\"\",\"resTestWebPath\":\"" + server.Url + "\"}");
+			done = false;
+			cvm.CheckVersionRoll(() => done = true);
+			Assert.True(TestHost.RunUntil(() => done, 1f / 30, 300));
+			Assert.False(File.Exists(saved));
 		}
 		finally
 		{
@@ -452,6 +460,15 @@ public class ServicesTests
 		Assert.NotNull(sm.PlaySound(201));
 		Assert.NotNull(sm.PlaySound(201));
 		Assert.Null(sm.PlaySound(201));
+		// A ducking effect refused at that limit leaves the music at its volume; one stopped early brings it back.
+		Assert.Null(sm.PlayDucking(201));
+		Assert.Equal(0.8f, castle.source.volume, 3);
+		PlayerLoop.Run(2, 1f / 30);
+		SoundEntity duck = sm.PlayDucking(201);
+		Assert.Equal(0.4f, castle.source.volume, 3);
+		sm.Stop(duck);
+		PlayerLoop.RunFrame(1f / 30);
+		Assert.Equal(0.8f, castle.source.volume, 3);
 		sm.IsMusic = false;
 		PlayerLoop.RunFrame(1f / 30);
 		Assert.False(sm.IsPlaying("bgm_castle"));

@@ -217,6 +217,14 @@ public class ViewTests : IDisposable
 		Assert.Equal(inView, after.Count);
 		Assert.InRange(scroll.childCount, inView, inView + 1);
 		Assert.Equal(100, after.Select(t => t.GetComponent<ScrollItem>().data.data).Cast<int>().Min());
+		// Centred on a middle row, the view moves down to it rather than back to the top.
+		ctl.MoveToCenter(rows[150], false);
+		Assert.True(ctl.IsDataInRect(rows[150]));
+		Assert.InRange(ctl.FirstIndex, 150 - inView, 150);
+		// An emptied list still takes a drag.
+		ctl.SetData(new List<ScrollData>());
+		ctl.MoveRelative(new Vector3(0, 20, 0));
+		Assert.False(ctl.IsOnBottom);
 		Click(view, "Center/Mask");
 		Assert.False(UIManager.Instance.IsShow("FavoritesView"));
 	}
