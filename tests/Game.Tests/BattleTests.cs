@@ -54,7 +54,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job3_AReplayedRecordSendsTheSameEventsAsTheLiveBattle()
+	public void AReplayedRecordSendsTheSameEventsAsTheLiveBattle()
 	{
 		StartClient();
 		var live = new BusLog();
@@ -76,7 +76,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job1_TwoArmiesFightToTheSameEndEveryRunAndMoreTroopsWin()
+	public void TwoArmiesFightToTheSameEndEveryRunAndMoreTroopsWin()
 	{
 		StartClient();
 		var weak = new List<FormationDetailDTO> { Army(1020101, 5, 8, 10) };
@@ -115,7 +115,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job2_HeroSkillsBuffsAndBulletsActInABattle()
+	public void HeroSkillsBuffsAndBulletsActInABattle()
 	{
 		StartClient();
 		var bus = new BusLog();
@@ -224,7 +224,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job6_EnterTheBattleSceneAndLeaveToTheStateBefore()
+	public void EnterTheBattleSceneAndLeaveToTheStateBefore()
 	{
 		StartClient();
 		int before = Global.sceneFSM.State;
@@ -239,10 +239,10 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job4_5_AReportNotCachedIsDownloadedAndReplayedInTheBattleSceneToTheSameEnd()
+	public void AReportNotCachedIsDownloadedAndReplayedInTheBattleSceneToTheSameEnd()
 	{
 		StartClient();
-		// A hero against the monsters of the battle scene test (Job8), behind a wall.
+		// A hero against the monsters that the troops-against-monsters test fights, behind a wall.
 		var wall = new BattlePVPBuilding { wallHP = 30, tower1 = new BattlePVPTower { buildingId = 1, ammoAmount = 20, atk = 3 }, tower2 = new BattlePVPTower { buildingId = 2, ammoAmount = 20, atk = 3 } };
 		BattleEndStatData end = Simulate(new List<FormationDetailDTO> { Hero(10, 12), Army(1020101, 60, 8, 10), Army(1020201, 60, 12, 10) }, 410905, wall);
 		Assert.True(end.isWin);
@@ -306,7 +306,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job7_TroopsArePlacedBeforeTheBattleAndADropOnAnotherOrOffTheGridIsRedAndRefused()
+	public void TroopsArePlacedBeforeTheBattleAndADropOnAnotherOrOffTheGridIsRedAndRefused()
 	{
 		StartClient();
 		// The trained army types, as training reports them, are loaded with the scene.
@@ -371,7 +371,7 @@ public class BattleServerTests : IDisposable
 	}
 
 	[Fact]
-	public void Job8_TroopsPlacedAgainstMonstersGoToTheServerAndTheBattleItAnswersIsFoughtToTheEnd()
+	public void TroopsPlacedAgainstMonstersGoToTheServerAndTheBattleItAnswersIsFoughtToTheEnd()
 	{
 		TestHost.LogIn(server);
 		TrainShare.SetHaveUnitType(1020101);
