@@ -213,7 +213,7 @@ public class ParticleEntity
         this.parent = null;
     }
 
-    public void Disopse()
+    public void Dispose()
     {
         Clear();
         psList = null;

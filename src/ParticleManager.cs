@@ -105,7 +105,7 @@ public class ParticleManager : IMessage
         this.RemoveWaitTimeList.Remove(data);
         if (data.isDestroy)
         {
-            data.Disopse();
+            data.Dispose();
         }
         else
         {
@@ -150,13 +150,13 @@ public class ParticleManager : IMessage
         this.RemoveWaitTimeList.Clear();
         for (int i = 0, l = this.particleList.Count; i < l; i++)
         {
-            this.particleList[i].Disopse();
+            this.particleList[i].Dispose();
         }
         for (int i = 0, l = this.loadList.Count; i < l; i++)
         {
             if (!this.particleList.Contains(this.loadList[i]))
             {
-                this.loadList[i].Disopse();
+                this.loadList[i].Dispose();
             }
         }
         this.loadList.Clear();
@@ -168,7 +168,7 @@ public class ParticleManager : IMessage
             pool = this.poolDic[key];
             while (pool.Count > 0)
             {
-                pool.Pop().Disopse();
+                pool.Pop().Dispose();
             }
         }
         this.poolDic.Clear();
