@@ -6,14 +6,13 @@ public class WallEffectMgr : MonoBehaviour
 
     Transform atkEftPos1;
     Transform atkEftPos2;
-    float OffeceY;
-    float OffeceX;
+    float offsetY;
+    float offsetX;
     /// <summary>
-    /// This field hides UnityEngine.Time inside the class; it acts as a 0.5s cooldown gate for the
-    /// smoke effect.
+    /// A 0.5s cooldown gate for the smoke effect.
     /// </summary>
-    bool Time = true;
-    bool DeadTimeEffect = true;
+    bool canPlaySmoke = true;
+    bool canPlayCollapse = true;
     /// <summary>
     /// Starts high so the first damage below full HP counts as a change.
     /// </summary>
@@ -23,35 +22,35 @@ public class WallEffectMgr : MonoBehaviour
     {
         atkEftPos1 = transform.Find("EffectPos1");
         atkEftPos2 = transform.Find("EffectPos2");
-        OffeceY =0;
-        OffeceX = 0;
+        offsetY =0;
+        offsetX = 0;
 
     }
     public void OnUpdate(float currentHp, float MaxHp)
     {
         // Smoke plays at most once per 0.5s and only when HP has changed; changes during the
         // cooldown are missed until the next change.
-        if (currentHp != MaxHp && currentHp != LastHp && Time)
+        if (currentHp != MaxHp && currentHp != LastHp && canPlaySmoke)
         {
-            OffeceY = Random.Range(5, 18);
-            OffeceX = Random.Range(-25, 25);
+            offsetY = Random.Range(5, 18);
+            offsetX = Random.Range(-25, 25);
             StartCoroutine(PlayEffect());
             LastHp = currentHp;
         }
         // LastHp is updated only while the cooldown is open, so the collapse effect can wait until
         // a later update sees HP at or below 0.
-        if (LastHp <= 0 && DeadTimeEffect)
+        if (LastHp <= 0 && canPlayCollapse)
         {
-            DeadTimeEffect = false;
+            canPlayCollapse = false;
             SceneEffectMgr.AddTempSceneEffect("Eft_chengqiangtanta", atkEftPos2);
 
         }
     }
     IEnumerator PlayEffect()
     {
-        Time = false;
-        SceneEffectMgr.AddTempSceneEffectInWorldSpaceAddOffset("Eft_chengqiangyan", atkEftPos1, OffeceX, OffeceY, 0.0f, 0);
+        canPlaySmoke = false;
+        SceneEffectMgr.AddTempSceneEffectInWorldSpaceAddOffset("Eft_chengqiangyan", atkEftPos1, offsetX, offsetY, 0.0f, 0);
         yield return new WaitForSeconds(0.5f);
-        Time = true;
+        canPlaySmoke = true;
     }
 }
