@@ -179,7 +179,7 @@ public class MapResourceData
 	}
 
 	/// <summary>
-	/// Milliseconds since gathering started.
+	/// Seconds since gathering started; SysTimeMS and the server's gatherTime are both in seconds.
 	/// </summary>
 	double CollectTime { get { return DatabaseManager.SysTimeMS - gatherTime; } }
 
@@ -196,9 +196,9 @@ public class MapResourceData
 		{
 			if (playerId > 0)
 			{
-				// Rates are per hour while time is in milliseconds, so the division by 3600 gives
-				// thousandths of the amount; e.g. 3,600,000 ms at 10,000 per hour with 50 already
-				// gathered gives 10,050, capped to remain and floored at 0.
+				// Rates are per hour and CollectTime is in seconds, so dividing by 3600 gives hours;
+				// e.g. 3,600 s at 10,000 per hour with 50 already gathered gives 10,050, capped to
+				// remain and floored at 0.
 				int gNum = Mathf.RoundToInt((float)((int)(CollectTime * (gatherRate + addRate) / 3600d) + gatherNum));
 
                 gNum = gNum > remain ? remain : gNum;
