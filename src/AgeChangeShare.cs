@@ -100,7 +100,7 @@ public static class AgeChangeShare
         {
             LoadManager.Instance.Download("DownloadAge" + downloadAge, DownloadAgeComplete);
 
-            Message.Instance.Send(1003, new object[] { true });
+            Message.Instance.Send(MsgCMD.LoadCastleState, new object[] { true });
         }
     }
 
@@ -113,19 +113,19 @@ public static class AgeChangeShare
         if (ResourceManager.Instance.IsDownload("DownloadAge" + downloadAge))
         {
             UIHelper.Tip(string.Format(LanguageManager.Instance.GetLanguage("DownloadCastleComplete"), downloadAge), true);
-            Message.Instance.Send(1002, new object[] { downloadAge, true});
+            Message.Instance.Send(MsgCMD.LoadCastleComplete, new object[] { downloadAge, true});
             // Cleared only on success. A failed age stays in memory, so IsDownloading can still
             // report it during this session.
             downloadAge = 0;
         }
         else if (Global.sceneFSM.State == (int)SceneState.Castle)
         {
-            Message.Instance.Send(1002, new object[] { downloadAge, false});
+            Message.Instance.Send(MsgCMD.LoadCastleComplete, new object[] { downloadAge, false});
 
             UIHelper.Tip(string.Format(LanguageManager.Instance.GetLanguage("DownloadCastleFail"), downloadAge), false);
         }
 
-        Message.Instance.Send(1003, new object[] { false });
+        Message.Instance.Send(MsgCMD.LoadCastleState, new object[] { false });
 
         PlayerPrefs.DeleteKey("DownloadAge");
     }

@@ -274,7 +274,7 @@ public class AllianceBuildDatabase
             }
         }
 
-        Message.Instance.Send(9055);
+        Message.Instance.Send(MsgCMD.ReqAllianceBuildInfo);
     }
 
     /// <summary>
@@ -607,7 +607,7 @@ public class AllianceBuildDatabase
         {
             UIManager.Instance.Show("WarehouseInterestView", warehouseInterestInfos);
             BuildingData buildingData = DatabaseManager.BuildingDatabase.GetOtherBuilding(eBuildingType.WarehouseRole);
-            Message.Instance.Send(2003, buildingData);
+            Message.Instance.Send(MsgCMD.NearBuild, buildingData);
         }
     }
 

@@ -129,7 +129,7 @@ public class AllianceBuildDestailView : View, IMessage
                     data.state = eAlliBuildState.Stationing;
                     string state = GetStateStr();
                     mLabState.text = state;
-                    Message.Instance.Send(9053, state);
+                    Message.Instance.Send(MsgCMD.AlliBuildChangeState, state);
                 }
             }
 
@@ -221,7 +221,7 @@ public class AllianceBuildDestailView : View, IMessage
     {
         switch (cmd)
         {
-            case 9051:
+            case MsgCMD.AlliBuildDesChange:
                 // Only updates for this building mark the data stale. The refetch itself is
                 // rate-limited in TimerCallback.
                 if (GameUtils.BytesEqual(sBuildKey, (byte[])data[0]))
@@ -229,7 +229,7 @@ public class AllianceBuildDestailView : View, IMessage
                     isDataChange = true;
                 }
                 break;
-            case 9052:
+            case MsgCMD.AlliBuildDesArmyRecall:
                 // After a troop recall or repatriation the list is refetched at once, with no
                 // throttle.
                 AllianceBuildInfoReq();
@@ -240,8 +240,8 @@ public class AllianceBuildDestailView : View, IMessage
 
     protected override void Show(params object[] data)
     {
-        Message.Instance.Add(9051, this);
-        Message.Instance.Add(9052, this);
+        Message.Instance.Add(MsgCMD.AlliBuildDesChange, this);
+        Message.Instance.Add(MsgCMD.AlliBuildDesArmyRecall, this);
         if (timeId == -1)
         {
             // A one-second repeating timer is created only once per show; Hide removes it and
@@ -276,8 +276,8 @@ public class AllianceBuildDestailView : View, IMessage
 
     protected override void Hide()
     {
-        Message.Instance.Remove(9051, this);
-        Message.Instance.Remove(9052, this);
+        Message.Instance.Remove(MsgCMD.AlliBuildDesChange, this);
+        Message.Instance.Remove(MsgCMD.AlliBuildDesArmyRecall, this);
         TimerManager.Instance.Remove(timeId);
         // Timer and message hooks are removed before the header releases its data, so no tick
         // reaches cleared data.

@@ -69,7 +69,7 @@ public static class AllianceBuildShare
         {
             int tmpPosX = DatabaseManager.MapDatabase.mapCenterPosX;
             int tmpPosY = DatabaseManager.MapDatabase.mapCenterPosY;
-            Message.Instance.Send(2115, new object[] { tmpPosX, tmpPosY, constructType, constructLevel });
+            Message.Instance.Send(MsgCMD.MapAllianceBuild, new object[] { tmpPosX, tmpPosY, constructType, constructLevel });
         }
         else if (Global.sceneFSM.State == (int)SceneState.Castle)
         {

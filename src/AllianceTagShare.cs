@@ -67,7 +67,7 @@ public static class AllianceTagShare {
         data.SetData(type, objId, str, posX, posY);
         // Overwriting by objId means setting a tag twice on one object keeps only the newest.
         MapTagDic[objId] = data;
-        Message.Instance.Send(7000, data.gridV);
+        Message.Instance.Send(MsgCMD.MapAllianceTagRefresh, data.gridV);
     }
 
     /// <summary>
@@ -78,7 +78,7 @@ public static class AllianceTagShare {
         foreach (var item in MapTagDic) {
             if (item.Value.ContainType(type)) {
                 MapTagDic.Remove(item.Key);
-                Message.Instance.Send(7000, item.Value.gridV);
+                Message.Instance.Send(MsgCMD.MapAllianceTagRefresh, item.Value.gridV);
                 return;
             }
         }

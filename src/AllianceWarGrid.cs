@@ -41,10 +41,10 @@ public class AllianceWarGrid : MonoBehaviour, IMessage
     {
         switch (cmd)
         {
-            case 1001:
+            case MsgCMD.LoadComplete:
                 if (resId.Equals(data[0]))
                 {
-                    Message.Instance.Remove(1001, this);
+                    Message.Instance.Remove(MsgCMD.LoadComplete, this);
                     allianceWarGridBase.SetObject(resId, mTransform, cameraTf);
                     allianceWarGridBase.SetPosition();
                     allianceWarGridBase.CheckData();
@@ -99,7 +99,7 @@ public class AllianceWarGrid : MonoBehaviour, IMessage
         {
             // When the resource is not loaded yet, the model is attached later in RecvMsg.
             LoadManager.Instance.Load(resId, null, string.Empty);
-            Message.Instance.Add(1001, this);
+            Message.Instance.Add(MsgCMD.LoadComplete, this);
         }
     }
 
@@ -118,7 +118,7 @@ public class AllianceWarGrid : MonoBehaviour, IMessage
             }
             else
             {
-                Message.Instance.Add(1001, this);
+                Message.Instance.Add(MsgCMD.LoadComplete, this);
             }
         }
         allianceWarGridBase.Enable();
@@ -151,7 +151,7 @@ public class AllianceWarGrid : MonoBehaviour, IMessage
     {
         // The pending load listener is dropped so a recycled cell does not take a model meant for
         // its earlier use.
-        Message.Instance.Remove(1001, this);
+        Message.Instance.Remove(MsgCMD.LoadComplete, this);
 
         mapData = null;
         allianceWarGridBase.Clear();

@@ -34,7 +34,7 @@ public class AllianceWarScene : MonoBehaviour, IMessage
 		floorMgr = new AllianceWarFloorMgr(transform.Find("FloorContainer"), decorateMgr);
 		armyMgr = new AllianceWarArmyMgr(transform.Find("ArmyContainer"));
 
-		Message.Instance.Add(1005, this);
+		Message.Instance.Add(MsgCMD.CameraChange, this);
 		Message.Instance.Add(MsgCMD.AllianceWarEnter, this);
 		Message.Instance.Add(MsgCMD.WarMapGrid, this);
 		Message.Instance.Add(MsgCMD.WarMapJumpPos, this);
@@ -43,7 +43,7 @@ public class AllianceWarScene : MonoBehaviour, IMessage
 
 	public void RecvMsg(int cmd, params object[] data)
 	{
-		if (cmd == 1005)
+		if (cmd == MsgCMD.CameraChange)
 		{
 			SetCameraViewPoint();
 			floorMgr.SetFloor();
@@ -197,7 +197,7 @@ public class AllianceWarScene : MonoBehaviour, IMessage
 	public void Dispose()
 	{
 		Global.sceneCtrl = null;
-		Message.Instance.Remove(1005, this);
+		Message.Instance.Remove(MsgCMD.CameraChange, this);
 		Message.Instance.Remove(MsgCMD.AllianceWarEnter, this);
 		Message.Instance.Remove(MsgCMD.WarMapGrid, this);
 		Message.Instance.Remove(MsgCMD.WarMapJumpPos, this);

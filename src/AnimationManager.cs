@@ -44,7 +44,7 @@ public class AnimationManager : IMessage
         defaultMat = Resources.Load<Material>("Materials/Mat_DefaultSprite");
         customMat = Resources.Load<Material>("Materials/Mat_CustomSprite");
         // This listens for message 1001, whose data[0] must be the loaded resource id string.
-        Message.Instance.Add(1001, this);
+        Message.Instance.Add(MsgCMD.LoadComplete, this);
     }
 
     [NoToLua]

@@ -41,7 +41,7 @@ public class BuildChangePosView : View
 	{
 		UIManager.Instance.Hide("BuildChangePosView");
 		// Backing out sends 9041, and confirming sends 9039.
-		Message.Instance.Send(9041);
+		Message.Instance.Send(MsgCMD.CancelSelectGrid);
 	}
 	private void OnClickChange(GameObject go)
 	{
@@ -57,6 +57,6 @@ public class BuildChangePosView : View
 			confirmAction = null;
 		}
 		UIManager.Instance.Hide("BuildChangePosView");
-		Message.Instance.Send(9039);
+		Message.Instance.Send(MsgCMD.EndBuildChangePos);
 	}
 }

@@ -48,23 +48,23 @@ public class CastleArmyMgr : IMessage {
         InitPath();
 		InitGroup();
 		
-		Message.Instance.Add(9066, this);
-        Message.Instance.Add(1001, this);
-        Message.Instance.Add(9067, this);
+		Message.Instance.Add(MsgCMD.SetCastleArmyIdle, this);
+        Message.Instance.Add(MsgCMD.LoadComplete, this);
+        Message.Instance.Add(MsgCMD.SetCastleArmy, this);
     }
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == 9066)
+        if (cmd == MsgCMD.SetCastleArmyIdle)
         {
             SetArmyIdle();
         }
-        else if (cmd == 1001)
+        else if (cmd == MsgCMD.LoadComplete)
         {
             string resId = (string)data[0];
             LoadComplete(resId);
         }
-        else if (cmd == 9067)
+        else if (cmd == MsgCMD.SetCastleArmy)
         {
             SetArmy((int)data[0], (int)data[1]);
         }
@@ -74,9 +74,9 @@ public class CastleArmyMgr : IMessage {
     {
         // Stops the timer before lists are nulled so no callback runs against a torn-down manager.
         TimerManager.Instance.Remove(ref timeId);
-		Message.Instance.Remove(9066, this);
-        Message.Instance.Remove(1001, this);
-        Message.Instance.Remove(9067, this);
+		Message.Instance.Remove(MsgCMD.SetCastleArmyIdle, this);
+        Message.Instance.Remove(MsgCMD.LoadComplete, this);
+        Message.Instance.Remove(MsgCMD.SetCastleArmy, this);
 		pathList = null;
 		
 		if(gridPointDic != null)

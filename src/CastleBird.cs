@@ -28,16 +28,16 @@ public class CastleBird : IMessage {
             SetBird();
         else {
             LoadManager.Instance.Load(resId);
-            Message.Instance.Add(1001, this);
+            Message.Instance.Add(MsgCMD.LoadComplete, this);
         }
     }
 
     public void RecvMsg(int cmd, params object[] data)
     {
         // Unsubscribes on its own load so later loads of other resources are ignored.
-        if(cmd == 1001 && resId.Equals(data[0]))
+        if(cmd == MsgCMD.LoadComplete && resId.Equals(data[0]))
         {
-            Message.Instance.Remove(1001, this);
+            Message.Instance.Remove(MsgCMD.LoadComplete, this);
             SetBird();
         }
     }
@@ -73,7 +73,7 @@ public class CastleBird : IMessage {
 
     public void Disponse()
     {
-        Message.Instance.Remove(1001, this);
+        Message.Instance.Remove(MsgCMD.LoadComplete, this);
         mTransform = null;
         if (mGameObject != null)
         {

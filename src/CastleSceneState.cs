@@ -22,7 +22,7 @@ public class CastleSceneState : IFSMState, IMessage
     {
         // Listens for message 1014 so an age upgrade can rebuild the castle without leaving this
         // state.
-        Message.Instance.Add(1014, this);
+        Message.Instance.Add(MsgCMD.UpgradeAge, this);
         isActive = true;
         ChangeSceneManager.instance.isChange = true;
         int age = AgeChangeShare.currentAge;
@@ -120,7 +120,7 @@ public class CastleSceneState : IFSMState, IMessage
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == 1014 && isActive) //升级
+        if (cmd == MsgCMD.UpgradeAge && isActive) //升级
         {
             // isExit is forced to true so that this one Exit call tears the scene down at once.
             // Enter then reloads the castle for the new age, and isExit is back to false

@@ -44,7 +44,7 @@ public class ChangeSceneView : View, IMessage
 
     protected override void Show(params object[] data)
     {
-        Message.Instance.Add(1006, this);
+        Message.Instance.Add(MsgCMD.ChangeSceneAnimation, this);
 
         // The view subscribes to message 1006 only while shown; Hide unsubscribes.
         TaskSkipShare.CloseFinger(false);
@@ -54,11 +54,11 @@ public class ChangeSceneView : View, IMessage
     {
         TimerManager.Instance.Remove(ref timeId);
 
-        Message.Instance.Remove(1006, this);
+        Message.Instance.Remove(MsgCMD.ChangeSceneAnimation, this);
 
         action = null;
 
-        Message.Instance.Send(9060);
+        Message.Instance.Send(MsgCMD.ChangeSceneViewClose);
 
         // Hide always clears the manager's isChange flag and sends message 9060, however the view
         // was closed.

@@ -86,13 +86,13 @@ public class CheckVersionManager
                 else
                 {
                     UIManager.Instance.Show("SystemTipsView");
-                    Message.Instance.Send(1009);
+                    Message.Instance.Send(MsgCMD.UpdateLoadTips);
                 }
             }
             else
             {
                 UIManager.Instance.Show("SystemTipsView");
-                Message.Instance.Send(1008);
+                Message.Instance.Send(MsgCMD.UpdateNotEnough);
             }
         }
         else

@@ -88,7 +88,7 @@ public class ClientReceiver
         DatabaseManager.SetLoginTime(resp.systime, resp.timeZoneOffset);
         MapUtils.isBigMap = !resp.smallMap;
 
-        Message.Instance.Send(6101);
+        Message.Instance.Send(MsgCMD.PlayerLoginSucess);
 
         if (Global.isUseSdk)
         {
@@ -153,7 +153,7 @@ public class ClientReceiver
         DatabaseManager.PlayerDatabase.SetIcon(resp.icon, nextIconTime);
         // Listeners on 8017 receive the new icon; the store is updated first so they read the new
         // value.
-        Message.Instance.Send(8017, resp.icon);
+        Message.Instance.Send(MsgCMD.PlayerHeadRefresh, resp.icon);
     }
 
     [PacketAttribute(121)]
@@ -175,7 +175,7 @@ public class ClientReceiver
     {
         PlayerImageChangePush resp = Packet.Deserialize<PlayerImageChangePush>(ref data);
         DatabaseManager.PlayerDatabase.SetImage(resp.image);
-        Message.Instance.Send(8018);
+        Message.Instance.Send(MsgCMD.PlayerImageRefresh);
     }
 
     [PacketAttribute(50104)]
@@ -403,7 +403,7 @@ public class ClientReceiver
     {
         MiniMapResponse result = Packet.Deserialize<MiniMapResponse>(ref data);
         // The minimap data is not stored here; it is passed straight to message 2114 listeners.
-        Message.Instance.Send(2114, result.maps, result.smimOccupyInfo);
+        Message.Instance.Send(MsgCMD.MiniMapData, result.maps, result.smimOccupyInfo);
     }
 
     #region 行军

@@ -182,7 +182,7 @@ public static class CopyPop
     {
         isDraging = true;
         // Sends message 6301 on every drag frame.
-        Message.Instance.Send(6301);
+        Message.Instance.Send(MsgCMD.CopyDraging);
     }
 
     /// <summary>

@@ -116,10 +116,10 @@ public class CrossServerView : View, IMessage
         CheckUpShow();
         ChangeProperty();
         SetHead();
-        Message.Instance.Add(2300, this);
-        Message.Instance.Add(2103, this);
-        Message.Instance.Add(9006, this);
-        Message.Instance.Add(2014, this);
+        Message.Instance.Add(MsgCMD.ChatAddData, this);
+        Message.Instance.Add(MsgCMD.MapCenterPos, this);
+        Message.Instance.Add(MsgCMD.ResTitleShow, this);
+        Message.Instance.Add(MsgCMD.ChangeProperty, this);
         // The diamond effect is created once per show and removed in Hide, so it is never
         // duplicated.
         if (eftDiamond == null)
@@ -130,10 +130,10 @@ public class CrossServerView : View, IMessage
 
     protected override void Hide()
     {
-        Message.Instance.Remove(2300, this);
-        Message.Instance.Remove(2103, this);
-        Message.Instance.Remove(9006, this);
-        Message.Instance.Remove(2014, this);
+        Message.Instance.Remove(MsgCMD.ChatAddData, this);
+        Message.Instance.Remove(MsgCMD.MapCenterPos, this);
+        Message.Instance.Remove(MsgCMD.ResTitleShow, this);
+        Message.Instance.Remove(MsgCMD.ChangeProperty, this);
         if (eftDiamond != null)
         {
             ParticleManager.Instance.Remove(eftDiamond);
@@ -149,17 +149,17 @@ public class CrossServerView : View, IMessage
     {
         switch (cmd)
         {
-            case 2300:
+            case MsgCMD.ChatAddData:
                 break;
-            case 2103:
+            case MsgCMD.MapCenterPos:
                 int posX = (int)data[0];
                 int posY = (int)data[1];
                 SetMapPos(posX, posY);
                 break;
-            case 9006:
+            case MsgCMD.ResTitleShow:
                 CheckUpShow();
                 break;
-            case 2014:
+            case MsgCMD.ChangeProperty:
                 ChangeProperty();
                 break;
         }

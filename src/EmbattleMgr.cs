@@ -59,15 +59,15 @@ public class EmbattleMgr : IMessage
     // Drag-panning starts when the pointer comes within 100 pixels of any screen edge.
     this.rect = new Rect(100f, 100f, (float) (Screen.width - 200), (float) (Screen.height - 200));
     this.screenCenter = new Vector2((float) (Screen.width >> 1), (float) (Screen.height >> 1));
-    Message.Instance.Add(8003, (IMessage) this);
-    Message.Instance.Add(8011, (IMessage) this);
-    Message.Instance.Add(8020, (IMessage) this);
-    Message.Instance.Add(8021, (IMessage) this);
-    Message.Instance.Add(8005, (IMessage) this);
-    Message.Instance.Add(8006, (IMessage) this);
-    Message.Instance.Add(8010, (IMessage) this);
-    Message.Instance.Add(8013, (IMessage) this);
-    Message.Instance.Add(5101, (IMessage) this);
+    Message.Instance.Add(MsgCMD.AddRandomEmbattleData, (IMessage) this);
+    Message.Instance.Add(MsgCMD.AddConfirmEmbattleData, (IMessage) this);
+    Message.Instance.Add(MsgCMD.SetEmbattleRow, (IMessage) this);
+    Message.Instance.Add(MsgCMD.AddRowEmbattleData, (IMessage) this);
+    Message.Instance.Add(MsgCMD.RecallEmbattleData, (IMessage) this);
+    Message.Instance.Add(MsgCMD.StartFight, (IMessage) this);
+    Message.Instance.Add(MsgCMD.CleaAllFormation, (IMessage) this);
+    Message.Instance.Add(MsgCMD.DragCardState, (IMessage) this);
+    Message.Instance.Add(BattleMsgCMD.BattleStart, (IMessage) this);
   }
 
   public void OpenEmbattle()
@@ -143,7 +143,7 @@ public class EmbattleMgr : IMessage
     if (this.embattleDataDic.Count > 0)
       DatabaseManager.BattleDatabase.TestBattleStartRequest(this.embattleDataDic);
     else
-      Message.Instance.Send(8009, (object) false, (object) LanguageManager.Instance.GetLanguage("NotChooseBattlePostion"));
+      Message.Instance.Send(MsgCMD.StartFightResoult, (object) false, (object) LanguageManager.Instance.GetLanguage("NotChooseBattlePostion"));
   }
 
   private void CheckOutPosition(int x, int y, int pv)
@@ -430,12 +430,12 @@ public class EmbattleMgr : IMessage
     embattleData.SetFormation(type, configId, formationId, gridPosPV, count, level, color, temps);
     embattleData.SetModel(this.embattleContainer, showEft);
     this.embattleDataDic.Add(gridPosPV, embattleData);
-    Message.Instance.Send(8008, (object) true, (object) embattleData);
+    Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, (object) true, (object) embattleData);
     // A newly added unit becomes the selected one, so every add highlights it and re-tints the
     // others as OtherChoosed.
     this.curChoosedData = embattleData;
     this.ChooseFormation(this.curChoosedData, true);
-    Message.Instance.Send(8004, (object) this.curChoosedData, (object) true);
+    Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) true);
     this.SetArmyRestraintInfoAndHeroPower();
     this.SetHps();
   }
@@ -579,21 +579,21 @@ public class EmbattleMgr : IMessage
         this.curDragData = (EmbattleData) null;
         if (this.haveWrongPosition || this.haveSameArea)
         {
-          Message.Instance.Send(8012, (object) this.curChoosedData);
+          Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, (object) this.curChoosedData);
           this.RecallOneRadomArmy(this.curChoosedData.placeGridV, false);
           this.embattleUIMgr.ResetOutPosition();
           if (this.curChoosedData != null)
           {
-            Message.Instance.Send(8004, (object) this.curChoosedData, (object) false);
+            Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) false);
             this.ChooseFormation(this.curChoosedData, false);
           }
           UIHelper.Tip(LanguageManager.Instance.GetLanguage("ChooseBattlePostionWrong"), false);
-          Message.Instance.Send(8008, (object) false);
+          Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, (object) false);
         }
         else
         {
           this.ChooseFormation(this.curChoosedData, true);
-          Message.Instance.Send(8004, (object) this.curChoosedData, (object) true);
+          Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) true);
         }
       }
     }
@@ -645,18 +645,18 @@ public class EmbattleMgr : IMessage
         }
         else
         {
-          Message.Instance.Send(8012, (object) this.curChoosedData);
+          Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, (object) this.curChoosedData);
           this.RecallOneRadomArmy(this.curChoosedData.placeGridV, true);
           this.embattleUIMgr.ResetOutPosition();
           if (this.curChoosedData != null)
           {
-            Message.Instance.Send(8004, (object) this.curChoosedData, (object) false);
+            Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) false);
             this.ChooseFormation(this.curChoosedData, false);
           }
         }
         this.curDragData = (EmbattleData) null;
         UIHelper.Tip(LanguageManager.Instance.GetLanguage("ChooseBattlePostionWrong"), false);
-        Message.Instance.Send(8008, (object) false);
+        Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, (object) false);
       }
     }
   }
@@ -703,7 +703,7 @@ public class EmbattleMgr : IMessage
     this.curChoosedData.SetChooseType(FormationChooseType.Recall);
     this.ShowFormation(this.curChoosedData);
     this.embattleDataDic.Remove(this.curChoosedData.placeGridV);
-    Message.Instance.Send(8012, (object) this.curChoosedData);
+    Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, (object) this.curChoosedData);
     this.curDragData.SetChooseType(FormationChooseType.Recall);
     this.ShowFormation(this.curDragData);
     this.AddOneArmy(this.curDragData.type, this.curDragData.configId, this.curDragData.formationId, this.curDragData.count, pv, this.curDragData.level, this.curDragData.color, this.curDragData.skillObjData, false);
@@ -763,14 +763,14 @@ public class EmbattleMgr : IMessage
   private void OnMoveUpOutScreen()
   {
     this.embattleUIMgr.ResetOutPosition();
-    Message.Instance.Send(8012, (object) this.curChoosedData);
+    Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, (object) this.curChoosedData);
     // Releasing over UI during a drag is treated as dropping out of bounds: the unit is recalled
     // and a wrong-position tip is shown.
     this.RecallOneRadomArmy(this.curChoosedData.placeGridV, true);
     this.embattleUIMgr.ResetOutPosition();
     if (this.curChoosedData != null)
     {
-      Message.Instance.Send(8004, (object) this.curChoosedData, (object) false);
+      Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) false);
       this.ChooseFormation(this.curChoosedData, false);
     }
     if (this.curDragData != null)
@@ -780,7 +780,7 @@ public class EmbattleMgr : IMessage
       this.curDragData = (EmbattleData) null;
     }
     UIHelper.Tip(LanguageManager.Instance.GetLanguage("ChooseBattlePostionWrong"), false);
-    Message.Instance.Send(8008, (object) false);
+    Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, (object) false);
   }
 
   /// <summary>
@@ -808,7 +808,7 @@ public class EmbattleMgr : IMessage
     this.haveWrongPosition = false;
     this.isInUIDraging = false;
     this.inDragingCouldMove = false;
-    Message.Instance.Send(8007, (object) false);
+    Message.Instance.Send(MsgCMD.IsFormationDraging, (object) false);
     this.SetArmyRestraintInfoAndHeroPower();
     this.SetHps();
   }
@@ -827,7 +827,7 @@ public class EmbattleMgr : IMessage
       if (this.curDragData != null)
         this.curDragData.SetRestraintInfo(this.rightTeamArmyTypes);
       List<int> types = this.GetLeftTeamArmyTypes();
-      Message.Instance.Send(8022, (object) types);
+      Message.Instance.Send(MsgCMD.UpdateRightTeamRestraintInfo, (object) types);
     }
     Dictionary<int, int> leftTeamArmyNumsByType = this.GetLeftTeamArmyNumsByType();
     using (Dictionary<int, EmbattleData>.ValueCollection.Enumerator enumerator = this.embattleDataDic.Values.GetEnumerator())
@@ -873,13 +873,13 @@ public class EmbattleMgr : IMessage
       {
         this.curChoosedData = this.embattleDataDic[embattleData.placeGridV];
         this.ChooseFormation(this.curChoosedData, true);
-        Message.Instance.Send(8004, (object) this.curChoosedData, (object) true);
+        Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) true);
       }
       else
       {
         if (this.curChoosedData == null)
           return;
-        Message.Instance.Send(8004, (object) this.curChoosedData, (object) false);
+        Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) false);
         this.ChooseFormation(this.curChoosedData, false);
       }
     }
@@ -896,7 +896,7 @@ public class EmbattleMgr : IMessage
         this.sceneCtrl.MultiTouch = false;
         this.sceneCtrl.StopMove(true);
         this.ShowDragFormation(posX, posY, false);
-        Message.Instance.Send(8007, (object) true);
+        Message.Instance.Send(MsgCMD.IsFormationDraging, (object) true);
         Vector3 mousePosition = Input.mousePosition;
         // The rect is inset 100 pixels on each side. Outside it, the camera pans 1.5 units per
         // frame toward the finger, measured on the ground plane from the screen centre.
@@ -915,7 +915,7 @@ public class EmbattleMgr : IMessage
       // isUIDragStarted guards this so it runs only once.
       if (this.isUIDragStarted)
       {
-        Message.Instance.Send(8007, (object) true);
+        Message.Instance.Send(MsgCMD.IsFormationDraging, (object) true);
         int pv = SBattleGridUtils.P2V(gx, gy);
         this.AddOneArmy(this.dragUIData.type, this.dragUIData.configId, this.dragUIData.formationId, this.dragUIData.count, pv, this.dragUIData.level, this.dragUIData.color, this.dragUIData.skillObjData, false);
         this.SetMouseDown(gx, gy, posX, posY, true);
@@ -938,19 +938,19 @@ public class EmbattleMgr : IMessage
 
   public void RecvMsg(int cmd, params object[] data)
   {
-    if (cmd == 8003)
+    if (cmd == MsgCMD.AddRandomEmbattleData)
       this.AddOneRadomArmy(Convert.ToBoolean(data[0]), (eUnitType) Convert.ToInt32(data[1]), Convert.ToInt32(data[2]), Convert.ToInt32(data[3]), Convert.ToInt32(data[4]), Convert.ToInt32(data[5]), Convert.ToInt32(data[6]), data[7]);
-    else if (cmd == 8011)
+    else if (cmd == MsgCMD.AddConfirmEmbattleData)
       this.AddOneArmy((eUnitType) Convert.ToInt32(data[0]), Convert.ToInt32(data[1]), Convert.ToInt32(data[2]), Convert.ToInt32(data[3]), Convert.ToInt32(data[4]), Convert.ToInt32(data[5]), Convert.ToInt32(data[6]), data[7], true);
-    else if (cmd == 8005)
+    else if (cmd == MsgCMD.RecallEmbattleData)
       this.RecallOneRadomArmy(Convert.ToInt32(data[0]));
-    else if (cmd == 8006)
+    else if (cmd == MsgCMD.StartFight)
       this.StartFight();
-    else if (cmd == 8010)
+    else if (cmd == MsgCMD.CleaAllFormation)
     {
       this.CleaAllFormation();
     }
-    else if (cmd == 8013)
+    else if (cmd == MsgCMD.DragCardState)
     {
       bool isDragState = (bool) data[0];
       if (isDragState)
@@ -958,20 +958,20 @@ public class EmbattleMgr : IMessage
       else
         this.SetDragCardEndState(isDragState);
     }
-    else if (cmd == 5101)
+    else if (cmd == BattleMsgCMD.BattleStart)
     {
       // Battle start tears the manager down: it clears the counter hints, then Dispose unregisters
       // every message and empties the grid.
       this.isEmbattled = false;
-      Message.Instance.Send(8009, (object) true, (object) string.Empty);
+      Message.Instance.Send(MsgCMD.StartFightResoult, (object) true, (object) string.Empty);
       foreach (EmbattleData embattleData in this.embattleDataDic.Values)
         embattleData.SetRestraintInfo(new List<int>());
-      Message.Instance.Send(8022, (object) new List<int>());
+      Message.Instance.Send(MsgCMD.UpdateRightTeamRestraintInfo, (object) new List<int>());
       this.Dispose();
     }
-    else if (cmd == 8020)
+    else if (cmd == MsgCMD.SetEmbattleRow)
       this.SetCouldUseRow(Convert.ToInt32(data[0]), Convert.ToInt32(data[1]), Convert.ToInt32(data[2]));
-    else if (cmd == 8021)
+    else if (cmd == MsgCMD.AddRowEmbattleData)
       this.AddOneRowArmy(Convert.ToBoolean(data[0]), (eUnitType) Convert.ToInt32(data[1]), Convert.ToInt32(data[2]), Convert.ToInt32(data[3]), Convert.ToInt32(data[4]), Convert.ToInt32(data[5]), Convert.ToInt32(data[6]), data[7]);
   }
 
@@ -1010,15 +1010,15 @@ public class EmbattleMgr : IMessage
     this.embattleContainer = (Transform) null;
     this.ClearFormationData();
     this.embattleDataDic = (Dictionary<int, EmbattleData>) null;
-    Message.Instance.Remove(8003, (IMessage) this);
-    Message.Instance.Remove(8011, (IMessage) this);
-    Message.Instance.Remove(8020, (IMessage) this);
-    Message.Instance.Remove(8021, (IMessage) this);
-    Message.Instance.Remove(8005, (IMessage) this);
-    Message.Instance.Remove(8006, (IMessage) this);
-    Message.Instance.Remove(8010, (IMessage) this);
-    Message.Instance.Remove(8013, (IMessage) this);
-    Message.Instance.Remove(5101, (IMessage) this);
+    Message.Instance.Remove(MsgCMD.AddRandomEmbattleData, (IMessage) this);
+    Message.Instance.Remove(MsgCMD.AddConfirmEmbattleData, (IMessage) this);
+    Message.Instance.Remove(MsgCMD.SetEmbattleRow, (IMessage) this);
+    Message.Instance.Remove(MsgCMD.AddRowEmbattleData, (IMessage) this);
+    Message.Instance.Remove(MsgCMD.RecallEmbattleData, (IMessage) this);
+    Message.Instance.Remove(MsgCMD.StartFight, (IMessage) this);
+    Message.Instance.Remove(MsgCMD.CleaAllFormation, (IMessage) this);
+    Message.Instance.Remove(MsgCMD.DragCardState, (IMessage) this);
+    Message.Instance.Remove(BattleMsgCMD.BattleStart, (IMessage) this);
     this.curChoosedData = (EmbattleData) null;
     this.curDragData = (EmbattleData) null;
   }

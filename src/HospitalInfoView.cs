@@ -36,8 +36,8 @@ public class HospitalInfoView : View, IMessage
     {
         // Listeners added here are removed in Hide. Show and Hide must stay paired or messages get
         // handled twice.
-        Message.Instance.Add(2209, this);
-        Message.Instance.Add(9008, this);
+        Message.Instance.Add(MsgCMD.HospitalInfo, this);
+        Message.Instance.Add(MsgCMD.TrackPointChange, this);
         SetData();
     }
 
@@ -45,8 +45,8 @@ public class HospitalInfoView : View, IMessage
     {
         TimerManager.Instance.Remove(timeId);
         timeId = -1;
-        Message.Instance.Remove(2209, this);
-        Message.Instance.Remove(9008, this);
+        Message.Instance.Remove(MsgCMD.HospitalInfo, this);
+        Message.Instance.Remove(MsgCMD.TrackPointChange, this);
         scrollDatas.Clear();
         scrollCtl.Clear(true);
     }
@@ -67,11 +67,11 @@ public class HospitalInfoView : View, IMessage
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == 2209)
+        if (cmd == MsgCMD.HospitalInfo)
         {
             SetData();
         }
-        else if (cmd == 9008)
+        else if (cmd == MsgCMD.TrackPointChange)
         {
             if ((int)data[0] == 206)
             {

@@ -85,7 +85,7 @@ public class InformationDatabase
             systemInfos.Sort(SystemInfoSort);
         }
         TrackPointManager.Instance.SetPoint(203, unReadSystemInfoNum);
-        Message.Instance.Send(2207);
+        Message.Instance.Send(MsgCMD.SystemInfo);
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ public class InformationDatabase
                 break;
             }
         }
-        Message.Instance.Send(2208);
+        Message.Instance.Send(MsgCMD.SystemInfoRecvReward);
         UIHelper.Tip(LanguageManager.Instance.GetLanguage("ClaimedDailyTask"), true);
     }
 
@@ -149,7 +149,7 @@ public class InformationDatabase
             }
         }
 
-        Message.Instance.Send(2207);
+        Message.Instance.Send(MsgCMD.SystemInfo);
         UIManager.Instance.Hide("SystemInfoDetailsView");
         UIManager.Instance.Show("SystemInfoView");
     }
@@ -235,7 +235,7 @@ public class InformationDatabase
         }
 
         TrackPointManager.Instance.SetPoint(206, unReadHospitalInfoNum);
-        Message.Instance.Send(2209);
+        Message.Instance.Send(MsgCMD.HospitalInfo);
     }
 
     /// <summary>
@@ -276,7 +276,7 @@ public class InformationDatabase
                 break;
             }
         }
-        Message.Instance.Send(2209);
+        Message.Instance.Send(MsgCMD.HospitalInfo);
         UIManager.Instance.Hide("HospitalInfoDetailsView");
         UIManager.Instance.Show("HospitalInfoView");
     }

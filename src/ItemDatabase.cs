@@ -607,7 +607,7 @@ public class ItemDatabase
 		//通知遮罩城墙
 		if (getBarrier && !isLogin)
 		{
-			Message.Instance.Send(6502, new object[]{ getMaterial });
+			Message.Instance.Send(MsgCMD.CollectItemGetOrUse, new object[]{ getMaterial });
 		}
 	}
 
@@ -791,7 +791,7 @@ public class ItemDatabase
 		{
 			int posX = DatabaseManager.MapDatabase.mapCenterPosX;
 			int posY = DatabaseManager.MapDatabase.mapCenterPosY;
-			Message.Instance.Send(2127, new object[]{ posX, posY, bossPutDownItemId });
+			Message.Instance.Send(MsgCMD.BossPutDown, new object[]{ posX, posY, bossPutDownItemId });
 		}
 		else if (Global.sceneFSM.State == (int)SceneState.Castle)
 		{

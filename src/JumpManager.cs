@@ -177,7 +177,7 @@ public class JumpManager
         {
             // 2102 is sent after mapPosX/Y are written, so a receiver reading those fields sees
             // the new target.
-            Message.Instance.Send(2102);//最后因该放在这里
+            Message.Instance.Send(MsgCMD.MapJumpPos);//最后因该放在这里
 
             //如果有传搜索参数
             if (searchType != -1)
@@ -243,7 +243,7 @@ public class JumpManager
         // not change.
         if (Global.sceneFSM.State == (int)SceneState.Map)
         {
-            Message.Instance.Send(2102);
+            Message.Instance.Send(MsgCMD.MapJumpPos);
             DatabaseManager.MapDatabase.SetJumpOpenPos(mapX,mapY);   
         }
     }
@@ -263,7 +263,7 @@ public class JumpManager
             // MainView is shown first, then the map recenters through 2102, then the grid is
             // opened at the same coordinates.
             UIManager.Instance.ShowLua("MainView", UILayer.Default, false);
-            Message.Instance.Send(2102);
+            Message.Instance.Send(MsgCMD.MapJumpPos);
             Message.Instance.Send((int)MsgCMD.SearchSelectGrid, gridX, gridY);
         }
         else

@@ -310,6 +310,6 @@ public class LoadManager : MonoBehaviour
 		{
 			res.data = File.ReadAllText(path);
 		}
-		Message.Instance.Send(1001, res.id);
+		Message.Instance.Send(MsgCMD.LoadComplete, res.id);
 	}
 }

@@ -929,7 +929,7 @@ public static class LuaDBHelper
     public static void SetMarchQueue(int num)
     {
         DatabaseManager.MarchDatabase.marchQueue = num;
-        Message.Instance.Send(2205);
+        Message.Instance.Send(MsgCMD.MarchQueue);
     }
     #endregion
 

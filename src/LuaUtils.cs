@@ -784,7 +784,7 @@ public static class LuaUtils
         // The flag is reset before the message is sent, so it stays false unless the handler for
         // 8020 sets it during Send.
         DatabaseManager.BattleDatabase.isEmbattleShowRowUsable = false;
-        Message.Instance.Send(8020, width, heigh, row);
+        Message.Instance.Send(MsgCMD.SetEmbattleRow, width, heigh, row);
         return DatabaseManager.BattleDatabase.isEmbattleShowRowUsable;
     }
     //通过随机获得兵
@@ -794,7 +794,7 @@ public static class LuaUtils
         DatabaseManager.BattleDatabase.embattleShowRandomPv = -1;
         // dataType is narrowed to byte before the enum cast, so values above 255 wrap; for
         // example, 257 becomes 1.
-        Message.Instance.Send(8003, isShowTip, (eUnitType)(byte)dataType, configId, formationId, count, level, color, temps);
+        Message.Instance.Send(MsgCMD.AddRandomEmbattleData, isShowTip, (eUnitType)(byte)dataType, configId, formationId, count, level, color, temps);
         return DatabaseManager.BattleDatabase.embattleShowRandomPv;
     }
 

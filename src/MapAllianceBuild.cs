@@ -26,18 +26,18 @@ public class MapAllianceBuild : IMessage
 		this.container = container;
 		this.territoryRangeMgr = territoryRangeMgr;
 		mapDatabase = DatabaseManager.MapDatabase;
-		Message.Instance.Add(2115, this);
+		Message.Instance.Add(MsgCMD.MapAllianceBuild, this);
 	}
 
 	public void RecvMsg(int cmd, params object[] data)
 	{
-		if (cmd == 2115)
+		if (cmd == MsgCMD.MapAllianceBuild)
 		{
 			SetData(System.Convert.ToInt32(data[0]), System.Convert.ToInt32(data[1]), System.Convert.ToInt32(data[2]), System.Convert.ToInt32(data[3]));
 		}
-		else if (cmd == 1001 && resId.Equals(data[0]))
+		else if (cmd == MsgCMD.LoadComplete && resId.Equals(data[0]))
 		{
-			Message.Instance.Remove(1001, this);
+			Message.Instance.Remove(MsgCMD.LoadComplete, this);
 			CreateBuild();
 		}
 	}
@@ -107,7 +107,7 @@ public class MapAllianceBuild : IMessage
 		AllianceBuildingConfig config = AllianceBuildShare.GetAlliBuildConfig(type, level);
 		resId = config != null ? config.res : string.Empty;
 		MapDatabase.operationMode = eMapOperationMode.AllianceBuild;
-		Message.Instance.Send(2100);
+		Message.Instance.Send(MsgCMD.MapGrid);
 		SetGridList();
 		CreateBuild();
 		ShowView();
@@ -124,7 +124,7 @@ public class MapAllianceBuild : IMessage
 		if (!ResourceManager.Instance.HasResource(resId))
 		{
 			LoadManager.Instance.Load(resId, null);
-			Message.Instance.Add(1001, this);
+			Message.Instance.Add(MsgCMD.LoadComplete, this);
 			return;
 		}
 		if (buildTf == null)
@@ -156,7 +156,7 @@ public class MapAllianceBuild : IMessage
 		MapDatabase.GetTerritoryRange(buildType, posX, posY, mapDatabase.tempTerritoryRangeList);
 		SetPosition();
 		bool isBase = buildType == AllianceBuildType.AllianceBuildingBase;
-		Message.Instance.Send(2107, true, !isBase);
+		Message.Instance.Send(MsgCMD.MapOperateGrid, true, !isBase);
 		territoryRangeMgr.isDraw = true;
 		territoryRangeMgr.SetData();
 	}
@@ -168,9 +168,9 @@ public class MapAllianceBuild : IMessage
 		mapDatabase.tempTerritoryRangeList.Clear();
 		MapDatabase.operationMode = eMapOperationMode.None;
 		sceneCtl.isScale = true;
-		Message.Instance.Remove(1001, this);
-		Message.Instance.Send(2100);
-		Message.Instance.Send(2107, false, false);
+		Message.Instance.Remove(MsgCMD.LoadComplete, this);
+		Message.Instance.Send(MsgCMD.MapGrid);
+		Message.Instance.Send(MsgCMD.MapOperateGrid, false, false);
 		territoryRangeMgr.isDraw = true;
 		territoryRangeMgr.SetData();
 		if (buildTf != null)
@@ -187,8 +187,8 @@ public class MapAllianceBuild : IMessage
 		{
 			Clear();
 		}
-		Message.Instance.Remove(2115, this);
-		Message.Instance.Remove(1001, this);
+		Message.Instance.Remove(MsgCMD.MapAllianceBuild, this);
+		Message.Instance.Remove(MsgCMD.LoadComplete, this);
 		mCamera = null;
 		sceneCtl = null;
 		container = null;

@@ -137,7 +137,7 @@ public class MapDatabase
 		Message.Instance.Send(MsgCMD.MapGrid);
 		if (territoryChanged)
 		{
-			Message.Instance.Send(2116, true);
+			Message.Instance.Send(MsgCMD.MapTerritoryRange, true);
 		}
 	}
 
@@ -242,7 +242,7 @@ public class MapDatabase
 		if (isSend)
 		{
 			Message.Instance.Send(MsgCMD.MapGrid, posX, posY, false);
-			if (territoryChanged) Message.Instance.Send(2116, true);
+			if (territoryChanged) Message.Instance.Send(MsgCMD.MapTerritoryRange, true);
 		}
 	}
 	#endregion
@@ -417,14 +417,14 @@ public class MapDatabase
 		{
 			mapShotPointDict[points[i].id] = points[i];
 		}
-		Message.Instance.Send(9081);
+		Message.Instance.Send(MsgCMD.MapNuclearsiloPoint);
 	}
 
 	public void MapShotPointRemove(long id)
 	{
 		if (mapShotPointDict.Remove(id))
 		{
-			Message.Instance.Send(9081);
+			Message.Instance.Send(MsgCMD.MapNuclearsiloPoint);
 		}
 	}
 	#endregion
@@ -466,10 +466,10 @@ public class MapDatabase
 		RemoveMapData(player.posX, player.posY, true);
 		player.posX = target.x;
 		player.posY = target.y;
-		Message.Instance.Send(2106);
+		Message.Instance.Send(MsgCMD.MapMoveCity);
 		mapPosX = target.x;
 		mapPosY = target.y;
-		Message.Instance.Send(2102);
+		Message.Instance.Send(MsgCMD.MapJumpPos);
 	}
 
 	/// <summary>城被打飞：旧位置的城移除，等服务器给新位置</summary>

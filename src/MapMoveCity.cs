@@ -39,7 +39,7 @@ public class MapMoveCity :IMessage
 		rect.y = halfHeight -180;
 		rect.z = halfWidth - 130;
 		rect.w = -halfHeight + 200;
-		Message.Instance.Add(2106,this);
+		Message.Instance.Add(MsgCMD.MapMoveCity,this);
 	}
 	/// <summary>
 	/// Message 2106 with two values opens the mode at that tile; any other length closes it.
@@ -47,7 +47,7 @@ public class MapMoveCity :IMessage
 	/// </summary>
 	public void RecvMsg(int cmd,params object[] data)
 	{
-		if(cmd == 2106)
+		if(cmd == MsgCMD.MapMoveCity)
 		{
 			if(data.Length == 2)
 			{
@@ -58,9 +58,9 @@ public class MapMoveCity :IMessage
 				this.Clear();
 			}
 		}
-		else if(cmd == 1001 && resId.Equals(data[0]))
+		else if(cmd == MsgCMD.LoadComplete && resId.Equals(data[0]))
 		{
-			Message.Instance.Remove(1001,this);
+			Message.Instance.Remove(MsgCMD.LoadComplete,this);
 			CreateCastle();
 		}
 	}
@@ -163,8 +163,8 @@ public class MapMoveCity :IMessage
 		mapDatabase.tempPosList.Clear();
 		MapDatabase.operationMode = eMapOperationMode.None;
         sceneCtl.isScale = true;
-		Message.Instance.Send(2100);
-		Message.Instance.Send(2107,false,false);
+		Message.Instance.Send(MsgCMD.MapGrid);
+		Message.Instance.Send(MsgCMD.MapOperateGrid,false,false);
 		if(null != castleTf)
 		{
 			GameObject.DestroyImmediate(castleTf.gameObject);
@@ -175,8 +175,8 @@ public class MapMoveCity :IMessage
 	public void Dispose()
 	{
 		Clear();
-		Message.Instance.Remove(2106,this);
-		Message.Instance.Remove(1001,this);
+		Message.Instance.Remove(MsgCMD.MapMoveCity,this);
+		Message.Instance.Remove(MsgCMD.LoadComplete,this);
 		mCamera = null;
 		sceneCtl = null;
 		container = null;
@@ -189,7 +189,7 @@ public class MapMoveCity :IMessage
 		this.posY = posY;
 		resId = mapDatabase.GetCastleRes(AgeChangeShare.currentAge);
 		MapDatabase.operationMode = eMapOperationMode.MoveCity;
-		Message.Instance.Send(2100);
+		Message.Instance.Send(MsgCMD.MapGrid);
 		isMove = false;
 
         UIManager.Instance.Show("MapMoveCityView", posX, posY);
@@ -227,7 +227,7 @@ public class MapMoveCity :IMessage
 		else
 		{
 			LoadManager.Instance.Load(resId,null);
-			Message.Instance.Add(1001,this);
+			Message.Instance.Add(MsgCMD.LoadComplete,this);
 		}
 	}
 
@@ -263,7 +263,7 @@ public class MapMoveCity :IMessage
 	{
 		mapDatabase.tempPosList.Clear();
 		mapDatabase.tempPosList.Add(MapUtils.P2V(posX,posY));
-		Message.Instance.Send(2107,false,false);
+		Message.Instance.Send(MsgCMD.MapOperateGrid,false,false);
 	}
 
 

@@ -38,7 +38,7 @@ public class MapNpcChariotsEgypt : MonsterBase, IMessage
         base.SetData(data, gridTf, worldPos);
 
         // Listens for message 9072 once data is set, and Clear unregisters it.
-        Message.Instance.Add(9072, this);
+        Message.Instance.Add(MsgCMD.DeleteMonsterDieModle, this);
     }
 
     public override void StopAction()
@@ -100,7 +100,7 @@ public class MapNpcChariotsEgypt : MonsterBase, IMessage
         }
         base.Clear();
 
-        Message.Instance.Remove(9072, this);
+        Message.Instance.Remove(MsgCMD.DeleteMonsterDieModle, this);
 
         if (chariotsDieGo != null)
         {
@@ -128,7 +128,7 @@ public class MapNpcChariotsEgypt : MonsterBase, IMessage
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if(cmd == 9072)
+        if(cmd == MsgCMD.DeleteMonsterDieModle)
         {
             // The wreck is removed and the chariot shown again only when dead and after endTime
             // has passed.

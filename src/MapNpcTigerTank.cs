@@ -29,7 +29,7 @@ public class MapNpcTigerTank : MonsterBase, IMessage {
 		// The helper gets TrackScroll so animation events can set the track speed.
 		this.tigerTankAtk.SetData(gridTf, this.mTransform.Find("EftPos"), new System.Action<float>(this.TrackScroll));
 		// Listens for 9072 until Clear, which lets the wreck be swapped back after death.
-		Message.Instance.Add(9072, this);
+		Message.Instance.Add(MsgCMD.DeleteMonsterDieModle, this);
 	}
 
 	public override void StopAction() {
@@ -78,7 +78,7 @@ public class MapNpcTigerTank : MonsterBase, IMessage {
 		this.tigerTankAtk.Clear();
 		// Removing the listener here pairs with the Add in SetData, so a pooled tank gets no stale
 		// messages.
-		Message.Instance.Remove(9072, this);
+		Message.Instance.Remove(MsgCMD.DeleteMonsterDieModle, this);
 		if (this.tigerTankDieGo != null) {
 			UnityEngine.Object.DestroyImmediate(this.tigerTankDieGo);
 			this.tigerTankDieGo = null;
@@ -93,7 +93,7 @@ public class MapNpcTigerTank : MonsterBase, IMessage {
 	public void RecvMsg(int cmd, params object[] data) {
 		// The wreck is removed only if the tank is dead and realtimeSinceStartup has passed
 		// endTime; the model is shown again first.
-		if (cmd == 9072 && this.isDie && UnityEngine.Time.realtimeSinceStartup > this.endTime) {
+		if (cmd == MsgCMD.DeleteMonsterDieModle && this.isDie && UnityEngine.Time.realtimeSinceStartup > this.endTime) {
 			this.mGameObject.SetActive(true);
 			UnityEngine.Object.DestroyImmediate(this.tigerTankDieGo);
 			this.tigerTankDieGo = null;

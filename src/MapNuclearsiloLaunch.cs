@@ -40,14 +40,14 @@ public class MapNuclearsiloLaunch : IMessage
         rect.y = halfHeight - 180;
         rect.z = halfWidth - 130;
         rect.w = -halfHeight + 200;
-        Message.Instance.Add(9079, this);
-        Message.Instance.Add(9080, this);
+        Message.Instance.Add(MsgCMD.MapNuclearsiloLaunch, this);
+        Message.Instance.Add(MsgCMD.MapNuclearsiloLaunchSucceed, this);
     }
 
     public void RecvMsg(int cmd, params object[] data)
     {
         // With data, two values (cell x, cell y) are expected. Without data, the launch mode ends.
-        if (cmd == 9079)
+        if (cmd == MsgCMD.MapNuclearsiloLaunch)
         {
             if (data.Length > 0)
             {
@@ -58,7 +58,7 @@ public class MapNuclearsiloLaunch : IMessage
                 Clear();
             }
         }
-        else if (cmd == 9080)
+        else if (cmd == MsgCMD.MapNuclearsiloLaunchSucceed)
         {
             // Clear runs first so the operation mode is back to None before the camera jumps to
             // the chosen cell.
@@ -68,11 +68,11 @@ public class MapNuclearsiloLaunch : IMessage
             mapDatabase.rocketLaunchPosKey = MapUtils.P2V(posX, posY);
             JumpManager.Instance.Jump(JumpType.MapPos, posX, posY);
         }
-        else if (cmd == 1001 && resPackage.Equals(data[0]))
+        else if (cmd == MsgCMD.LoadComplete && resPackage.Equals(data[0]))
         {
             // Unsubscribes before building, so a later load of the same package cannot create a
             // second marker.
-            Message.Instance.Remove(1001, this);
+            Message.Instance.Remove(MsgCMD.LoadComplete, this);
             CreateRocket();
         }
     }
@@ -191,9 +191,9 @@ public class MapNuclearsiloLaunch : IMessage
         mapDatabase.tempPosList.Clear();
         MapDatabase.operationMode = eMapOperationMode.None;
         sceneCtl.isScale = true;
-        Message.Instance.Send(2100);
-        Message.Instance.Send(2107, false, false);
-        Message.Instance.Remove(1001, this);
+        Message.Instance.Send(MsgCMD.MapGrid);
+        Message.Instance.Send(MsgCMD.MapOperateGrid, false, false);
+        Message.Instance.Remove(MsgCMD.LoadComplete, this);
         if (nuclearsiloTf != null){
             UnityEngine.GameObject.DestroyImmediate(nuclearsiloTf.gameObject);
             nuclearsiloTf = null;
@@ -215,7 +215,7 @@ public class MapNuclearsiloLaunch : IMessage
             this.posX = posX;
             this.posY = posY;
             MapDatabase.operationMode = eMapOperationMode.NuclearsiloLaunch;
-            Message.Instance.Send(2100);
+            Message.Instance.Send(MsgCMD.MapGrid);
             isMove = false;
 
             UIManager.Instance.Show("MapNuclearsiloLaunchView", posX, posY);
@@ -262,7 +262,7 @@ public class MapNuclearsiloLaunch : IMessage
         else
         {
             LoadManager.Instance.Load(resPackage);
-            Message.Instance.Add(1001, this);
+            Message.Instance.Add(MsgCMD.LoadComplete, this);
         }
     }
 
@@ -301,9 +301,9 @@ public class MapNuclearsiloLaunch : IMessage
     public void Dispose()
     {
         Clear();
-        Message.Instance.Remove(9079, this);
-        Message.Instance.Remove(9080, this);
-        Message.Instance.Remove(1001, this);
+        Message.Instance.Remove(MsgCMD.MapNuclearsiloLaunch, this);
+        Message.Instance.Remove(MsgCMD.MapNuclearsiloLaunchSucceed, this);
+        Message.Instance.Remove(MsgCMD.LoadComplete, this);
         mCamera = null;
         sceneCtl = null;
         container = null;

@@ -40,9 +40,9 @@ public class MapNuclearsiloPoint : IMessage
     public void RecvMsg(int cmd, params object[] data)
     {
         // A package load matters only while a rocket drop is pending.
-        if (cmd == 1001 && resPackage.Equals(data[0]) && isAnimation)
+        if (cmd == MsgCMD.LoadComplete && resPackage.Equals(data[0]) && isAnimation)
         {
-            Message.Instance.Remove(1001, this);
+            Message.Instance.Remove(MsgCMD.LoadComplete, this);
             CreateRocket();
         }
     }
@@ -117,7 +117,7 @@ public class MapNuclearsiloPoint : IMessage
         else
         {
             LoadManager.Instance.Load(resPackage);
-            Message.Instance.Add(1001, this);
+            Message.Instance.Add(MsgCMD.LoadComplete, this);
         }
     }
 
@@ -150,6 +150,6 @@ public class MapNuclearsiloPoint : IMessage
         spottedGo = null;
         graterGo = null;
         ClearRocket();
-        Message.Instance.Remove(1001, this);
+        Message.Instance.Remove(MsgCMD.LoadComplete, this);
     }
 } // MapNuclearsiloPoint

@@ -19,12 +19,12 @@ public class MapNuclearsiloPointMgr : IMessage
         this.container = container;
         pointDict = new Dictionary<long, MapNuclearsiloPoint>();
         mapDatabase = DatabaseManager.MapDatabase;
-        Message.Instance.Add(9081, this);
+        Message.Instance.Add(MsgCMD.MapNuclearsiloPoint, this);
     }
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == 9081)
+        if (cmd == MsgCMD.MapNuclearsiloPoint)
         {
             SetNuclearsiloPoint();
         }
@@ -150,7 +150,7 @@ public class MapNuclearsiloPointMgr : IMessage
 
     public void Dispose()
     {
-        Message.Instance.Remove(9081, this);
+        Message.Instance.Remove(MsgCMD.MapNuclearsiloPoint, this);
         sceneCtrl = null;
         container = null;
         mapDatabase = null;

@@ -23,9 +23,9 @@ public class MapObstacle : IMessage
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == 1001 && resId.Equals(data[0]))
+        if (cmd == MsgCMD.LoadComplete && resId.Equals(data[0]))
         {
-            Message.Instance.Remove(1001, this);
+            Message.Instance.Remove(MsgCMD.LoadComplete, this);
             SetObstacle();
         }
     }
@@ -47,7 +47,7 @@ public class MapObstacle : IMessage
         else
         {
             LoadManager.Instance.Load(resId);
-            Message.Instance.Add(1001, this);
+            Message.Instance.Add(MsgCMD.LoadComplete, this);
         }
     }
 
@@ -55,7 +55,7 @@ public class MapObstacle : IMessage
     {
         // Unsubscribing stops a pooled obstacle from building itself when an earlier load
         // completes.
-        Message.Instance.Remove(1001, this);
+        Message.Instance.Remove(MsgCMD.LoadComplete, this);
 
         if (mGameObject != null)
         {

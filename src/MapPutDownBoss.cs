@@ -45,12 +45,12 @@ public class MapPutDownBoss : IMessage
         rect.y = halfHeight - 180;
         rect.z = halfWidth - 130;
         rect.w = -halfHeight + 200;
-        Message.Instance.Add(2127, this);
+        Message.Instance.Add(MsgCMD.BossPutDown, this);
     }
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == 2127)
+        if (cmd == MsgCMD.BossPutDown)
         {
             // Exactly three values (cell x, cell y, item id) start placement. Any other count ends
             // it.
@@ -63,10 +63,10 @@ public class MapPutDownBoss : IMessage
                 Clear();
             }
         }
-        else if (cmd == 1001 && resId.Equals(data[0]))
+        else if (cmd == MsgCMD.LoadComplete && resId.Equals(data[0]))
         {
             // Unsubscribes before building, so a later load cannot create a second boss.
-            Message.Instance.Remove(1001, this);
+            Message.Instance.Remove(MsgCMD.LoadComplete, this);
             CreateMonster();
         }
     }
@@ -95,7 +95,7 @@ public class MapPutDownBoss : IMessage
         }
         else if (UIManager.Instance.IsShow("MapOperateView"))
         {
-            Message.Instance.Send(2107, false, false);
+            Message.Instance.Send(MsgCMD.MapOperateGrid, false, false);
         }
     }
 
@@ -185,12 +185,12 @@ public class MapPutDownBoss : IMessage
     public void Clear()
     {
         isMove = false;
-        Message.Instance.Remove(1001, this);
+        Message.Instance.Remove(MsgCMD.LoadComplete, this);
         mapDatabase.tempPosList.Clear();
         MapDatabase.operationMode = eMapOperationMode.None;
         sceneCtl.isScale = true;
-        Message.Instance.Send(2100);
-        Message.Instance.Send(2107, false, false);
+        Message.Instance.Send(MsgCMD.MapGrid);
+        Message.Instance.Send(MsgCMD.MapOperateGrid, false, false);
         if (monsterTF != null)
         {
             UnityEngine.GameObject.DestroyImmediate(monsterTF.gameObject);
@@ -203,8 +203,8 @@ public class MapPutDownBoss : IMessage
     public void Dispose()
     {
         Clear();
-        Message.Instance.Remove(2127, this);
-        Message.Instance.Remove(1001, this);
+        Message.Instance.Remove(MsgCMD.BossPutDown, this);
+        Message.Instance.Remove(MsgCMD.LoadComplete, this);
         mCamera = null;
         sceneCtl = null;
         container = null;
@@ -227,7 +227,7 @@ public class MapPutDownBoss : IMessage
         NpcTroopConfig npcTroopConfig = BattleConfigStore.Instance.GetNpcTroopConfig(monsterId);
         resId = npcTroopConfig.res;
         MapDatabase.operationMode = eMapOperationMode.BossPutDown;
-        Message.Instance.Send(2100);
+        Message.Instance.Send(MsgCMD.MapGrid);
         isMove = false;
         showOperView = true;
 
@@ -279,7 +279,7 @@ public class MapPutDownBoss : IMessage
         else
         {
             LoadManager.Instance.Load(resId);
-            Message.Instance.Add(1001, this);
+            Message.Instance.Add(MsgCMD.LoadComplete, this);
         }
     }
 
@@ -321,6 +321,6 @@ public class MapPutDownBoss : IMessage
     {
         mapDatabase.tempPosList.Clear();
         mapDatabase.tempPosList.Add(MapUtils.P2V(posX, posY));
-        Message.Instance.Send(2107, false, false);
+        Message.Instance.Send(MsgCMD.MapOperateGrid, false, false);
     }
 } // MapPutDownBoss

@@ -74,45 +74,45 @@ public class MapScene : MonoBehaviour,IMessage
 	/// </summary>
 	public void RecvMsg(int cmd, params object[] data)
 	{
-		if(cmd == 1005)
+		if(cmd == MsgCMD.CameraChange)
 		{
 			CameraChange();
 		}
-		else if(cmd == 2100)
+		else if(cmd == MsgCMD.MapGrid)
 		{
 			mapFloorMgr.SetFloor();
 		}
-		else if(cmd == 1011)
+		else if(cmd == MsgCMD.FullScreenView)
 		{
 			FullScreenView((bool)data[0]);
 		}
-		else if (cmd == 2102)
+		else if (cmd == MsgCMD.MapJumpPos)
 		{
 			SetMapPos();
 		}
-		else if(cmd == 2104)
+		else if(cmd == MsgCMD.MapArmyPos)
 		{
 			MapArmyPos((MarchData)data[0]);
 		}
-		else if(cmd == 2105)
+		else if(cmd == MsgCMD.CancelMapOperate)
 		{
 			CancelMapOperate();
 		}
-		else if(cmd == 2015)
+		else if(cmd == MsgCMD.ReConnectLogin)
 		{
 			UIManager.Instance.ShowLua("MainView",UILayer.Default,false);
 			mapDatabase.MapQueryRequest(sceneCtrl.Point.x, sceneCtrl.Point.z);
 		}
-		else if(cmd == 2118)
+		else if(cmd == MsgCMD.MapAddAttackEffect)
 		{
 			mapAttackEftMgr.AddAttackEffect((long)data[0],(int)data[1]);
 			mapGridMgr.UnderAtkEffect((int)data[1]);
 		}
-		else if(cmd == 2119)
+		else if(cmd == MsgCMD.MapRemoveAttackEffect)
 		{
 			mapGridMgr.RemoveAtkEffect((int)data[0]);
 		}
-		else if(cmd == 2116)
+		else if(cmd == MsgCMD.MapTerritoryRange)
 		{
 			// isDraw is set even when no refresh is asked for, so the existing ranges are redrawn
 			// without rebuilding their data.
@@ -123,11 +123,11 @@ public class MapScene : MonoBehaviour,IMessage
 				mapTerritoryRangeMgr.SetData();
 			}
 		}
-		else if (cmd == 2120)
+		else if (cmd == MsgCMD.MapOperateEnterAllianceBuildView)
 		{
 			EnterAllianceBuildView(data);
 		}
-		else if (cmd == 2122)
+		else if (cmd == MsgCMD.MapOperateLeaveAlliBuildView)
 		{
 			LeaveAllianceBuildView();
 		}
@@ -190,18 +190,18 @@ public class MapScene : MonoBehaviour,IMessage
 		marchDatabase = DatabaseManager.MarchDatabase;
 
 		// message
-		Message.Instance.Add(1005, this);
-		Message.Instance.Add(1011, this);
-		Message.Instance.Add(2102, this);
-		Message.Instance.Add(2104, this);
-		Message.Instance.Add(2105, this);
-		Message.Instance.Add(2015, this);
-		Message.Instance.Add(2118, this);
-		Message.Instance.Add(2119, this);
-		Message.Instance.Add(2100, this);
-		Message.Instance.Add(2116, this);
-		Message.Instance.Add(2120, this);
-		Message.Instance.Add(2122, this);
+		Message.Instance.Add(MsgCMD.CameraChange, this);
+		Message.Instance.Add(MsgCMD.FullScreenView, this);
+		Message.Instance.Add(MsgCMD.MapJumpPos, this);
+		Message.Instance.Add(MsgCMD.MapArmyPos, this);
+		Message.Instance.Add(MsgCMD.CancelMapOperate, this);
+		Message.Instance.Add(MsgCMD.ReConnectLogin, this);
+		Message.Instance.Add(MsgCMD.MapAddAttackEffect, this);
+		Message.Instance.Add(MsgCMD.MapRemoveAttackEffect, this);
+		Message.Instance.Add(MsgCMD.MapGrid, this);
+		Message.Instance.Add(MsgCMD.MapTerritoryRange, this);
+		Message.Instance.Add(MsgCMD.MapOperateEnterAllianceBuildView, this);
+		Message.Instance.Add(MsgCMD.MapOperateLeaveAlliBuildView, this);
 
 		// The target cell is read before SetMapPos, because SetMapPos resets mapPosX and mapPosY
 		// to -1.
@@ -227,18 +227,18 @@ public class MapScene : MonoBehaviour,IMessage
 	{
 		UIManager.Instance.SetLayerData(UILayer.Scene, LayerMask.NameToLayer("UI"), Quaternion.identity);
 		Global.sceneCtrl = null;
-		Message.Instance.Remove(1005, this);
-		Message.Instance.Remove(1011, this);
-		Message.Instance.Remove(2102, this);
-		Message.Instance.Remove(2104, this);
-		Message.Instance.Remove(2105, this);
-		Message.Instance.Remove(2015, this);
-		Message.Instance.Remove(2118, this);
-		Message.Instance.Remove(2119, this);
-		Message.Instance.Remove(2100, this);
-		Message.Instance.Remove(2116, this);
-		Message.Instance.Remove(2120, this);
-		Message.Instance.Remove(2122, this);
+		Message.Instance.Remove(MsgCMD.CameraChange, this);
+		Message.Instance.Remove(MsgCMD.FullScreenView, this);
+		Message.Instance.Remove(MsgCMD.MapJumpPos, this);
+		Message.Instance.Remove(MsgCMD.MapArmyPos, this);
+		Message.Instance.Remove(MsgCMD.CancelMapOperate, this);
+		Message.Instance.Remove(MsgCMD.ReConnectLogin, this);
+		Message.Instance.Remove(MsgCMD.MapAddAttackEffect, this);
+		Message.Instance.Remove(MsgCMD.MapRemoveAttackEffect, this);
+		Message.Instance.Remove(MsgCMD.MapGrid, this);
+		Message.Instance.Remove(MsgCMD.MapTerritoryRange, this);
+		Message.Instance.Remove(MsgCMD.MapOperateEnterAllianceBuildView, this);
+		Message.Instance.Remove(MsgCMD.MapOperateLeaveAlliBuildView, this);
 		mCamera = null;
 		if (mapGridMgr != null) { mapGridMgr.Dispose(); mapGridMgr = null;}
 		if (mapLineMgr != null) { mapLineMgr.Dispose(); mapLineMgr = null;}

@@ -92,13 +92,13 @@ public class MarchDatabase {
             if (queueList.IndexOf(march) == -1) {
                 queueList.Add(march);
             }
-            Message.Instance.Send(2205);
+            Message.Instance.Send(MsgCMD.MarchQueue);
             // The detail, speed-up and recall windows are closed because the march they show may
             // now hold different data.
             if (changed) {
                 UIManager.Instance.Hide("MarchSpeedUpView");
                 UIManager.Instance.Hide("MarchRecallView");
-                Message.Instance.Send(2105);
+                Message.Instance.Send(MsgCMD.CancelMapOperate);
                 UIManager.Instance.Hide("MarchDetailsView");
             }
         }
@@ -111,7 +111,7 @@ public class MarchDatabase {
         if (Global.sceneFSM.State == SceneState.Map && data.state == slg.protocol.MarchState.MARCH_STATE_BATTLE && !attackEffectDic.ContainsKey(data.marchId)) {
             int posKey = MapUtils.P2V(data.detail.endPos.x, data.detail.endPos.y);
             attackEffectDic[data.marchId] = posKey;
-            Message.Instance.Send(2118, data.marchId, posKey);
+            Message.Instance.Send(MsgCMD.MapAddAttackEffect, data.marchId, posKey);
         }
     }
 
@@ -122,7 +122,7 @@ public class MarchDatabase {
             // Several marches can share one end tile, so 2119 is sent only after the last march on
             // that posKey is gone.
             if (!HasAttackEffect(posKey)) {
-                Message.Instance.Send(2119, posKey);
+                Message.Instance.Send(MsgCMD.MapRemoveAttackEffect, posKey);
             }
         }
     }
@@ -266,8 +266,8 @@ public class MarchDatabase {
             UIManager.Instance.Hide("MarchRecallView");
             UIManager.Instance.Hide("MarchDetailsView");
             UIManager.Instance.Hide("AllianceBankMarchDetailView");
-            Message.Instance.Send(2205);
-            Message.Instance.Send(2105);
+            Message.Instance.Send(MsgCMD.MarchQueue);
+            Message.Instance.Send(MsgCMD.CancelMapOperate);
         }
     }
 
@@ -389,7 +389,7 @@ public class MarchDatabase {
     public void MarchSpeedUpResponse(long marchId) {
         MarchData march = GetMarchData(marchId);
         if (march != null) {
-            Message.Instance.Send(2202, march);
+            Message.Instance.Send(MsgCMD.MarchSpeedUp, march);
             // The map query is delayed 0.1 s, one time only, after the speed-up message is sent.
             TimerManager.Instance.Add((int value) => {
                 DatabaseManager.MapDatabase.MapQueryRequest();
@@ -403,11 +403,11 @@ public class MarchDatabase {
             UIManager.Instance.Hide("AllianceBuildDestailView");
             UIManager.Instance.ShowLua("MainView", UILayer.Default, false, new object[0]);
         } else if (UIManager.Instance.IsShow("EmbassyView")) {
-            Message.Instance.Send(8002, marchId);
+            Message.Instance.Send(MsgCMD.HelpArmyRefresh, marchId);
         } else if (UIManager.Instance.IsShow("MassView")) {
-            Message.Instance.Send(8019);
+            Message.Instance.Send(MsgCMD.MassArmyChangeRefresh);
         } else if (UIManager.Instance.IsShow("PrinceBuildFunctionView")) {
-            Message.Instance.Send(100009);
+            Message.Instance.Send(MsgCMD.PrinceBuildDetailRefresh);
         }
     }
 

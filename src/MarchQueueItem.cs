@@ -373,7 +373,7 @@ public class MarchQueueItem
             // 2104.
             if (marchData.state == MarchState.MARCH_STATE_STANDBY)
             {
-                Message.Instance.Send(2105);
+                Message.Instance.Send(MsgCMD.CancelMapOperate);
                 
                 if (marchData.marchImperialCity != null)
                 {
@@ -408,7 +408,7 @@ public class MarchQueueItem
             }
             else
             {
-                Message.Instance.Send(2104, marchData);
+                Message.Instance.Send(MsgCMD.MapArmyPos, marchData);
             }
         }
     }

@@ -27,7 +27,7 @@ public class MarchQueueView : View, IMessage
 
     protected override void Show(params object[] data)
     {
-        Message.Instance.Add(2205, this);
+        Message.Instance.Add(MsgCMD.MarchQueue, this);
         SetQueue();
     }
 
@@ -37,7 +37,7 @@ public class MarchQueueView : View, IMessage
     /// </summary>
     protected override void Hide()
     {
-        Message.Instance.Remove(2205, this);
+        Message.Instance.Remove(MsgCMD.MarchQueue, this);
         TimerManager.Instance.Remove(ref timeId);
         int count = queueItems.Count;
         for (int i = 0; i < count; i++)
@@ -50,7 +50,7 @@ public class MarchQueueView : View, IMessage
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == 2205)
+        if (cmd == MsgCMD.MarchQueue)
         {
             SetQueue();
         }

@@ -60,14 +60,14 @@ public class MarchSpeedUpView : View, IMessage
 
     protected override void Show(params object[] data)
     {
-        Message.Instance.Add(2202, this);
+        Message.Instance.Add(MsgCMD.MarchSpeedUp, this);
         SetData((MarchData)data[0]);
         TaskSkipShare.SetCloseHand(true);
     }
 
     protected override void Hide()
     {
-        Message.Instance.Remove(2202, this);
+        Message.Instance.Remove(MsgCMD.MarchSpeedUp, this);
         TimerManager.Instance.Remove(ref timeId);
         marchData = null;
         TaskSkipShare.SetCloseHand(false);

@@ -204,7 +204,7 @@ public class MilitaryDatabase
                 continue;
             }
             // Asks for fresh data on every attacked alliance building in the push.
-            Message.Instance.Send(9051, situationInfo.sBuildKey);
+            Message.Instance.Send(MsgCMD.AlliBuildDesChange, situationInfo.sBuildKey);
         }
     }
 

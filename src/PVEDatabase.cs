@@ -43,7 +43,7 @@ public class PVEDatabase
             {
                 /*说明怪物被击败了*/
                 castleMonsterDict.Remove(i);
-                Message.Instance.Send(9069, i);
+                Message.Instance.Send(MsgCMD.DeleteCastleMonster, i);
                 continue;
             }
             if (!castleMonsterDict.ContainsKey(i))
@@ -52,7 +52,7 @@ public class PVEDatabase
                 monster.index = i;
                 monster.monsterId = configId;
                 castleMonsterDict.Add(i, monster);
-                Message.Instance.Send(9068, monster);
+                Message.Instance.Send(MsgCMD.AddCastleMonster, monster);
             }
         }
     }
@@ -100,7 +100,7 @@ public class PVEDatabase
             BattleGlobalData.Instance.SetDefenseBuildingTest();
         }
 
-        Message.Instance.Send(5101);
+        Message.Instance.Send(BattleMsgCMD.BattleStart);
     }
 
     public void BattleEndRequest(BattleEndStatData statData)

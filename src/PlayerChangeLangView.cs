@@ -142,7 +142,7 @@ public class PlayerChangeLangView : View
             Client.Instance.ClientSender.SetLanguageRequest(selectLanguage);
             LanguageText();
             UIHelper.Tip(LanguageManager.Instance.GetLanguage("ChangeLanguageSuccess"), true);
-            Message.Instance.Send(8014);
+            Message.Instance.Send(MsgCMD.RefreshIdlePaoText);
         };
         UIHelper.Dialog(LanguageManager.Instance.GetLanguage("AccountChangeLang"), msg, null, confirmCallback, true);
     }

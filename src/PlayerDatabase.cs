@@ -159,15 +159,15 @@ public class PlayerDatabase
         public void SetFakeProperty(eProperty propertyType, long value) {            
             fakePlayerPropertyDic[propertyType] = value;
             PropertyLabelManager.Instance.Update(propertyType);
-            Message.Instance.Send(2014);
+            Message.Instance.Send(MsgCMD.ChangeProperty);
 
             // Fight power and hero exp listeners get their own messages on top of the general
             // 2014.
             if (propertyType == eProperty.FightPower) {
-                Message.Instance.Send(2016);
+                Message.Instance.Send(MsgCMD.FightPowerChange);
             }
             if (propertyType == eProperty.HeroExp) {
-                Message.Instance.Send(2021);
+                Message.Instance.Send(MsgCMD.HeroExpChange);
             }
         }
 
@@ -181,15 +181,15 @@ public class PlayerDatabase
             {
                 fakePlayerPropertyDic.Remove(propertyType);
                 PropertyLabelManager.Instance.Update(propertyType);
-                Message.Instance.Send(2014);
+                Message.Instance.Send(MsgCMD.ChangeProperty);
 
                 if (propertyType == eProperty.FightPower)
                 {
-                    Message.Instance.Send(2016);
+                    Message.Instance.Send(MsgCMD.FightPowerChange);
                 }
                 if (propertyType == eProperty.HeroExp)
                 {
-                    Message.Instance.Send(2021);
+                    Message.Instance.Send(MsgCMD.HeroExpChange);
                 }
             }
         }
@@ -255,13 +255,13 @@ public class PlayerDatabase
                      }
                  }
                  // 2014 is sent once per batch, not once per property.
-                 Message.Instance.Send(2014);
+                 Message.Instance.Send(MsgCMD.ChangeProperty);
 
                  if (powerPush) {
-                     Message.Instance.Send(2016);
+                     Message.Instance.Send(MsgCMD.FightPowerChange);
                  }
                  if (heroExpPush) {
-                     Message.Instance.Send(2021);
+                     Message.Instance.Send(MsgCMD.HeroExpChange);
                  }
             }
         }
@@ -302,7 +302,7 @@ public class PlayerDatabase
 
         public void SetLevel(int level) {
             player.level = level;
-            Message.Instance.Send(2014);
+            Message.Instance.Send(MsgCMD.ChangeProperty);
             CheckUpgradeTip();
             LuaUtils.CallFunction("LuaHelper", "SetTalentTrackPoint");
         }
@@ -340,7 +340,7 @@ public class PlayerDatabase
             bornProtectEndTime = res.bornProtectEndTime;
             atkProtectEndTime = res.atkProtectEndTime;
             spyProtectEndTime = res.spyProtectEndTime;
-            Message.Instance.Send(9074);
+            Message.Instance.Send(MsgCMD.RefreshQuickShop);
         }
 
         public bool IsProtect() {
@@ -453,7 +453,7 @@ public class PlayerDatabase
                 //警示区系统
                 else if (playerCount.type == 10)
                 {
-                    Message.Instance.Send(9045);
+                    Message.Instance.Send(MsgCMD.BuyAttackMonsterNum);
                 }
                 else if (playerCount.type == 12)
                 {

@@ -14,7 +14,7 @@ public class PrefabManager : IMessage
 
 	private PrefabManager()
 	{
-		Message.Instance.Add(1001, this);
+		Message.Instance.Add(MsgCMD.LoadComplete, this);
 	}
 
 	public PrefabEntity Add(string package, string prefab, Transform parent, Action<PrefabEntity> callBack)

@@ -286,7 +286,7 @@ public class SceneController : MonoBehaviour
         }
 
         //抛出消息（用途未知）
-        Message.Instance.Send(1005);
+        Message.Instance.Send(MsgCMD.CameraChange);
     }
 
     //设置镜头

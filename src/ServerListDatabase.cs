@@ -93,7 +93,7 @@ using slg.protocol;
             if (Global.isUseSdk || Global.isIntranetSSO)
             {
                 ConnectServerManager.Instance.ReStartGame(false);
-                Message.Instance.Send(9078, serverId);
+                Message.Instance.Send(MsgCMD.ChangeServer, serverId);
             }
             else
             {

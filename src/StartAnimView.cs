@@ -46,7 +46,7 @@ public class StartAnimView : View
     private void ClickDialog(GameObject obj)
     {
         UIManager.Instance.Hide("StartAnimView");
-        Message.Instance.Send(9070);
+        Message.Instance.Send(MsgCMD.DialogComplete);
     }
 
     /// <summary>

@@ -66,14 +66,14 @@ public class SystemInfoDetailsView : View, IMessage
     {
         // This subscribes to 2208 only while the view is shown. Any 2208 message redraws the claim
         // button from the current isRecv flag.
-        Message.Instance.Add(2208, this);
+        Message.Instance.Add(MsgCMD.SystemInfoRecvReward, this);
         systemInfoData = (SystemInfoData)data[0];
         SetData();
     }
 
     protected override void Hide()
     {
-        Message.Instance.Remove(2208, this);
+        Message.Instance.Remove(MsgCMD.SystemInfoRecvReward, this);
         // Pooled reward icons and rank rows are returned here. Without this, the next mail opened
         // would stack its entries on top of this one's.
         RemoveItem();

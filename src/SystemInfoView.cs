@@ -142,8 +142,8 @@ public class SystemInfoView : View, IMessage
     {
         // 2207 rebuilds the list. 9008 is a red-dot change, and for the Mail dot it asks the
         // server for the list again.
-        Message.Instance.Add(2207, this);
-        Message.Instance.Add(9008, this);
+        Message.Instance.Add(MsgCMD.SystemInfo, this);
+        Message.Instance.Add(MsgCMD.TrackPointChange, this);
         SetData();
     }
 
@@ -154,8 +154,8 @@ public class SystemInfoView : View, IMessage
         TimerManager.Instance.Remove(timeId);
         timeId = -1;
 
-        Message.Instance.Remove(2207, this);
-        Message.Instance.Remove(9008, this);
+        Message.Instance.Remove(MsgCMD.SystemInfo, this);
+        Message.Instance.Remove(MsgCMD.TrackPointChange, this);
 
         scrollDatas.Clear();
         scrollCtl.Clear(true);
@@ -175,11 +175,11 @@ public class SystemInfoView : View, IMessage
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == 2207)
+        if (cmd == MsgCMD.SystemInfo)
         {
             SetData();
         }
-        else if (cmd == 9008)
+        else if (cmd == MsgCMD.TrackPointChange)
         {
             if ((int)data[0] == (int)ReddotData.eRedDotDef.Mail)
             {

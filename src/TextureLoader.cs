@@ -30,7 +30,7 @@ public class TextureLoader : IMessage
         LoadManager.Instance.Load(package, null,string.Empty);
 
         //添加监听使接收资源加载完毕通知
-        Message.Instance.Add(1001,this);
+        Message.Instance.Add(MsgCMD.LoadComplete,this);
     }
 
     /// <summary>
@@ -54,6 +54,6 @@ public class TextureLoader : IMessage
     {
         // Without this call the loader stays registered on message 1001 and can fire its callback
         // again.
-        Message.Instance.Remove(1001,this);
+        Message.Instance.Remove(MsgCMD.LoadComplete,this);
     }
 }

@@ -129,7 +129,7 @@ public class UIHelper
         // The view is opened first and then gets its title, message, cost, callback and resource
         // type through message 9004. propertyType is cast to eProperty as is.
         UIManager.Instance.Show("CostTipView");
-        Message.Instance.Send(9004, title, msg, costNum, action, (eProperty)propertyType);
+        Message.Instance.Send(MsgCMD.CostResTip, title, msg, costNum, action, (eProperty)propertyType);
     }
 
     public static void CostItemTip(string title, string msg, int costNum, System.Action<bool> action, int propId)
@@ -183,19 +183,19 @@ public class UIHelper
 
         if (MapDatabase.operationMode == eMapOperationMode.MoveCity)
         {
-            Message.Instance.Send(2106);
+            Message.Instance.Send(MsgCMD.MapMoveCity);
         }
         else if (MapDatabase.operationMode == eMapOperationMode.AllianceBuild)
         {
-            Message.Instance.Send(2115);
+            Message.Instance.Send(MsgCMD.MapAllianceBuild);
         }
         else if (MapDatabase.operationMode == eMapOperationMode.NuclearsiloLaunch)
         {
-            Message.Instance.Send(9079);
+            Message.Instance.Send(MsgCMD.MapNuclearsiloLaunch);
         }
         else if (MapDatabase.operationMode == eMapOperationMode.BossPutDown)
         {
-            Message.Instance.Send(2127);
+            Message.Instance.Send(MsgCMD.BossPutDown);
         }
     }
 

@@ -544,7 +544,7 @@ public class UIManager {
 		if (isFull) {
             // Sent only for full-screen views. Show and hide calls must pair up so listeners keep
             // a balanced state.
-            Message.Instance.Send(1011, state);
+            Message.Instance.Send(MsgCMD.FullScreenView, state);
         }
 	}
 	

@@ -968,7 +968,7 @@ public abstract class UnitBase
             {
                 damage = damage / MaxLife * OneObjectHp;
             }
-            Message.Instance.Send(5407, unitId, (int)damage);
+            Message.Instance.Send(BattleMsgCMD.PlayUnitDamageNum, unitId, (int)damage);
         }
     }
 

@@ -53,11 +53,11 @@ public class WorldMapGrid : UnityEngine.MonoBehaviour, IMessage {
 		this.SetNamePos();
 		this.SetScale();
 		// Listens for 1005 to rescale; Clear removes it so pooled grids do not react.
-		Message.Instance.Add(1005, this);
+		Message.Instance.Add(MsgCMD.CameraChange, this);
 	}
 
 	public void Clear() {
-		Message.Instance.Remove(1005, this);
+		Message.Instance.Remove(MsgCMD.CameraChange, this);
 		this.castleNameObj = null;
 		if (this.castleNameTf != null) {
 			// The label lives under the UI layer, so it is detached and pooled apart from the

@@ -23,7 +23,7 @@ public class WorldMapScene : MonoBehaviour, IMessage
         {
             // Message 1005 reports a camera move; the visible rect and the grid and floor are
             // recomputed from the new view.
-            case 1005:
+            case MsgCMD.CameraChange:
                 CameraChange();
                 break;
         }
@@ -67,7 +67,7 @@ public class WorldMapScene : MonoBehaviour, IMessage
         worldmapFloorMgr = new WorldmapFloorMgr(floorContainer);
 
         // Registered after both managers exist, because CameraChange uses them at once.
-        Message.Instance.Add(1005, this);
+        Message.Instance.Add(MsgCMD.CameraChange, this);
 
         // Runs after registration so the grid and floor are built before the camera jumps to the
         // stored grid position.
@@ -81,7 +81,7 @@ public class WorldMapScene : MonoBehaviour, IMessage
     public void Dispose()
     {
         Global.sceneCtrl = null;
-        Message.Instance.Remove(1005, this);
+        Message.Instance.Remove(MsgCMD.CameraChange, this);
         mCamera = null;
         cameraTf = null;
         if (worldmapGridMgr != null)

@@ -30,7 +30,7 @@ public class WorldMapView : View, IMessage
 	public void RecvMsg (int cmd, params object[] data)
 	{
 		// data[0] is expected to be a bool; any other type throws on the cast.
-		if (cmd == 9062) {
+		if (cmd == MsgCMD.ConnectMapServer) {
 			bool NewMail = (bool)data [0];
 			labMsg.gameObject.SetActive (NewMail);
 		}
