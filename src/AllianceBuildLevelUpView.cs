@@ -55,7 +55,7 @@ public class AllianceBuildLevelUpView : View, IMessage
     {
         switch (cmd)
         {
-            case (int)MsgCMD.AllianceBuildUpgradeFlag:
+            case MsgCMD.AllianceBuildUpgradeFlag:
                 SetCondition();
                 break;
         }
@@ -72,7 +72,7 @@ public class AllianceBuildLevelUpView : View, IMessage
         isLevelUp = false;
         tipText = string.Empty;
         // Stops this view receiving the upgrade-flag push while it is hidden.
-        Message.Instance.Remove((int)MsgCMD.AllianceBuildUpgradeFlag, this);
+        Message.Instance.Remove(MsgCMD.AllianceBuildUpgradeFlag, this);
         // Disposes the condition items and empties the list, so the next show starts with no
         // leftover items.
         for (int i = 0; i < items.Count; i++)

@@ -26,13 +26,13 @@ public class BattleLogic : IMessage
 		this.setEndSceneFunction = SetEndSceneFunction;
 
 		// 注册更新方法
-		Message.Instance.Add((int)BattleMsgCMD.BattleStart,					this);
-		Message.Instance.Add((int)BattleMsgCMD.SetBattleSpeed,					this);
-		Message.Instance.Add((int)BattleMsgCMD.ReplayBattle,				this);
-		Message.Instance.Add((int)BattleMsgCMD.ShowFormation,		this);
-		Message.Instance.Add((int)MsgCMD.AddEffectToScene,		this);
-		Message.Instance.Add((int)MsgCMD.AddSoundEffect,				this);
-		Message.Instance.Add((int)BattleMsgCMD.ForceEndBattle,				this);
+		Message.Instance.Add(BattleMsgCMD.BattleStart,					this);
+		Message.Instance.Add(BattleMsgCMD.SetBattleSpeed,					this);
+		Message.Instance.Add(BattleMsgCMD.ReplayBattle,				this);
+		Message.Instance.Add(BattleMsgCMD.ShowFormation,		this);
+		Message.Instance.Add(MsgCMD.AddEffectToScene,		this);
+		Message.Instance.Add(MsgCMD.AddSoundEffect,				this);
+		Message.Instance.Add(BattleMsgCMD.ForceEndBattle,				this);
 
 		database = DatabaseManager.BattleDatabase;
 		Enable();
@@ -193,7 +193,7 @@ public class BattleLogic : IMessage
 		Time.timeScale = (float)timeScale;
 
 		// 发送战斗加倍速事件
-		Message.Instance.Send((int)BattleMsgCMD.ShowBattleSpeed, timeScale);
+		Message.Instance.Send(BattleMsgCMD.ShowBattleSpeed, timeScale);
 	}
 
 	private void ReplayBattle()
@@ -282,13 +282,13 @@ public class BattleLogic : IMessage
 		Disable();
 
 		// 注销更新方法
-		Message.Instance.Remove((int)BattleMsgCMD.BattleStart,				this);
-		Message.Instance.Remove((int)BattleMsgCMD.SetBattleSpeed,				this);
-		Message.Instance.Remove((int)BattleMsgCMD.ReplayBattle,				this);
-		Message.Instance.Remove((int)BattleMsgCMD.ShowFormation,		this);
-		Message.Instance.Remove((int)MsgCMD.AddEffectToScene,	this);
-		Message.Instance.Remove((int)MsgCMD.AddSoundEffect,			this);
-		Message.Instance.Remove((int)BattleMsgCMD.ForceEndBattle,			this);
+		Message.Instance.Remove(BattleMsgCMD.BattleStart,				this);
+		Message.Instance.Remove(BattleMsgCMD.SetBattleSpeed,				this);
+		Message.Instance.Remove(BattleMsgCMD.ReplayBattle,				this);
+		Message.Instance.Remove(BattleMsgCMD.ShowFormation,		this);
+		Message.Instance.Remove(MsgCMD.AddEffectToScene,	this);
+		Message.Instance.Remove(MsgCMD.AddSoundEffect,			this);
+		Message.Instance.Remove(BattleMsgCMD.ForceEndBattle,			this);
 
 		armyContainer = null;
 		bulletContainer = null;
@@ -307,7 +307,7 @@ public class BattleLogic : IMessage
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == (int)BattleMsgCMD.BattleStart)
+        if (cmd == BattleMsgCMD.BattleStart)
         {
             // 开始战斗
             if (database.IsRecord)
@@ -321,22 +321,22 @@ public class BattleLogic : IMessage
             }
             battleClient.BattleStart();
         }
-        else if (cmd == (int)BattleMsgCMD.SetBattleSpeed)
+        else if (cmd == BattleMsgCMD.SetBattleSpeed)
         {
             // 设置战斗速度
             SetBattleSpeed(Convert.ToDouble(data[0]));
         }
-        else if (cmd == (int)BattleMsgCMD.ReplayBattle)
+        else if (cmd == BattleMsgCMD.ReplayBattle)
         {
             // 战斗重播
             ReplayBattle();
         }
-        else if (cmd == (int)BattleMsgCMD.ShowFormation)
+        else if (cmd == BattleMsgCMD.ShowFormation)
         {
             // 炫耀阵型
             ShowFormation(Convert.ToInt64(data[0]), Convert.ToBoolean(data[1]));
         }
-        else if (cmd == (int)MsgCMD.AddEffectToScene)
+        else if (cmd == MsgCMD.AddEffectToScene)
         {
             // 增加临时场景特效
             AddEffectToSceneMsg msg = (AddEffectToSceneMsg)data[0];
@@ -344,7 +344,7 @@ public class BattleLogic : IMessage
             Vector3 createPoint = CBattleGridUtils.PositionToV3ByTeam(msg.pos, 0.0f);
             SceneEffectMgr.AddTempSceneEffect(msg.fileName, createPoint, msg.life);
         }
-        else if (cmd == (int)MsgCMD.AddSoundEffect)
+        else if (cmd == MsgCMD.AddSoundEffect)
         {
             // 增加战斗音效
             if (data[0] is AddSoundEffectMsg)
@@ -358,7 +358,7 @@ public class BattleLogic : IMessage
                 SoundManager.Instance.PlaySound((int)data[0]);
             }
         }
-        else if (cmd == (int)BattleMsgCMD.ForceEndBattle)
+        else if (cmd == BattleMsgCMD.ForceEndBattle)
         {
             // 强制结束战斗
             bool isAttackerWin = (bool)data[0];

@@ -671,7 +671,7 @@ public class BuildingDatabase
             BuildingData build = GetBuildingByBid(targetID);
             if (build != null)
             {
-                Message.Instance.Send((int)MsgCMD.RefreshPropAccView, 2, build.endTime);
+                Message.Instance.Send(MsgCMD.RefreshPropAccView, 2, build.endTime);
             }
         }
     }
@@ -689,7 +689,7 @@ public class BuildingDatabase
             building.endTime = 0;
             CheckBuildingGuide(building);
         }
-        Message.Instance.Send((int)MsgCMD.GuideJumpBuildingView);
+        Message.Instance.Send(MsgCMD.GuideJumpBuildingView);
 
         // The building view closes only if it is showing the building that just finished.
         if (targetID == operateBuildID && UIManager.Instance.IsShow("BuildingView"))
@@ -720,7 +720,7 @@ public class BuildingDatabase
         BuildingData building = GetBuildingByBid(buildingId);
         if (building != null)
         {
-            Message.Instance.Send((int)MsgCMD.SetBuilding, building);
+            Message.Instance.Send(MsgCMD.SetBuilding, building);
 
             if (UIManager.Instance.IsShow("BuildingConstructView"))
             {
@@ -732,7 +732,7 @@ public class BuildingDatabase
                 }
                 else  //否则返回主界面
                 {
-                    Message.Instance.Send((int)MsgCMD.MainViewRefresh);
+                    Message.Instance.Send(MsgCMD.MainViewRefresh);
                     UIManager.Instance.ShowLua("MainView", UILayer.Default, false);   //主界面Show
                 }
             }
@@ -754,17 +754,17 @@ public class BuildingDatabase
         BuildingData building = GetBuildingByBid(buildingId);
         if (building != null)
         {
-            Message.Instance.Send((int)MsgCMD.SetBuilding, building);
+            Message.Instance.Send(MsgCMD.SetBuilding, building);
 
             // A quick upgrade normally keeps the player in the upgrade flow. At max level there is
             // no next step, so it returns to the main view.
             if (quick && !building.IsMaxLevel) //快速建造除了满级其它都还是走升级流程
             {
-                Message.Instance.Send((int)MsgCMD.GuideJumpBuildingView, building);
+                Message.Instance.Send(MsgCMD.GuideJumpBuildingView, building);
             }
             else
             {
-                Message.Instance.Send((int)MsgCMD.CityRefresh);
+                Message.Instance.Send(MsgCMD.CityRefresh);
                 UIManager.Instance.Hide("BuildingUpgradeView");
 
                 UIManager.Instance.ShowLua("MainView", UILayer.Default, false);   //主界面Show
@@ -786,8 +786,8 @@ public class BuildingDatabase
         BuildingData building = GetBuildingByBid(buildingId);
         if (building != null)
         {
-            Message.Instance.Send((int)MsgCMD.SetBuilding, building);
-            Message.Instance.Send((int)MsgCMD.CityRefresh);
+            Message.Instance.Send(MsgCMD.SetBuilding, building);
+            Message.Instance.Send(MsgCMD.CityRefresh);
 
             SoundManager.Instance.PlaySound(311);
             building.isPlayBuildingAnim = true;
@@ -804,7 +804,7 @@ public class BuildingDatabase
             // building that is gone.
             buildingDic.Remove(buildingId);
             buildGridDic.Remove(building.gridId);
-            Message.Instance.Send((int)MsgCMD.RemoveBuilding, building.gridId);
+            Message.Instance.Send(MsgCMD.RemoveBuilding, building.gridId);
 
             SoundManager.Instance.PlaySound(312);
             UIHelper.Tip(string.Format(LanguageManager.Instance.GetLanguage("DestoryComplete"), building.name), true);
@@ -824,12 +824,12 @@ public class BuildingDatabase
                 BuildingData building = GetBuildingByBid(list[0].id);
                 if (building != null)
                 {
-                    Message.Instance.Send((int)MsgCMD.SetBuilding, building);
-                    Message.Instance.Send((int)MsgCMD.BuildingUpLv, building.gridId);
+                    Message.Instance.Send(MsgCMD.SetBuilding, building);
+                    Message.Instance.Send(MsgCMD.BuildingUpLv, building.gridId);
 
                     UIHelper.Tip(string.Format(LanguageManager.Instance.GetLanguage("ConstructionComplete"), building.name), true);
-                    Message.Instance.Send((int)MsgCMD.GuideClientContinued, 2, building.gridId, 0); //强制完成引导是否继续完成
-                    Message.Instance.Send((int)MsgCMD.GuideClientContinued, 1, building.gridId, 0);
+                    Message.Instance.Send(MsgCMD.GuideClientContinued, 2, building.gridId, 0); //强制完成引导是否继续完成
+                    Message.Instance.Send(MsgCMD.GuideClientContinued, 1, building.gridId, 0);
                     SoundManager.Instance.PlaySound(307);
                 }
             }
@@ -838,8 +838,8 @@ public class BuildingDatabase
                 BuildingData building = GetBuildingByBid(list[0].id);
                 if (building != null)
                 {
-                    Message.Instance.Send((int)MsgCMD.SetBuilding, building);
-                    Message.Instance.Send((int)MsgCMD.BuildingUpLv, building.gridId);
+                    Message.Instance.Send(MsgCMD.SetBuilding, building);
+                    Message.Instance.Send(MsgCMD.BuildingUpLv, building.gridId);
                     if (building.buildingType != eBuildingType.Castle)
                     {
                         UIHelper.Tip(string.Format(LanguageManager.Instance.GetLanguage("LevelComplete"), building.name), true);
@@ -849,8 +849,8 @@ public class BuildingDatabase
                         //解决：远古时代（1级）兵营升级时，弹{{name}}升至1级tips，显示不对
                         UIHelper.Tip(string.Format(LanguageManager.Instance.GetLanguage("LevelComplete"), building.name), true);
                     }
-                    Message.Instance.Send((int)MsgCMD.GuideClientContinued, 2, building.gridId, 0);
-                    Message.Instance.Send((int)MsgCMD.GuideClientContinued, 1, building.gridId, 0);
+                    Message.Instance.Send(MsgCMD.GuideClientContinued, 2, building.gridId, 0);
+                    Message.Instance.Send(MsgCMD.GuideClientContinued, 1, building.gridId, 0);
                     SoundManager.Instance.PlaySound(309);
                 }
 
@@ -858,7 +858,7 @@ public class BuildingDatabase
                 // a NullReferenceException.
                 if (building.type == 1010100)  //城堡等级发生变化要重新刷新资源产量
                 {
-                    Message.Instance.Send((int)MsgCMD.BaseCastleChange);
+                    Message.Instance.Send(MsgCMD.BaseCastleChange);
                 }
             }
         }
@@ -870,8 +870,8 @@ public class BuildingDatabase
     {
         if (buildingData.buildingType == eBuildingType.Castle)
         {
-            Message.Instance.Send((int)MsgCMD.AllianceTerritoryRefresh);
-            Message.Instance.Send((int)MsgCMD.ProgressShowGuideGift, 0);
+            Message.Instance.Send(MsgCMD.AllianceTerritoryRefresh);
+            Message.Instance.Send(MsgCMD.ProgressShowGuideGift, 0);
             if(Global.isUseSdk)
             {
                 if (buildingData.level == 2)
@@ -941,7 +941,7 @@ public class BuildingDatabase
             };
 
             UIManager.Instance.Show("CostTipView");
-            Message.Instance.Send((int)MsgCMD.SpeedUpTip, tips, costConfig, okhandle, false);
+            Message.Instance.Send(MsgCMD.SpeedUpTip, tips, costConfig, okhandle, false);
         }
     }
 
@@ -1093,7 +1093,7 @@ public class BuildingDatabase
         refreshData.gridId = idTo;
 
         UIHelper.Tip(LanguageManager.Instance.GetLanguage("BuildChangePosSuccess"), true);
-        Message.Instance.Send((int)MsgCMD.BuildChangePosComplete, refreshData, destoryData); //刷新交换的两个建筑
+        Message.Instance.Send(MsgCMD.BuildChangePosComplete, refreshData, destoryData); //刷新交换的两个建筑
     }
 
     #endregion
@@ -1156,7 +1156,7 @@ public class BuildingDatabase
         // once and then cleared.
         if ( jumpBuilding != eBuildingType.None && jumpBuildIsBuilding != null && jumpBuildIsUpgrade != null)
         {
-            Message.Instance.Send((int)MsgCMD.JumpToBuild, (int)jumpBuilding, jumpBuildIsBuilding, jumpBuildIsUpgrade);
+            Message.Instance.Send(MsgCMD.JumpToBuild, (int)jumpBuilding, jumpBuildIsBuilding, jumpBuildIsUpgrade);
             jumpBuilding = eBuildingType.None;
             jumpBuildIsBuilding = null;
             jumpBuildIsUpgrade = null;
@@ -1164,14 +1164,14 @@ public class BuildingDatabase
 
         if(jumpGridId != 0)
         {
-            Message.Instance.Send((int)MsgCMD.JumpToGrid, jumpGridId, jumpGridParam);
+            Message.Instance.Send(MsgCMD.JumpToGrid, jumpGridId, jumpGridParam);
             jumpGridId = 0;
             jumpGridParam = null;
         }
 
         if(jumpLockGrid)
         {
-            Message.Instance.Send((int)MsgCMD.JumpLockGrid);
+            Message.Instance.Send(MsgCMD.JumpLockGrid);
             jumpLockGrid = false;
         }
     }

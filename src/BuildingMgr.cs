@@ -21,27 +21,27 @@ public class BuildingMgr : IMessage
         gridDic = new Dictionary<int, GridData>();
         buildingDic = new Dictionary<int, Building>();
         buildingDatabase = DatabaseManager.BuildingDatabase;
-        Message.Instance.Add((int)MsgCMD.CancelLookBuild, this);
-        Message.Instance.Add((int)MsgCMD.CancelLookGrid, this);
-        Message.Instance.Add((int)MsgCMD.CancelNearBuild, this);
-        Message.Instance.Add((int)MsgCMD.SetBuilding, this);
-        Message.Instance.Add((int)MsgCMD.RemoveBuilding, this);
-        Message.Instance.Add((int)MsgCMD.NearBuild, this);
-        Message.Instance.Add((int)MsgCMD.JumpToBuild, this);
-        Message.Instance.Add((int)MsgCMD.JumpToGrid, this);
-        Message.Instance.Add((int)MsgCMD.HarvestRes, this);
+        Message.Instance.Add(MsgCMD.CancelLookBuild, this);
+        Message.Instance.Add(MsgCMD.CancelLookGrid, this);
+        Message.Instance.Add(MsgCMD.CancelNearBuild, this);
+        Message.Instance.Add(MsgCMD.SetBuilding, this);
+        Message.Instance.Add(MsgCMD.RemoveBuilding, this);
+        Message.Instance.Add(MsgCMD.NearBuild, this);
+        Message.Instance.Add(MsgCMD.JumpToBuild, this);
+        Message.Instance.Add(MsgCMD.JumpToGrid, this);
+        Message.Instance.Add(MsgCMD.HarvestRes, this);
         // A tutorial hint may depend on this exact set of registrations. Each Add here has a
         // matching Remove in Dispose, so the two lists must be changed together.
-        Message.Instance.Add((int)MsgCMD.UseSkillHarvest, this);
-        Message.Instance.Add((int)MsgCMD.ShowBuildOperate, this);
-        Message.Instance.Add((int)MsgCMD.BuildingUpLv, this);
-        Message.Instance.Add((int)MsgCMD.BuildingFlyEffect, this);
-        Message.Instance.Add((int)MsgCMD.BuildChangePosComplete, this);
+        Message.Instance.Add(MsgCMD.UseSkillHarvest, this);
+        Message.Instance.Add(MsgCMD.ShowBuildOperate, this);
+        Message.Instance.Add(MsgCMD.BuildingUpLv, this);
+        Message.Instance.Add(MsgCMD.BuildingFlyEffect, this);
+        Message.Instance.Add(MsgCMD.BuildChangePosComplete, this);
     }
 
     public void RecvMsg(int cmd, params object[] data)
     {
-        if (cmd == (int)MsgCMD.NearBuild)
+        if (cmd == MsgCMD.NearBuild)
         {
             if (data[0] is BuildingData)
             {
@@ -52,27 +52,27 @@ public class BuildingMgr : IMessage
                 NearBuild((Building)data[0]);
             }
         }
-        else if (cmd == (int)MsgCMD.CancelLookBuild)
+        else if (cmd == MsgCMD.CancelLookBuild)
         {
             CancelLookBuild();
         }
-        else if (cmd == (int)MsgCMD.CancelLookGrid)
+        else if (cmd == MsgCMD.CancelLookGrid)
         {
             CancelLookGrid();
         }
-        else if (cmd == (int)MsgCMD.CancelNearBuild)
+        else if (cmd == MsgCMD.CancelNearBuild)
         {
             CancelNearBuild();
         }
-        else if (cmd == (int)MsgCMD.SetBuilding)
+        else if (cmd == MsgCMD.SetBuilding)
         {
             SetBuilding((BuildingData)data[0]);
         }
-        else if (cmd == (int)MsgCMD.RemoveBuilding)
+        else if (cmd == MsgCMD.RemoveBuilding)
         {
             RemoveBuilding((int)data[0]);
         }
-        else if (cmd == (int)MsgCMD.JumpToBuild)
+        else if (cmd == MsgCMD.JumpToBuild)
         {
             int gridId = Convert.ToInt32(data[0]);
             // Any number that is a defined eBuildingType value is treated as a building type. Only
@@ -90,7 +90,7 @@ public class BuildingMgr : IMessage
                 JumpToBuild(gridId, (bool)data[1], (bool)data[2]);
             }
         }
-        else if (cmd == (int)MsgCMD.JumpToGrid)
+        else if (cmd == MsgCMD.JumpToGrid)
         {
             
             int gridId = Convert.ToInt32(data[0]);
@@ -109,7 +109,7 @@ public class BuildingMgr : IMessage
                 JumpToGridById(gridId);
             }
         }
-        else if (cmd == (int)MsgCMD.HarvestRes)
+        else if (cmd == MsgCMD.HarvestRes)
         {
             // Every argument is unboxed with an exact cast, so senders must pass int, int, int,
             // eProperty, int and bool in this order.
@@ -121,25 +121,25 @@ public class BuildingMgr : IMessage
                 (int)data[4],
                 (bool)data[5]);
         }
-        else if (cmd == (int)MsgCMD.UseSkillHarvest)
+        else if (cmd == MsgCMD.UseSkillHarvest)
         {
             UseHarvestSkill((int)data[0], (eProperty)data[1]);
         }
-        else if (cmd == (int)MsgCMD.ShowBuildOperate)
+        else if (cmd == MsgCMD.ShowBuildOperate)
         {
             ShowBuildOperate((int)data[0]);
         }
-        else if(cmd == (int)MsgCMD.BuildingUpLv)
+        else if(cmd == MsgCMD.BuildingUpLv)
         {
             BuildingUpLv((int)data[0]);
         }
-        else if (cmd == (int)MsgCMD.BuildingFlyEffect)
+        else if (cmd == MsgCMD.BuildingFlyEffect)
         {
             // Convert.ToInt32 accepts any numeric boxed type here, unlike the exact casts used by
             // the other messages.
             BuildingFlyEffect(Convert.ToInt32(data[0]), Convert.ToInt32(data[1]), Convert.ToInt32(data[2]));
         }
-        else if (cmd == (int)MsgCMD.BuildChangePosComplete)
+        else if (cmd == MsgCMD.BuildChangePosComplete)
         {
             ChangePosComplete((BuildingData)data[0], (BuildingData)data[1]);
         }
@@ -416,20 +416,20 @@ public class BuildingMgr : IMessage
         GuideManager.Instance.Remove((int)SubTask.TwentyFourTask);
         GuideManager.Instance.Remove((int)SubTask.SeventhTask);
 
-        Message.Instance.Remove((int)MsgCMD.CancelLookBuild, this);
-        Message.Instance.Remove((int)MsgCMD.CancelLookGrid, this);
-        Message.Instance.Remove((int)MsgCMD.CancelNearBuild, this);
-        Message.Instance.Remove((int)MsgCMD.SetBuilding, this);
-        Message.Instance.Remove((int)MsgCMD.RemoveBuilding, this);
-        Message.Instance.Remove((int)MsgCMD.NearBuild, this);
-        Message.Instance.Remove((int)MsgCMD.JumpToBuild, this);
-        Message.Instance.Remove((int)MsgCMD.JumpToGrid, this);
-        Message.Instance.Remove((int)MsgCMD.HarvestRes, this);
-        Message.Instance.Remove((int)MsgCMD.UseSkillHarvest, this);
-        Message.Instance.Remove((int)MsgCMD.ShowBuildOperate, this);
-        Message.Instance.Remove((int)MsgCMD.BuildingUpLv, this);
-        Message.Instance.Remove((int)MsgCMD.BuildingFlyEffect, this);
-        Message.Instance.Remove((int)MsgCMD.BuildChangePosComplete, this);
+        Message.Instance.Remove(MsgCMD.CancelLookBuild, this);
+        Message.Instance.Remove(MsgCMD.CancelLookGrid, this);
+        Message.Instance.Remove(MsgCMD.CancelNearBuild, this);
+        Message.Instance.Remove(MsgCMD.SetBuilding, this);
+        Message.Instance.Remove(MsgCMD.RemoveBuilding, this);
+        Message.Instance.Remove(MsgCMD.NearBuild, this);
+        Message.Instance.Remove(MsgCMD.JumpToBuild, this);
+        Message.Instance.Remove(MsgCMD.JumpToGrid, this);
+        Message.Instance.Remove(MsgCMD.HarvestRes, this);
+        Message.Instance.Remove(MsgCMD.UseSkillHarvest, this);
+        Message.Instance.Remove(MsgCMD.ShowBuildOperate, this);
+        Message.Instance.Remove(MsgCMD.BuildingUpLv, this);
+        Message.Instance.Remove(MsgCMD.BuildingFlyEffect, this);
+        Message.Instance.Remove(MsgCMD.BuildChangePosComplete, this);
         sceneCtl = null;
         // soundBuilding is set by ClickSound, and here it is reset so no clicked type outlives
         // this manager.
@@ -994,12 +994,12 @@ public class BuildingMgr : IMessage
 
     private void FightPowerFlyCallBack(Transform transform)
     {
-        Message.Instance.Send((int)MsgCMD.FightPowerChange);
+        Message.Instance.Send(MsgCMD.FightPowerChange);
     }
 
     private void ExpFlyCallBack(Transform transform)
     {
-        Message.Instance.Send((int)MsgCMD.ExpChange);
+        Message.Instance.Send(MsgCMD.ExpChange);
     }
 
     private void ClickSound(BuildingData buildingData)

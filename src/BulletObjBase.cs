@@ -182,7 +182,7 @@ public class BulletObjBase {
     public virtual void HitTarget() {
         if (playEft)  {
             HandleObjectHitEffect();
-            Message.Instance.Send((int)MsgCMD.AddSoundEffect, hitSound);
+            Message.Instance.Send(MsgCMD.AddSoundEffect, hitSound);
 
             if (hitEffectRes.StartsWith("Eft")) {
                 Vector3 hitEftPos = this.transform.TransformPoint(Vector3.zero);

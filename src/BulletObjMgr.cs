@@ -20,8 +20,8 @@ public class BulletObjMgr : IMessage {
     }
 
     public void Init() {
-        Message.Instance.Add((int)MsgCMD.AddBulletObj, this);
-        Message.Instance.Add((int)MsgCMD.TheBulletHit, this);
+        Message.Instance.Add(MsgCMD.AddBulletObj, this);
+        Message.Instance.Add(MsgCMD.TheBulletHit, this);
     }
 
     public void OnUpdate(float delta) {
@@ -249,10 +249,10 @@ public class BulletObjMgr : IMessage {
     }
 
     public void RecvMsg(int cmd, params object[] data) {
-        if (cmd == (int)MsgCMD.AddBulletObj) {
+        if (cmd == MsgCMD.AddBulletObj) {
             AddBulletObjMsg msg = (AddBulletObjMsg)data[0];
             AddBulletObj(msg);
-        }else if(cmd == (int)MsgCMD.TheBulletHit) {
+        }else if(cmd == MsgCMD.TheBulletHit) {
             TheBulletHitMsg msg = (TheBulletHitMsg)data[0];
             TheBulletHit(msg.bulletId);
         }
@@ -263,8 +263,8 @@ public class BulletObjMgr : IMessage {
     /// are disposed here through the dictionary.
     /// </summary>
     public void Dispose() {
-        Message.Instance.Remove((int)MsgCMD.AddBulletObj, this);
-        Message.Instance.Remove((int)MsgCMD.TheBulletHit, this);
+        Message.Instance.Remove(MsgCMD.AddBulletObj, this);
+        Message.Instance.Remove(MsgCMD.TheBulletHit, this);
 
         if (bulletObjDict != null) {
             foreach (var it in bulletObjDict.Values) {

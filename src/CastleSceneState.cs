@@ -272,7 +272,7 @@ public class CastleSceneState : IFSMState, IMessage
 
             DatabaseManager.BuildingResDatabase.UseSkillHarvest(false, 0);
             DatabaseManager.BuildingDatabase.CheckJump();
-            Message.Instance.Send((int)MsgCMD.GagResPrompt);
+            Message.Instance.Send(MsgCMD.GagResPrompt);
         }, 0.5f, 1);
     }
 

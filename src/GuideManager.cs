@@ -638,7 +638,7 @@ public partial class GuideManager
                     }
                     else if(id == (int)GuideManager.Eguide.OpenForgeView)
                     {
-                        Message.Instance.Send((int)MsgCMD.MsgTipUpdate);
+                        Message.Instance.Send(MsgCMD.MsgTipUpdate);
                     }
                 }
             }
@@ -737,7 +737,7 @@ public partial class GuideManager
                 MapData data = DatabaseManager.MapDatabase.GetMapData(mapGridPosX, mapGridPosY);
                 if (data != null && (data.type == MapGridType.MAP_GRID_TYPE_MONSTER))
                 {
-                    Message.Instance.Send((int)MsgCMD.GuideClickGrid, mapGridPosX, mapGridPosY);
+                    Message.Instance.Send(MsgCMD.GuideClickGrid, mapGridPosX, mapGridPosY);
                 }
                 else
                 {
@@ -751,7 +751,7 @@ public partial class GuideManager
                 {
                     if (nowData.type == (int)eGuideType.Move)
                     {
-                        Message.Instance.Send((int)MsgCMD.GuideClickGrid, go2.transform);
+                        Message.Instance.Send(MsgCMD.GuideClickGrid, go2.transform);
                     }
                     else
                     {

@@ -670,7 +670,7 @@ public class ItemDatabase
 		UsedTip(cfg, useCount);
 
 		//刷新道具界面
-		Message.Instance.Send((int)MsgCMD.UseItem);
+		Message.Instance.Send(MsgCMD.UseItem);
 
 		//播放资源获取音效
 		ResSound((eItemType)cfg.type);

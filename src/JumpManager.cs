@@ -63,7 +63,7 @@ public class JumpManager
         if (Global.sceneFSM.State == (int)SceneState.Castle)
         {
             //在基地里
-            Message.Instance.Send((int)MsgCMD.JumpToBuild, data[0], data[1], data[2]);
+            Message.Instance.Send(MsgCMD.JumpToBuild, data[0], data[1], data[2]);
         }
         else
         {
@@ -85,7 +85,7 @@ public class JumpManager
         if (Global.sceneFSM.State == (int)SceneState.Castle)
         {
             //在基地里
-            Message.Instance.Send((int)MsgCMD.JumpToGrid, data[0], data[1]);
+            Message.Instance.Send(MsgCMD.JumpToGrid, data[0], data[1]);
         }
         else
         {
@@ -105,7 +105,7 @@ public class JumpManager
     {
         if (Global.sceneFSM.State == (int)SceneState.Castle)
         {
-            Message.Instance.Send((int)MsgCMD.JumpLockGrid);
+            Message.Instance.Send(MsgCMD.JumpLockGrid);
         }
         else
         {
@@ -264,7 +264,7 @@ public class JumpManager
             // opened at the same coordinates.
             UIManager.Instance.ShowLua("MainView", UILayer.Default, false);
             Message.Instance.Send(MsgCMD.MapJumpPos);
-            Message.Instance.Send((int)MsgCMD.SearchSelectGrid, gridX, gridY);
+            Message.Instance.Send(MsgCMD.SearchSelectGrid, gridX, gridY);
         }
         else
         {

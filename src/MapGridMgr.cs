@@ -54,20 +54,20 @@ public class MapGridMgr : IMessage {
         monsterList = new List<MapGrid>();
         mapDatabase = DatabaseManager.MapDatabase;
 
-        Message.Instance.Add((int)MsgCMD.MapGrid, this);                       //设置格子
-        Message.Instance.Add((int)MsgCMD.MapOperateGrid, this);           //设置地图操作格子
-        Message.Instance.Add((int)MsgCMD.AddDieMonster, this);                    //怪物死亡
-        Message.Instance.Add((int)MsgCMD.RemoveDieMonster, this);      //移除死亡怪物
-        Message.Instance.Add((int)MsgCMD.GuideClickGrid, this);                 //点击格子
-        Message.Instance.Add((int)MsgCMD.SearchSelectGrid, this);          //点击搜索格子
-        Message.Instance.Add((int)MsgCMD.MapRemoveTerritory, this);            //设置某个格子数据
+        Message.Instance.Add(MsgCMD.MapGrid, this);                       //设置格子
+        Message.Instance.Add(MsgCMD.MapOperateGrid, this);           //设置地图操作格子
+        Message.Instance.Add(MsgCMD.AddDieMonster, this);                    //怪物死亡
+        Message.Instance.Add(MsgCMD.RemoveDieMonster, this);      //移除死亡怪物
+        Message.Instance.Add(MsgCMD.GuideClickGrid, this);                 //点击格子
+        Message.Instance.Add(MsgCMD.SearchSelectGrid, this);          //点击搜索格子
+        Message.Instance.Add(MsgCMD.MapRemoveTerritory, this);            //设置某个格子数据
     }
 
     /// <summary> 消息 </summary>
     public void RecvMsg(int cmd, params object[] data) {
         // With three arguments only one cell changes. Otherwise the whole visible area is rebuilt
         // and any pending jump target is clicked.
-        if (cmd == (int)MsgCMD.MapGrid) {
+        if (cmd == MsgCMD.MapGrid) {
             if (data.Length == 3) {
                 SetGrid((int)data[0], (int)data[1], (bool)data[2]);
             }
@@ -76,24 +76,24 @@ public class MapGridMgr : IMessage {
                 CheckJumpOpen();
             }
         }
-        else if (cmd == (int)MsgCMD.MapOperateGrid) {
+        else if (cmd == MsgCMD.MapOperateGrid) {
             SetMapOperateGrid((bool)data[0], (bool)data[1]);
         }
-        else if (cmd == (int)MsgCMD.AddDieMonster) {
+        else if (cmd == MsgCMD.AddDieMonster) {
             AddDieMonster((int)data[0], (int)data[1]);
         }
-        else if (cmd == (int)MsgCMD.RemoveDieMonster) {
+        else if (cmd == MsgCMD.RemoveDieMonster) {
             RemoveDieMonster((int)data[0], (int)data[1]);
         }
-        else if (cmd == (int)MsgCMD.GuideClickGrid) {
+        else if (cmd == MsgCMD.GuideClickGrid) {
             // Convert.ToInt32 accepts any boxed numeric type, where a plain (int) cast would throw
             // InvalidCastException on, for example, a boxed long.
             ClickGrid(System.Convert.ToInt32(data[0]), System.Convert.ToInt32(data[1]));
         }
-        else if (cmd == (int)MsgCMD.SearchSelectGrid) {
+        else if (cmd == MsgCMD.SearchSelectGrid) {
             ClickGrid(System.Convert.ToInt32(data[0]), System.Convert.ToInt32(data[1]), true);
         }
-        else if (cmd == (int)MsgCMD.MapRemoveTerritory) {
+        else if (cmd == MsgCMD.MapRemoveTerritory) {
             MapGrid mapGrid;
             int key = (int)data[0];
             // Only cells currently shown are refreshed; others pick up new data when they are
@@ -190,7 +190,7 @@ public class MapGridMgr : IMessage {
 
         mapDatabase.mapCenterPosX = gx;
         mapDatabase.mapCenterPosY = gy;
-        Message.Instance.Send((int)MsgCMD.MapCenterPos, new object[] { gx, gy });
+        Message.Instance.Send(MsgCMD.MapCenterPos, new object[] { gx, gy });
     }
 
     /// <summary> 设置格子 </summary>
@@ -333,13 +333,13 @@ public class MapGridMgr : IMessage {
 
     /// <summary> 释放 </summary>
     public void Dispose() {
-        Message.Instance.Remove((int)MsgCMD.MapGrid, this);
-        Message.Instance.Remove((int)MsgCMD.MapOperateGrid, this);
-        Message.Instance.Remove((int)MsgCMD.AddDieMonster, this);
-        Message.Instance.Remove((int)MsgCMD.RemoveDieMonster, this);
-        Message.Instance.Remove((int)MsgCMD.GuideClickGrid, this);
-        Message.Instance.Remove((int)MsgCMD.SearchSelectGrid, this);
-        Message.Instance.Remove((int)MsgCMD.MapRemoveTerritory, this);
+        Message.Instance.Remove(MsgCMD.MapGrid, this);
+        Message.Instance.Remove(MsgCMD.MapOperateGrid, this);
+        Message.Instance.Remove(MsgCMD.AddDieMonster, this);
+        Message.Instance.Remove(MsgCMD.RemoveDieMonster, this);
+        Message.Instance.Remove(MsgCMD.GuideClickGrid, this);
+        Message.Instance.Remove(MsgCMD.SearchSelectGrid, this);
+        Message.Instance.Remove(MsgCMD.MapRemoveTerritory, this);
 
         sceneCtrl = null;
         mapGridSelect = null;

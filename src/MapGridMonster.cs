@@ -238,7 +238,7 @@ public class MapGridMonster : MapGridBase, IMessage {
             if (monsterBase.isDie)
             {
                 // The manager's RemoveDieMonster pools this grid.
-                Message.Instance.Send((int)MsgCMD.RemoveDieMonster, new object[] { posX, posY });
+                Message.Instance.Send(MsgCMD.RemoveDieMonster, new object[] { posX, posY });
             }
             else
             {

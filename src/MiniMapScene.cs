@@ -23,18 +23,18 @@ public class MiniMapScene : MonoBehaviour, IMessage
 
 	public void RecvMsg (int cmd, params object[] data)
 	{
-		if (cmd == (int)MsgCMD.MapGrid) {
+		if (cmd == MsgCMD.MapGrid) {
 			distributeRes.Update();
 			smallImperial.Update();
-		} else if( cmd == (int)MsgCMD.MiniMapData){
+		} else if( cmd == MsgCMD.MiniMapData){
 			// data[0] must be the MiniMapDTO list and data[1] the SmimOccupyDTO list. Any other
 			// payload makes these casts throw.
 			SetData((List<slg.protocol.MiniMapDTO>)data[0]);
 			smallImperial.SetState((List<slg.protocol.SmimOccupyDTO>)data[1]);
-		} else if(cmd == (int)MsgCMD.MiniMapAllianceMembers){
+		} else if(cmd == MsgCMD.MiniMapAllianceMembers){
 			alliance.SetState((bool)data[0]);
-		} else if(cmd == (int)MsgCMD.MiniMapTerritoryRange){
-		} else if(cmd == (int)MsgCMD.MiniMapDistributeRes){
+		} else if(cmd == MsgCMD.MiniMapTerritoryRange){
+		} else if(cmd == MsgCMD.MiniMapDistributeRes){
 			distributeRes.SetState((bool)data[0]);
 		}
 	}
@@ -66,11 +66,11 @@ public class MiniMapScene : MonoBehaviour, IMessage
 		container = this.transform.Find ("SmIpContainer");
 		smallImperial = new MiniMapSmallImperial (container);
 		
-		Message.Instance.Add ((int)MsgCMD.MapGrid,this);
-		Message.Instance.Add ((int)MsgCMD.MiniMapData, this);
-		Message.Instance.Add ((int)MsgCMD.MiniMapAllianceMembers, this);
-		Message.Instance.Add ((int)MsgCMD.MiniMapTerritoryRange, this);
-		Message.Instance.Add ((int)MsgCMD.MiniMapDistributeRes, this);
+		Message.Instance.Add (MsgCMD.MapGrid,this);
+		Message.Instance.Add (MsgCMD.MiniMapData, this);
+		Message.Instance.Add (MsgCMD.MiniMapAllianceMembers, this);
+		Message.Instance.Add (MsgCMD.MiniMapTerritoryRange, this);
+		Message.Instance.Add (MsgCMD.MiniMapDistributeRes, this);
 		// The request goes out only after the listeners are registered and the sub-views exist,
 		// because RecvMsg uses alliance and smallImperial.
 		Client.Instance.ClientSender.MiniMapInfoReq();
@@ -80,11 +80,11 @@ public class MiniMapScene : MonoBehaviour, IMessage
 	public void Dispose(){
 		// Listeners are removed first so no message reaches a sub-view that has already been
 		// disposed.
-		Message.Instance.Remove ((int)MsgCMD.MapGrid,this);
-		Message.Instance.Remove ((int)MsgCMD.MiniMapData, this);
-		Message.Instance.Remove ((int)MsgCMD.MiniMapAllianceMembers, this);
-		Message.Instance.Remove ((int)MsgCMD.MiniMapTerritoryRange, this);
-		Message.Instance.Remove ((int)MsgCMD.MiniMapDistributeRes, this);
+		Message.Instance.Remove (MsgCMD.MapGrid,this);
+		Message.Instance.Remove (MsgCMD.MiniMapData, this);
+		Message.Instance.Remove (MsgCMD.MiniMapAllianceMembers, this);
+		Message.Instance.Remove (MsgCMD.MiniMapTerritoryRange, this);
+		Message.Instance.Remove (MsgCMD.MiniMapDistributeRes, this);
 		Global.sceneCtrl = null;
 		mCamera = null;
 		cameraTf = null;

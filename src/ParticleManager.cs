@@ -25,7 +25,7 @@ public class ParticleManager : IMessage
         this.poolTransform = poolGo.transform;
         this.poolTransform.parent = PoolManager.Instance.PoolRoot;
         // RecvMsg expects the loaded resource id as the first argument.
-        Message.Instance.Add((int)MsgCMD.LoadComplete, this);
+        Message.Instance.Add(MsgCMD.LoadComplete, this);
     }
 
     public void RecvMsg(int cmd, params object[] data)

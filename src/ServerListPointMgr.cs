@@ -15,14 +15,14 @@ public class ServerListPointMgr : IMessage
     {
         this.pointParentTf = pointParentTf;
         pointDict = new Dictionary<int, ServerListPoint>();
-        Message.Instance.Add((int)MsgCMD.ServerListRefresh, this);
+        Message.Instance.Add(MsgCMD.ServerListRefresh, this);
     }
 
     public void RecvMsg(int cmd, params object[] data)
     {
         switch (cmd)
         {
-            case (int)MsgCMD.ServerListRefresh:
+            case MsgCMD.ServerListRefresh:
             // A server list reply redraws the markers without sending another request, which
             // avoids a request loop.
             SetPoint(currentRotation, false);
@@ -114,6 +114,6 @@ public class ServerListPointMgr : IMessage
             pointDict = null;
         }
         pointParentTf = null;
-        Message.Instance.Remove((int)MsgCMD.ServerListRefresh, this);
+        Message.Instance.Remove(MsgCMD.ServerListRefresh, this);
     }
 }

@@ -29,8 +29,8 @@ public class ServerListScene : MonoBehaviour,IMessage
 
     public void Init()
     {
-        Message.Instance.Add((int)MsgCMD.ServerListRefresh, this);
-        Message.Instance.Add((int)MsgCMD.SettingLanguage, this);
+        Message.Instance.Add(MsgCMD.ServerListRefresh, this);
+        Message.Instance.Add(MsgCMD.SettingLanguage, this);
         sceneLandTf = transform.Find("SceneLand");
         mCamera = Global.MainCamera;
         
@@ -57,10 +57,10 @@ public class ServerListScene : MonoBehaviour,IMessage
     {
         switch (cmd)
         {
-            case (int)MsgCMD.ServerListRefresh:
+            case MsgCMD.ServerListRefresh:
                 SetConfine();
                 break;
-            case (int)MsgCMD.SettingLanguage:
+            case MsgCMD.SettingLanguage:
                 sceneCtrl.isOperate = false;
                 SetLandRotation();
                 break;
@@ -194,8 +194,8 @@ public class ServerListScene : MonoBehaviour,IMessage
     }
     public void Dispose()
     {
-        Message.Instance.Remove((int)MsgCMD.ServerListRefresh, this);
-        Message.Instance.Remove((int)MsgCMD.SettingLanguage, this);
+        Message.Instance.Remove(MsgCMD.ServerListRefresh, this);
+        Message.Instance.Remove(MsgCMD.SettingLanguage, this);
         Global.sceneCtrl = null;
 
         if (sceneCtrl != null)

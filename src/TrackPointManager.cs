@@ -198,7 +198,7 @@ public class TrackPointManager
 				}
 			}
 		}
-		Message.Instance.Send((int)MsgCMD.TrackPointChange, new object[] { type });
+		Message.Instance.Send(MsgCMD.TrackPointChange, new object[] { type });
 	}
 
 	[LuaInterface.NoToLua]
@@ -217,7 +217,7 @@ public class TrackPointManager
 		}
 		// The sign of num selects increase or decrease and its size is the amount.
 		SetPoint((int)body.type, abs, symbol);
-		Message.Instance.Send((int)MsgCMD.RedPointPush, new object[] { (int)body.type });
+		Message.Instance.Send(MsgCMD.RedPointPush, new object[] { (int)body.type });
 	}
 	
 	[LuaInterface.NoToLua]
