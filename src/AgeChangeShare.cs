@@ -118,7 +118,7 @@ public static class AgeChangeShare
             // report it during this session.
             downloadAge = 0;
         }
-        else if (Global.sceneFSM.State == (int)SceneState.Castle)
+        else if (Global.sceneFSM.State == SceneState.Castle)
         {
             Message.Instance.Send(MsgCMD.LoadCastleComplete, new object[] { downloadAge, false});
 

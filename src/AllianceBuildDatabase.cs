@@ -470,7 +470,7 @@ public class AllianceBuildDatabase
         // The discount is (1 - rangeNow/rangeAll)^3. For example, with rangeNow/rangeAll = 0.5 the
         // factor is 0.125, so a parameter of 20 becomes 2.5. If iRangeAll is 0 the division gives
         // NaN or Infinity.
-        factor = Mathf.Pow((float)(1d - ((double)influenceInfo.iRangeNow / (double)influenceInfo.iRangeAll)), 3);
+        factor = Mathf.Pow((float)(1d - (influenceInfo.iRangeNow / (double)influenceInfo.iRangeAll)), 3);
         param = Getparam(type);
         param *= factor;
         // Truncates to two decimals, so 2.567 becomes 2.56.

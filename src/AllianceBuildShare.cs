@@ -65,13 +65,13 @@ public static class AllianceBuildShare
     [NoToLua]
     public static void CheckMapAllianceBuild()
     {
-        if (Global.sceneFSM.State == (int)SceneState.Map)
+        if (Global.sceneFSM.State == SceneState.Map)
         {
             int tmpPosX = DatabaseManager.MapDatabase.mapCenterPosX;
             int tmpPosY = DatabaseManager.MapDatabase.mapCenterPosY;
             Message.Instance.Send(MsgCMD.MapAllianceBuild, new object[] { tmpPosX, tmpPosY, constructType, constructLevel });
         }
-        else if (Global.sceneFSM.State == (int)SceneState.Castle)
+        else if (Global.sceneFSM.State == SceneState.Castle)
         {
             Player player = DatabaseManager.PlayerDatabase.Player;
             JumpManager.Instance.Jump(JumpType.MapPos, new object[] { player.posX, player.posY });

@@ -18,10 +18,10 @@ public class AllianceHelpShareWrap
     public static void Register(LuaInterface.LuaState L)
     {
         L.BeginStaticLibs("AllianceHelpShare");
-        L.RegFunction("SetHelpId", (LuaInterface.LuaCSFunction)SetHelpId);
-        L.RegFunction("RemoveHelpId", (LuaInterface.LuaCSFunction)RemoveHelpId);
-        L.RegFunction("HasHelpId", (LuaInterface.LuaCSFunction)HasHelpId);
-        L.RegFunction("Clear", (LuaInterface.LuaCSFunction)Clear);
+        L.RegFunction("SetHelpId", SetHelpId);
+        L.RegFunction("RemoveHelpId", RemoveHelpId);
+        L.RegFunction("HasHelpId", HasHelpId);
+        L.RegFunction("Clear", Clear);
         L.EndStaticLibs();
     }
 

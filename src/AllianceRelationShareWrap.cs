@@ -18,11 +18,11 @@ public class AllianceRelationShareWrap
     public static void Register(LuaInterface.LuaState L)
     {
         L.BeginStaticLibs("AllianceRelationShare");
-        L.RegFunction("SetAlly", (LuaInterface.LuaCSFunction)SetAlly);
-        L.RegFunction("SetEnemy", (LuaInterface.LuaCSFunction)SetEnemy);
-        L.RegFunction("SetSubject", (LuaInterface.LuaCSFunction)SetSubject);
-        L.RegFunction("SetMonarch", (LuaInterface.LuaCSFunction)SetMonarch);
-        L.RegFunction("Clear", (LuaInterface.LuaCSFunction)Clear);
+        L.RegFunction("SetAlly", SetAlly);
+        L.RegFunction("SetEnemy", SetEnemy);
+        L.RegFunction("SetSubject", SetSubject);
+        L.RegFunction("SetMonarch", SetMonarch);
+        L.RegFunction("Clear", Clear);
         L.EndStaticLibs();
     }
 

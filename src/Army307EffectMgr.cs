@@ -58,7 +58,7 @@ public class Army307EffectMgr : UnitEffectMgrBase {
 
     //出现飞机在空中浮动
     private void FixedUpdate() {
-        if (unitAction != (int)UnitState.Death) {
+        if (unitAction != UnitState.Death) {
             SetFlyHigh();
         }
     }

@@ -224,9 +224,9 @@ public class BattleGroup
 	{
 		BoxCollider boxCollider = this.gameObject.AddComponent<BoxCollider>();
 		int num = 8;
-		boxCollider.size = new Vector3(radius, (float)num, radius);
+		boxCollider.size = new Vector3(radius, num, radius);
 		// The box rests on the ground: centre raised by half its 8-unit height.
-		boxCollider.center = new Vector3(0f, (float)(num / 2), 0f);
+		boxCollider.center = new Vector3(0f, num / 2, 0f);
 		UnitClickData unitClickData = this.gameObject.AddComponent<UnitClickData>();
 		unitClickData.unitId = this.UnitId;
 	}
@@ -616,7 +616,7 @@ public class BattleGroup
 		// Units kept alive follow hpRate plus 0.2 times the total plus one, truncated; with 10
 		// units at hpRate 0.3 that is (0.5 * 11) = 5 units. The 0.2 keeps more units on screen
 		// than the raw health share.
-		int num = (int)((hpRate + 0.2f) * ((float)this.unitTotalNum + 1f));
+		int num = (int)((hpRate + 0.2f) * (unitTotalNum + 1f));
 		if (num < this.unitMinAliveNum)
 		{
 			num = this.unitMinAliveNum;
@@ -645,13 +645,13 @@ public class BattleGroup
 		List<Vector3> list = new List<Vector3>();
 		for (int i = 0; i < num; i++)
 		{
-			list.Add(new Vector3(0f, 0f, (float)i));
+			list.Add(new Vector3(0f, 0f, i));
 			// Offsets come in rows of five: centre, then one and two steps to each side, the near
 			// side first, three rows deep.
-			list.Add(new Vector3((float)((!atLeft) ? -1 : 1), 0f, (float)i));
-			list.Add(new Vector3((float)((!atLeft) ? 1 : -1), 0f, (float)i));
-			list.Add(new Vector3((float)((!atLeft) ? -2 : 2), 0f, (float)i));
-			list.Add(new Vector3((float)((!atLeft) ? 2 : -2), 0f, (float)i));
+			list.Add(new Vector3((!atLeft) ? -1 : 1, 0f, i));
+			list.Add(new Vector3((!atLeft) ? 1 : -1, 0f, i));
+			list.Add(new Vector3((!atLeft) ? -2 : 2, 0f, i));
+			list.Add(new Vector3((!atLeft) ? 2 : -2, 0f, i));
 		}
 		return list;
 	}
@@ -752,7 +752,7 @@ public class BattleGroup
 		// Zero or negative amounts show green and shift 3 units right; positive ones show red.
 		gameObject2.GetComponent<TextMesh>().color = ((num <= 0) ? Color.green : Color.red);
 		gameObject2.transform.SetParent(gameObject.transform);
-		gameObject2.transform.position = this.transform.position + new Vector3((float)((num <= 0) ? 3 : 0), 10f, 0f);
+		gameObject2.transform.position = this.transform.position + new Vector3((num <= 0) ? 3 : 0, 10f, 0f);
 		gameObject2.transform.eulerAngles = Camera.main.transform.eulerAngles;
 	}
 

@@ -365,11 +365,11 @@ public class BattleGroupMgr : IMessage
             // player's team, on a loss the other team.
             if (isWin == (pair.Value.Team == BattleGlobalData.Instance.myTeam))
             {
-                pair.Value.SetAnim((int)UnitState.Win, -1, true, 0);
+                pair.Value.SetAnim(UnitState.Win, -1, true, 0);
             }
             else
             {
-                pair.Value.SetAnim((int)UnitState.Idle, -1, false, 0);
+                pair.Value.SetAnim(UnitState.Idle, -1, false, 0);
             }
         }
     }

@@ -980,11 +980,11 @@ public class BuildingMgr : IMessage
         // ignored.
         if (building != null && UIManager.Instance.IsShow("MainView") && Global.sceneFSM.State == SceneState.Castle)
         {
-            if (effectType == (int)FlyEffectType.FightPower)
+            if (effectType == FlyEffectType.FightPower)
             {
                 FlyEffectManager.Instance.PlayPos(effectType, building.mTransform.position, FightPowerFlyCallBack);
             }
-            else if (effectType == (int)FlyEffectType.Exp)
+            else if (effectType == FlyEffectType.Exp)
             {
                 FlyEffectManager.Instance.PlayPos(effectType, building.mTransform.position, ExpFlyCallBack);
             }

@@ -105,9 +105,9 @@ public class BuildingResDatabase
         {
             this.harvestHour = harvestHour;
             isSkillHarvest = true;
-            if (Global.sceneFSM.State != (int)SceneState.Castle)
+            if (Global.sceneFSM.State != SceneState.Castle)
             {
-                Global.sceneFSM.State = (int)SceneState.Castle;
+                Global.sceneFSM.State = SceneState.Castle;
                 return;
             }
         }

@@ -50,7 +50,7 @@ public class CastleBird : IMessage {
             {
                 // Step t runs from 0 to 1 in bezierMaxPoint steps; with a max of zero the division
                 // yields no number.
-                Vector3 newPos = GameUtils.GetBezier2Pos(startPos, centerPos, endPos, (float)bezierIndex / (float)bezierMaxPoint);
+                Vector3 newPos = GameUtils.GetBezier2Pos(startPos, centerPos, endPos, bezierIndex / (float)bezierMaxPoint);
                 Vector3 direc = (newPos - mTransform.localPosition).normalized;
                 // Eases the heading toward the new travel direction instead of snapping to it.
                 direction = Vector3.Lerp(direction, direc, Time.deltaTime);

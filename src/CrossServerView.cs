@@ -205,7 +205,7 @@ public class CrossServerView : View, IMessage
         {
             // Both values are converted to float so the division keeps fractions. Example: 300 of
             // 1200 gives 0.25.
-            float expValue = (float)DatabaseManager.PlayerDatabase.GetPropertyValue(eProperty.Exp) / (float)expData.exp;
+            float expValue = DatabaseManager.PlayerDatabase.GetPropertyValue(eProperty.Exp) / (float)expData.exp;
             mExp.fillAmount = expValue;
         }
 

@@ -47,7 +47,7 @@ public class ColorId
     /// <summary>
     /// 82/255 and 25/255 are the same as 0x52 and 0x19 in chatName, so both colours are equal.
     /// </summary>
-    public static UnityEngine.Color blackRed = new UnityEngine.Color(82/ 255F, 25 / 255F, (float)0, 1f);
+    public static UnityEngine.Color blackRed = new UnityEngine.Color(82/ 255F, 25 / 255F, 0, 1f);
     /// <summary>
     /// 灰色
     /// </summary>

@@ -68,7 +68,7 @@ public class DragItem : MonoBehaviour
 			if (item != null)
 			{
 				item.transform.localPosition = new Vector2(this.originalXPos, item.transform.localPosition.y);
-				item.collider.center = new Vector2((float)this.startColliderX, (float)this.startColliderY);
+				item.collider.center = new Vector2(startColliderX, startColliderY);
 			}
 			DragItem.tweenDic[this.type] = null;
 			UIScrollView.IsLock = false;
@@ -84,7 +84,7 @@ public class DragItem : MonoBehaviour
 			{
 				Vector3 localPosition = item.transform.localPosition;
 				Vector2 vector = new Vector3(localPosition.x + this.offsetX, localPosition.y);
-				item.collider.center = new Vector2((float)this.startColliderX, (float)this.startColliderY);
+				item.collider.center = new Vector2(startColliderX, startColliderY);
 				this.PlayTweenPos(false, localPosition, vector);
 				return true;
 			}
@@ -146,7 +146,7 @@ public class DragItem : MonoBehaviour
 						this.PlayTweenPos(true, new Vector2(this.originalXPos, y), new Vector2(num, y));
 						// The collider moves with the content so touches still land on the shifted
 						// row.
-						this.itemCollider.center = new Vector2((float)this.startColliderX - this.offsetX, (float)this.startColliderY);
+						this.itemCollider.center = new Vector2(startColliderX - this.offsetX, startColliderY);
 					}
 					return;
 				}
@@ -161,7 +161,7 @@ public class DragItem : MonoBehaviour
 				if (DragItem.tweenDic[this.type] == null || DragItem.tweenDic[this.type].tweenPos == this.tweenPos)
 				{
 					this.PlayTweenPos(false, this.itemTf.localPosition, new Vector2(num, y));
-					this.itemCollider.center = new Vector2((float)this.startColliderX, (float)this.startColliderY);
+					this.itemCollider.center = new Vector2(startColliderX, startColliderY);
 				}
 			}
 		}

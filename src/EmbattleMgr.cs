@@ -57,17 +57,17 @@ public class EmbattleMgr : IMessage
     this.sceneCtrl = ctrl;
     this.setRow = -1;
     // Drag-panning starts when the pointer comes within 100 pixels of any screen edge.
-    this.rect = new Rect(100f, 100f, (float) (Screen.width - 200), (float) (Screen.height - 200));
-    this.screenCenter = new Vector2((float) (Screen.width >> 1), (float) (Screen.height >> 1));
-    Message.Instance.Add(MsgCMD.AddRandomEmbattleData, (IMessage) this);
-    Message.Instance.Add(MsgCMD.AddConfirmEmbattleData, (IMessage) this);
-    Message.Instance.Add(MsgCMD.SetEmbattleRow, (IMessage) this);
-    Message.Instance.Add(MsgCMD.AddRowEmbattleData, (IMessage) this);
-    Message.Instance.Add(MsgCMD.RecallEmbattleData, (IMessage) this);
-    Message.Instance.Add(MsgCMD.StartFight, (IMessage) this);
-    Message.Instance.Add(MsgCMD.CleaAllFormation, (IMessage) this);
-    Message.Instance.Add(MsgCMD.DragCardState, (IMessage) this);
-    Message.Instance.Add(BattleMsgCMD.BattleStart, (IMessage) this);
+    this.rect = new Rect(100f, 100f, Screen.width - 200, Screen.height - 200);
+    this.screenCenter = new Vector2(Screen.width >> 1, Screen.height >> 1);
+    Message.Instance.Add(MsgCMD.AddRandomEmbattleData, this);
+    Message.Instance.Add(MsgCMD.AddConfirmEmbattleData, this);
+    Message.Instance.Add(MsgCMD.SetEmbattleRow, this);
+    Message.Instance.Add(MsgCMD.AddRowEmbattleData, this);
+    Message.Instance.Add(MsgCMD.RecallEmbattleData, this);
+    Message.Instance.Add(MsgCMD.StartFight, this);
+    Message.Instance.Add(MsgCMD.CleaAllFormation, this);
+    Message.Instance.Add(MsgCMD.DragCardState, this);
+    Message.Instance.Add(BattleMsgCMD.BattleStart, this);
   }
 
   public void OpenEmbattle()
@@ -143,7 +143,7 @@ public class EmbattleMgr : IMessage
     if (this.embattleDataDic.Count > 0)
       DatabaseManager.BattleDatabase.TestBattleStartRequest(this.embattleDataDic);
     else
-      Message.Instance.Send(MsgCMD.StartFightResoult, (object) false, (object) LanguageManager.Instance.GetLanguage("NotChooseBattlePostion"));
+      Message.Instance.Send(MsgCMD.StartFightResoult, false, LanguageManager.Instance.GetLanguage("NotChooseBattlePostion"));
   }
 
   private void CheckOutPosition(int x, int y, int pv)
@@ -262,7 +262,7 @@ public class EmbattleMgr : IMessage
       // was passed in.
       this.embattleDataDic.Remove(data.placeGridV);
       if (isClear)
-        data = (EmbattleData) null;
+        data = null;
     }
     this.SetArmyRestraintInfoAndHeroPower();
   }
@@ -271,7 +271,7 @@ public class EmbattleMgr : IMessage
   {
     List<int> heroIdList = new List<int>();
     List<EmbattleData> hpDataList = new List<EmbattleData>();
-    List<EmbattleData> allDataList = new List<EmbattleData>((IEnumerable<EmbattleData>) this.embattleDataDic.Values);
+    List<EmbattleData> allDataList = new List<EmbattleData>(embattleDataDic.Values);
     // allDataList is built but never read. Hit points are set only from the dictionary entries.
     if (this.curChoosedData != null && !allDataList.Contains(this.curChoosedData))
       allDataList.Add(this.curChoosedData);
@@ -417,7 +417,7 @@ public class EmbattleMgr : IMessage
       }
     }
     else
-      GameUtils.LogError("获取阵型配置表有误，id = " + (object) formationId);
+      GameUtils.LogError("获取阵型配置表有误，id = " + formationId);
   }
 
   public void AddOneArmy(eUnitType type, int configId, int formationId, int count, int gridPosPV, int level, int color, object temps, bool showEft)
@@ -430,12 +430,12 @@ public class EmbattleMgr : IMessage
     embattleData.SetFormation(type, configId, formationId, gridPosPV, count, level, color, temps);
     embattleData.SetModel(this.embattleContainer, showEft);
     this.embattleDataDic.Add(gridPosPV, embattleData);
-    Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, (object) true, (object) embattleData);
+    Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, true, embattleData);
     // A newly added unit becomes the selected one, so every add highlights it and re-tints the
     // others as OtherChoosed.
     this.curChoosedData = embattleData;
     this.ChooseFormation(this.curChoosedData, true);
-    Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) true);
+    Message.Instance.Send(MsgCMD.ChooseEmbattleData, curChoosedData, true);
     this.SetArmyRestraintInfoAndHeroPower();
     this.SetHps();
   }
@@ -450,7 +450,7 @@ public class EmbattleMgr : IMessage
       if (embattleData.Value.posVList.Contains(key))
         return embattleData.Value;
     }
-    return (EmbattleData) null;
+    return null;
   }
 
   private void ShowFormation(EmbattleData data)
@@ -490,7 +490,7 @@ public class EmbattleMgr : IMessage
     {
       // The selected unit is skipped, because the drag preview is its copy and would always
       // overlap it.
-      if ((object) embattleData.Value != (object) this.curChoosedData)
+      if (embattleData.Value != curChoosedData)
       {
         int pvId;
         bool haveSameArea;
@@ -576,24 +576,24 @@ public class EmbattleMgr : IMessage
       {
         this.curDragData.SetChooseType(FormationChooseType.Recall);
         this.ShowFormation(this.curDragData);
-        this.curDragData = (EmbattleData) null;
+        this.curDragData = null;
         if (this.haveWrongPosition || this.haveSameArea)
         {
-          Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, (object) this.curChoosedData);
+          Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, curChoosedData);
           this.RecallOneRadomArmy(this.curChoosedData.placeGridV, false);
           this.embattleUIMgr.ResetOutPosition();
           if (this.curChoosedData != null)
           {
-            Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) false);
+            Message.Instance.Send(MsgCMD.ChooseEmbattleData, curChoosedData, false);
             this.ChooseFormation(this.curChoosedData, false);
           }
           UIHelper.Tip(LanguageManager.Instance.GetLanguage("ChooseBattlePostionWrong"), false);
-          Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, (object) false);
+          Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, false);
         }
         else
         {
           this.ChooseFormation(this.curChoosedData, true);
-          Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) true);
+          Message.Instance.Send(MsgCMD.ChooseEmbattleData, curChoosedData, true);
         }
       }
     }
@@ -645,18 +645,18 @@ public class EmbattleMgr : IMessage
         }
         else
         {
-          Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, (object) this.curChoosedData);
+          Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, curChoosedData);
           this.RecallOneRadomArmy(this.curChoosedData.placeGridV, true);
           this.embattleUIMgr.ResetOutPosition();
           if (this.curChoosedData != null)
           {
-            Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) false);
+            Message.Instance.Send(MsgCMD.ChooseEmbattleData, curChoosedData, false);
             this.ChooseFormation(this.curChoosedData, false);
           }
         }
-        this.curDragData = (EmbattleData) null;
+        this.curDragData = null;
         UIHelper.Tip(LanguageManager.Instance.GetLanguage("ChooseBattlePostionWrong"), false);
-        Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, (object) false);
+        Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, false);
       }
     }
   }
@@ -703,18 +703,18 @@ public class EmbattleMgr : IMessage
     this.curChoosedData.SetChooseType(FormationChooseType.Recall);
     this.ShowFormation(this.curChoosedData);
     this.embattleDataDic.Remove(this.curChoosedData.placeGridV);
-    Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, (object) this.curChoosedData);
+    Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, curChoosedData);
     this.curDragData.SetChooseType(FormationChooseType.Recall);
     this.ShowFormation(this.curDragData);
     this.AddOneArmy(this.curDragData.type, this.curDragData.configId, this.curDragData.formationId, this.curDragData.count, pv, this.curDragData.level, this.curDragData.color, this.curDragData.skillObjData, false);
-    this.curDragData = (EmbattleData) null;
+    this.curDragData = null;
   }
 
   private void ChooseFormation(EmbattleData data, bool isChoose)
   {
     foreach (KeyValuePair<int, EmbattleData> embattleData in this.embattleDataDic)
     {
-      if ((object) embattleData.Value == (object) this.curChoosedData)
+      if (embattleData.Value == curChoosedData)
       {
         // Selecting highlights the chosen unit and marks the rest as other. Deselecting resets all
         // to None and clears the selection.
@@ -729,7 +729,7 @@ public class EmbattleMgr : IMessage
     }
     if (isChoose)
       return;
-    this.curChoosedData = (EmbattleData) null;
+    this.curChoosedData = null;
   }
 
   private void SetMouseDown(int gx, int gy, float posX, float posY, bool isUIDraging)
@@ -739,7 +739,7 @@ public class EmbattleMgr : IMessage
     {
       // A board drag only starts when pressing on the unit that is already selected. The first tap
       // selects, and a second press drags.
-      this.isDragFormation = data != null && (object) data == (object) this.curChoosedData;
+      this.isDragFormation = data != null && data == curChoosedData;
       if (!this.isDragFormation)
         return;
       this.curChoosedData = this.embattleDataDic[data.placeGridV];
@@ -763,24 +763,24 @@ public class EmbattleMgr : IMessage
   private void OnMoveUpOutScreen()
   {
     this.embattleUIMgr.ResetOutPosition();
-    Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, (object) this.curChoosedData);
+    Message.Instance.Send(MsgCMD.RecallEmbattleDataToLua, curChoosedData);
     // Releasing over UI during a drag is treated as dropping out of bounds: the unit is recalled
     // and a wrong-position tip is shown.
     this.RecallOneRadomArmy(this.curChoosedData.placeGridV, true);
     this.embattleUIMgr.ResetOutPosition();
     if (this.curChoosedData != null)
     {
-      Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) false);
+      Message.Instance.Send(MsgCMD.ChooseEmbattleData, curChoosedData, false);
       this.ChooseFormation(this.curChoosedData, false);
     }
     if (this.curDragData != null)
     {
       this.curDragData.SetChooseType(FormationChooseType.Recall);
       this.ShowFormation(this.curDragData);
-      this.curDragData = (EmbattleData) null;
+      this.curDragData = null;
     }
     UIHelper.Tip(LanguageManager.Instance.GetLanguage("ChooseBattlePostionWrong"), false);
-    Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, (object) false);
+    Message.Instance.Send(MsgCMD.AddEmbattleDataResoult, false);
   }
 
   /// <summary>
@@ -796,7 +796,7 @@ public class EmbattleMgr : IMessage
       {
         this.ShowDragFormation(posX, posY, true);
         this.dragUIData.ClearModel();
-        this.dragUIData = (EmbattleData) null;
+        this.dragUIData = null;
         this.isInUIDraging = false;
       }
       else
@@ -808,7 +808,7 @@ public class EmbattleMgr : IMessage
     this.haveWrongPosition = false;
     this.isInUIDraging = false;
     this.inDragingCouldMove = false;
-    Message.Instance.Send(MsgCMD.IsFormationDraging, (object) false);
+    Message.Instance.Send(MsgCMD.IsFormationDraging, false);
     this.SetArmyRestraintInfoAndHeroPower();
     this.SetHps();
   }
@@ -827,7 +827,7 @@ public class EmbattleMgr : IMessage
       if (this.curDragData != null)
         this.curDragData.SetRestraintInfo(this.rightTeamArmyTypes);
       List<int> types = this.GetLeftTeamArmyTypes();
-      Message.Instance.Send(MsgCMD.UpdateRightTeamRestraintInfo, (object) types);
+      Message.Instance.Send(MsgCMD.UpdateRightTeamRestraintInfo, types);
     }
     Dictionary<int, int> leftTeamArmyNumsByType = this.GetLeftTeamArmyNumsByType();
     using (Dictionary<int, EmbattleData>.ValueCollection.Enumerator enumerator = this.embattleDataDic.Values.GetEnumerator())
@@ -873,13 +873,13 @@ public class EmbattleMgr : IMessage
       {
         this.curChoosedData = this.embattleDataDic[embattleData.placeGridV];
         this.ChooseFormation(this.curChoosedData, true);
-        Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) true);
+        Message.Instance.Send(MsgCMD.ChooseEmbattleData, curChoosedData, true);
       }
       else
       {
         if (this.curChoosedData == null)
           return;
-        Message.Instance.Send(MsgCMD.ChooseEmbattleData, (object) this.curChoosedData, (object) false);
+        Message.Instance.Send(MsgCMD.ChooseEmbattleData, curChoosedData, false);
         this.ChooseFormation(this.curChoosedData, false);
       }
     }
@@ -896,7 +896,7 @@ public class EmbattleMgr : IMessage
         this.sceneCtrl.MultiTouch = false;
         this.sceneCtrl.StopMove(true);
         this.ShowDragFormation(posX, posY, false);
-        Message.Instance.Send(MsgCMD.IsFormationDraging, (object) true);
+        Message.Instance.Send(MsgCMD.IsFormationDraging, true);
         Vector3 mousePosition = Input.mousePosition;
         // The rect is inset 100 pixels on each side. Outside it, the camera pans 1.5 units per
         // frame toward the finger, measured on the ground plane from the screen centre.
@@ -915,7 +915,7 @@ public class EmbattleMgr : IMessage
       // isUIDragStarted guards this so it runs only once.
       if (this.isUIDragStarted)
       {
-        Message.Instance.Send(MsgCMD.IsFormationDraging, (object) true);
+        Message.Instance.Send(MsgCMD.IsFormationDraging, true);
         int pv = SBattleGridUtils.P2V(gx, gy);
         this.AddOneArmy(this.dragUIData.type, this.dragUIData.configId, this.dragUIData.formationId, this.dragUIData.count, pv, this.dragUIData.level, this.dragUIData.color, this.dragUIData.skillObjData, false);
         this.SetMouseDown(gx, gy, posX, posY, true);
@@ -963,10 +963,10 @@ public class EmbattleMgr : IMessage
       // Battle start tears the manager down: it clears the counter hints, then Dispose unregisters
       // every message and empties the grid.
       this.isEmbattled = false;
-      Message.Instance.Send(MsgCMD.StartFightResoult, (object) true, (object) string.Empty);
+      Message.Instance.Send(MsgCMD.StartFightResoult, true, string.Empty);
       foreach (EmbattleData embattleData in this.embattleDataDic.Values)
         embattleData.SetRestraintInfo(new List<int>());
-      Message.Instance.Send(MsgCMD.UpdateRightTeamRestraintInfo, (object) new List<int>());
+      Message.Instance.Send(MsgCMD.UpdateRightTeamRestraintInfo, new List<int>());
       this.Dispose();
     }
     else if (cmd == MsgCMD.SetEmbattleRow)
@@ -1007,19 +1007,19 @@ public class EmbattleMgr : IMessage
   public void Dispose()
   {
     this.embattleUIMgr.Dispose();
-    this.embattleContainer = (Transform) null;
+    this.embattleContainer = null;
     this.ClearFormationData();
-    this.embattleDataDic = (Dictionary<int, EmbattleData>) null;
-    Message.Instance.Remove(MsgCMD.AddRandomEmbattleData, (IMessage) this);
-    Message.Instance.Remove(MsgCMD.AddConfirmEmbattleData, (IMessage) this);
-    Message.Instance.Remove(MsgCMD.SetEmbattleRow, (IMessage) this);
-    Message.Instance.Remove(MsgCMD.AddRowEmbattleData, (IMessage) this);
-    Message.Instance.Remove(MsgCMD.RecallEmbattleData, (IMessage) this);
-    Message.Instance.Remove(MsgCMD.StartFight, (IMessage) this);
-    Message.Instance.Remove(MsgCMD.CleaAllFormation, (IMessage) this);
-    Message.Instance.Remove(MsgCMD.DragCardState, (IMessage) this);
-    Message.Instance.Remove(BattleMsgCMD.BattleStart, (IMessage) this);
-    this.curChoosedData = (EmbattleData) null;
-    this.curDragData = (EmbattleData) null;
+    this.embattleDataDic = null;
+    Message.Instance.Remove(MsgCMD.AddRandomEmbattleData, this);
+    Message.Instance.Remove(MsgCMD.AddConfirmEmbattleData, this);
+    Message.Instance.Remove(MsgCMD.SetEmbattleRow, this);
+    Message.Instance.Remove(MsgCMD.AddRowEmbattleData, this);
+    Message.Instance.Remove(MsgCMD.RecallEmbattleData, this);
+    Message.Instance.Remove(MsgCMD.StartFight, this);
+    Message.Instance.Remove(MsgCMD.CleaAllFormation, this);
+    Message.Instance.Remove(MsgCMD.DragCardState, this);
+    Message.Instance.Remove(BattleMsgCMD.BattleStart, this);
+    this.curChoosedData = null;
+    this.curDragData = null;
   }
 }

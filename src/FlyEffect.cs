@@ -79,7 +79,7 @@ public class FlyEffect
             }
             // t goes from 0 to 1. With 40 points, the last frame has t = 40/40 and lands on the
             // target.
-            Vector3 endPos = GameUtils.GetBezier2Pos(start, end, target.position, (float)bezierIndex / (float)bezierMaxPoint);
+            Vector3 endPos = GameUtils.GetBezier2Pos(start, end, target.position, bezierIndex / (float)bezierMaxPoint);
             transform.position = endPos;
             bezierIndex++;
         }

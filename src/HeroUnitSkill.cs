@@ -101,17 +101,17 @@ public class HeroUnitSkill : UnitSkillBase
         TriggerType = (eSkillTriggerType)skillConfig.triggerType;
         // Bullet and damage handles are both chosen from the same skillHandelType. Each factory
         // returns null for types it does not know, so usually only one of the two gets made.
-        bulletHandle = SkillBulletHandleBase.GetHandle((eSkillHandleType)skillConfig.skillHandelType);
+        bulletHandle = SkillBulletHandleBase.GetHandle(skillConfig.skillHandelType);
         if (bulletHandle != null)
         {
             bulletHandle.Init(this);
         }
-        damageHandle = SkillDamageHandleBase.GetHandle((eSkillHandleType)skillConfig.skillHandelType);
+        damageHandle = SkillDamageHandleBase.GetHandle(skillConfig.skillHandelType);
         if (damageHandle != null)
         {
             damageHandle.Init(this);
         }
-        buffHandle = SkillBuffHandleBase.GetHandle((eSkillBuffHandleType)skillConfig.buffHandelType);
+        buffHandle = SkillBuffHandleBase.GetHandle(skillConfig.buffHandelType);
         if (buffHandle != null)
         {
             buffHandle.Init(this);

@@ -31,13 +31,13 @@ public class HttpManager : MonoBehaviour
 	/// <summary>GET url, or POST the form, or POST postData as text when there is no form.</summary>
 	public void Send(string url, WWWForm form, string postData, HttpCallBack callBack)
 	{
-		Run(url, form, postData, async (response) => (object)await response.Content.ReadAsStringAsync(), (data) => { if (callBack != null) callBack(data); });
+		Run(url, form, postData, async (response) => await response.Content.ReadAsStringAsync(), (data) => { if (callBack != null) callBack(data); });
 	}
 
 	/// <summary>GET url as bytes; null when the request failed.</summary>
 	public void GetBytes(string url, Action<byte[]> callBack)
 	{
-		Run(url, null, null, async (response) => (object)await response.Content.ReadAsByteArrayAsync(), (data) => callBack(data as byte[]));
+		Run(url, null, null, async (response) => await response.Content.ReadAsByteArrayAsync(), (data) => callBack(data as byte[]));
 	}
 
 	private void Run(string url, WWWForm form, string postData, Func<HttpResponseMessage, Task<object>> read, Action<object> done)

@@ -682,16 +682,16 @@ public class ItemDatabase
 		switch(type)
 		{
 		case eItemType.Gold:
-			soundId = (int)SoundId.DrawGold;
+			soundId = SoundId.DrawGold;
 			break;
 		case eItemType.Wood:
-			soundId = (int)SoundId.DrawWood;
+			soundId = SoundId.DrawWood;
 			break;
 		case eItemType.Stone:
-			soundId = (int)SoundId.DrawStone;
+			soundId = SoundId.DrawStone;
 			break;
 		case eItemType.IronOre:
-			soundId = (int)SoundId.DrawIron;
+			soundId = SoundId.DrawIron;
 			break;
 		}
 
@@ -787,13 +787,13 @@ public class ItemDatabase
 	{
 		// On the map this sends the current map center with the item id. In the city it only jumps
 		// to the player's map position.
-		if(Global.sceneFSM.State == (int)SceneState.Map) //地图
+		if(Global.sceneFSM.State == SceneState.Map) //地图
 		{
 			int posX = DatabaseManager.MapDatabase.mapCenterPosX;
 			int posY = DatabaseManager.MapDatabase.mapCenterPosY;
 			Message.Instance.Send(MsgCMD.BossPutDown, new object[]{ posX, posY, bossPutDownItemId });
 		}
-		else if (Global.sceneFSM.State == (int)SceneState.Castle)
+		else if (Global.sceneFSM.State == SceneState.Castle)
 		{
 			Player player = DatabaseManager.PlayerDatabase.Player;
 			JumpManager.Instance.Jump(JumpType.MapPos, player.posX, player.posY);

@@ -60,7 +60,7 @@ public class JumpManager
         // In the base, the other building is reached through a message. Elsewhere, the target is
         // parked on BuildingDatabase before the state change so the base scene can read it on
         // entry.
-        if (Global.sceneFSM.State == (int)SceneState.Castle)
+        if (Global.sceneFSM.State == SceneState.Castle)
         {
             //在基地里
             Message.Instance.Send(MsgCMD.JumpToBuild, data[0], data[1], data[2]);
@@ -72,7 +72,7 @@ public class JumpManager
             DatabaseManager.BuildingDatabase.jumpBuilding = (eBuildingType)Convert.ToInt32(data[0]);
             DatabaseManager.BuildingDatabase.jumpBuildIsBuilding = data[1];
             DatabaseManager.BuildingDatabase.jumpBuildIsUpgrade = data[2];
-            Global.sceneFSM.State = (int)SceneState.Castle;
+            Global.sceneFSM.State = SceneState.Castle;
         }
     }
 
@@ -82,7 +82,7 @@ public class JumpManager
     /// <param name="data">参数１　网格的ID</param>
     void JumpBuildingGrid(params object[] data)
     {
-        if (Global.sceneFSM.State == (int)SceneState.Castle)
+        if (Global.sceneFSM.State == SceneState.Castle)
         {
             //在基地里
             Message.Instance.Send(MsgCMD.JumpToGrid, data[0], data[1]);
@@ -97,20 +97,20 @@ public class JumpManager
                 DatabaseManager.BuildingDatabase.jumpGridParam = data[1];
             }
 
-            Global.sceneFSM.State = (int)SceneState.Castle;
+            Global.sceneFSM.State = SceneState.Castle;
         }
     }
 
     void JumpLockGrid(params object[] data)
     {
-        if (Global.sceneFSM.State == (int)SceneState.Castle)
+        if (Global.sceneFSM.State == SceneState.Castle)
         {
             Message.Instance.Send(MsgCMD.JumpLockGrid);
         }
         else
         {
             DatabaseManager.BuildingDatabase.jumpLockGrid = true;
-            Global.sceneFSM.State = (int)SceneState.Castle;
+            Global.sceneFSM.State = SceneState.Castle;
         }
     }
 
@@ -173,7 +173,7 @@ public class JumpManager
         DatabaseManager.MapDatabase.mapPosX = mapX;
         DatabaseManager.MapDatabase.mapPosY = mapY;
 
-        if (Global.sceneFSM.State == (int)SceneState.Map)
+        if (Global.sceneFSM.State == SceneState.Map)
         {
             // 2102 is sent after mapPosX/Y are written, so a receiver reading those fields sees
             // the new target.
@@ -207,7 +207,7 @@ public class JumpManager
             // When the map is entered from another scene, the search options are only stored; the
             // map scene must read showSearchType/Level/isNear itself. isNear is only written when
             // true, so a stale true is not reset here.
-            Global.sceneFSM.State = (int)SceneState.Map;
+            Global.sceneFSM.State = SceneState.Map;
             if (searchType != -1)
             {
                 DatabaseManager.MapDatabase.showSearchType = searchType;
@@ -241,7 +241,7 @@ public class JumpManager
         DatabaseManager.MapDatabase.mapPosY = mapY;
         // Outside the map scene the position is stored but nothing else happens and the scene does
         // not change.
-        if (Global.sceneFSM.State == (int)SceneState.Map)
+        if (Global.sceneFSM.State == SceneState.Map)
         {
             Message.Instance.Send(MsgCMD.MapJumpPos);
             DatabaseManager.MapDatabase.SetJumpOpenPos(mapX,mapY);   
@@ -258,7 +258,7 @@ public class JumpManager
         }
         DatabaseManager.MapDatabase.mapPosX = gridX;
         DatabaseManager.MapDatabase.mapPosY = gridY;
-        if (Global.sceneFSM.State == (int)SceneState.Map)
+        if (Global.sceneFSM.State == SceneState.Map)
         {
             // MainView is shown first, then the map recenters through 2102, then the grid is
             // opened at the same coordinates.
@@ -268,7 +268,7 @@ public class JumpManager
         }
         else
         {
-            Global.sceneFSM.State = (int)SceneState.Map;
+            Global.sceneFSM.State = SceneState.Map;
             // When coming from another scene, selectSearchGrid tells the map to open the stored
             // grid once it loads.
             DatabaseManager.MapDatabase.selectSearchGrid = true;

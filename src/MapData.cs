@@ -199,7 +199,7 @@ public class MapResourceData
 				// Rates are per hour and CollectTime is in seconds, so dividing by 3600 gives hours;
 				// e.g. 3,600 s at 10,000 per hour with 50 already gathered gives 10,050, capped to
 				// remain and floored at 0.
-				int gNum = Mathf.RoundToInt((float)((int)(CollectTime * (gatherRate + addRate) / 3600d) + gatherNum));
+				int gNum = Mathf.RoundToInt((int)(CollectTime * (gatherRate + addRate) / 3600d) + gatherNum);
 
                 gNum = gNum > remain ? remain : gNum;
                 gNum = gNum > 0 ? gNum : 0;

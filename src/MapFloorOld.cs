@@ -56,11 +56,11 @@ public class MapFloorOld
 
         Vector3[] verArr = mesh.vertices;
 
-        float scaleW = (float)MapUtils.floorWidth / (float)segmentWidth;
-        float scaleH = (float)MapUtils.floorHeight / (float)segmentHeight;
+        float scaleW = MapUtils.floorWidth / segmentWidth;
+        float scaleH = MapUtils.floorHeight / segmentHeight;
 
-        float scaleU = 1.0f / (float)segmentWidth;
-        float scaleV = 1.0f / (float)segmentHeight;
+        float scaleU = 1.0f / segmentWidth;
+        float scaleV = 1.0f / segmentHeight;
 
         // Walks the (segmentHeight+1) by (segmentWidth+1) vertices row by row, 21 by 21 = 441, in
         // the order CreateMesh laid them out. Height is negated noise clamped to at most 0, so

@@ -303,7 +303,7 @@ public class MapGrid : MonoBehaviour, IMessage
         }
         else if(mapData.type == MapGridType.MAP_GRID_TYPE_ALLIANCE)
         {
-            if(mapData.mapAlliance.type == (int)AllianceBuildType.AllianceBuildingFlag)
+            if(mapData.mapAlliance.type == AllianceBuildType.AllianceBuildingFlag)
             {
                 eftName = "Eft_qizishougongji";
             }

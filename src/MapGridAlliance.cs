@@ -101,7 +101,7 @@ public class MapGridAlliance : MapGridBase
     {
         MapAllianceData allianceData = mapData.mapAlliance;
         //旗帜
-        if (allianceData.type == (int)AllianceBuildType.AllianceBuildingFlag)
+        if (allianceData.type == AllianceBuildType.AllianceBuildingFlag)
         {
             if(flagWave==null)
             {
@@ -158,7 +158,7 @@ public class MapGridAlliance : MapGridBase
         MapAllianceData allianceData = mapData.mapAlliance;
         if (mTransform != null
             && allianceData != null
-            && allianceData.type == (int)AllianceBuildType.AllianceBuildingBase)
+            && allianceData.type == AllianceBuildType.AllianceBuildingBase)
         {
             Transform childTf = mTransform.Find("Eft_jianzaoyan");
             if (childTf == null)
@@ -212,7 +212,7 @@ public class MapGridAlliance : MapGridBase
         MapAllianceData allianceData = mapData.mapAlliance;
 
         // Only built gold mines have the owner marker; availableLv 0 means it is not usable yet.
-        if (allianceData == null || allianceData.type != (int)AllianceBuildType.AllianceBuildingRes || allianceData.availableLv == 0)
+        if (allianceData == null || allianceData.type != AllianceBuildType.AllianceBuildingRes || allianceData.availableLv == 0)
         {
             return;
         }
@@ -242,7 +242,7 @@ public class MapGridAlliance : MapGridBase
             return;
         }
 
-        if (allianceData.buildState == (int)AllianceBuildState.None)
+        if (allianceData.buildState == AllianceBuildState.None)
         {//已经建造好了,显示关联
 
             string iName = "Tex_mengyou";
@@ -273,7 +273,7 @@ public class MapGridAlliance : MapGridBase
         // The silo logic exists only for a usable nuclear silo; for other data it is left as it
         // was.
         if (allianceData == null
-            || allianceData.type != (int)AllianceBuildType.AllianceBuildingNuclearSilo
+            || allianceData.type != AllianceBuildType.AllianceBuildingNuclearSilo
             || allianceData.availableLv == 0)
         {
             return;

@@ -181,7 +181,7 @@ public class MapGridMonster : MapGridBase, IMessage {
                 star.gameObject.SetActive(false);
                 // Divides by the larger of maxHp and bossHp, so the bar never exceeds 1. Example:
                 // 6250 of 12500 gives 0.5. With no config maxHp is 0 and the bar is full.
-                float num = (float)mapData.mapMonster.bossHp / (float)((maxHp >= mapData.mapMonster.bossHp) ? maxHp : mapData.mapMonster.bossHp);
+                float num = mapData.mapMonster.bossHp / (float)((maxHp >= mapData.mapMonster.bossHp) ? maxHp : mapData.mapMonster.bossHp);
                 // Floors at 0.01 so the bar never looks empty. A 0/0 NaN also lands here, since
                 // the comparison is false.
                 HpSliderV.value = num > 0.01f ? num : 0.01f;

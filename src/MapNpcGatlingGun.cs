@@ -10,12 +10,12 @@ public class MapNpcGatlingGun : MonsterBase {
 		// mTransform is ready.
 		this.mTransform.localScale = UnityEngine.Vector3.one * 0.3f;
 		UnityEngine.Transform transform = this.mTransform.Find("Map_Npc_GatlingGun");
-		this.animator = ((UnityEngine.Component)transform).GetComponent<UnityEngine.Animator>();
+		this.animator = transform.GetComponent<UnityEngine.Animator>();
 		// The attack helper sits on the animated child, reusing one placed in the prefab and
 		// adding it only when absent.
-		this.gatlingGunAtk = ((UnityEngine.Component)transform).GetComponent<MapNpcGatlingGunAtk>();
+		this.gatlingGunAtk = transform.GetComponent<MapNpcGatlingGunAtk>();
 		if (this.gatlingGunAtk == null) {
-			this.gatlingGunAtk = ((UnityEngine.Component)transform).gameObject.AddComponent<MapNpcGatlingGunAtk>();
+			this.gatlingGunAtk = transform.gameObject.AddComponent<MapNpcGatlingGunAtk>();
 		}
 	}
 

@@ -10,10 +10,10 @@ public class MapNpcIFV : MonsterBase {
 		// change together.
 		this.mTransform.localScale = UnityEngine.Vector3.one * 0.15f;
 		UnityEngine.Transform transform = this.mTransform.Find("Map_Npc_IFV");
-		this.animator = ((UnityEngine.Component)transform).GetComponent<UnityEngine.Animator>();
-		this.ifvAtk = ((UnityEngine.Component)transform).GetComponent<MapNpcIFVAtk>();
+		this.animator = transform.GetComponent<UnityEngine.Animator>();
+		this.ifvAtk = transform.GetComponent<MapNpcIFVAtk>();
 		if (this.ifvAtk == null) {
-			this.ifvAtk = ((UnityEngine.Component)transform).gameObject.AddComponent<MapNpcIFVAtk>();
+			this.ifvAtk = transform.gameObject.AddComponent<MapNpcIFVAtk>();
 		}
 	}
 

@@ -9,10 +9,10 @@ public class MapNpcOrbanCannon : MonsterBase {
 		// Scaled to 0.2 of the prefab size.
 		this.mTransform.localScale = UnityEngine.Vector3.one * 0.2f;
 		UnityEngine.Transform transform = this.mTransform.Find("Map_Npc_Orban_Cannon");
-		this.animator = ((UnityEngine.Component)transform).GetComponent<UnityEngine.Animator>();
-		this.cannonAtk = ((UnityEngine.Component)transform).GetComponent<MapNpcOrbanCannonAtk>();
+		this.animator = transform.GetComponent<UnityEngine.Animator>();
+		this.cannonAtk = transform.GetComponent<MapNpcOrbanCannonAtk>();
 		if (this.cannonAtk == null) {
-			this.cannonAtk = ((UnityEngine.Component)transform).gameObject.AddComponent<MapNpcOrbanCannonAtk>();
+			this.cannonAtk = transform.gameObject.AddComponent<MapNpcOrbanCannonAtk>();
 		}
 	}
 

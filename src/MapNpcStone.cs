@@ -26,7 +26,7 @@ public class MapNpcStone {
 	public void Start(Vector3 startPos, Vector3 endPos) {
 		// Flight time is distance over speed 4.5, e.g. distance 9 gives 2.
 		this.allTime = Vector3.Distance(startPos, endPos) / 4.5f;
-		this.endTime = DatabaseManager.SysTimeMS + (double)this.allTime;
+		this.endTime = DatabaseManager.SysTimeMS + allTime;
 		this.transform.position = startPos;
 		this.lastPos = startPos;
 		// Vertical start speed adds 0.9*|G|*t of lift (-7.2 = 0.9*-8), so gravity -8 pulls the

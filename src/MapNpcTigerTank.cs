@@ -12,12 +12,12 @@ public class MapNpcTigerTank : MonsterBase, IMessage {
 		// Scaled to 0.15; the fire offset in MapNpcTigerTankAtk uses the same factor.
 		this.mTransform.localScale = UnityEngine.Vector3.one * 0.15f;
 		UnityEngine.Transform transform = this.mTransform.Find("Map_Npc_Tiger_Tank");
-		this.animator = ((UnityEngine.Component)transform).GetComponent<UnityEngine.Animator>();
-		this.tigerTankAtk = ((UnityEngine.Component)transform).GetComponent<MapNpcTigerTankAtk>();
+		this.animator = transform.GetComponent<UnityEngine.Animator>();
+		this.tigerTankAtk = transform.GetComponent<MapNpcTigerTankAtk>();
 		if (this.tigerTankAtk == null) {
-			this.tigerTankAtk = ((UnityEngine.Component)transform).gameObject.AddComponent<MapNpcTigerTankAtk>();
+			this.tigerTankAtk = transform.gameObject.AddComponent<MapNpcTigerTankAtk>();
 		}
-		this.trackScroll = ((UnityEngine.Component)transform.Find("npc_tigertank_track")).GetComponent<ScrollingUVs>();
+		this.trackScroll = transform.Find("npc_tigertank_track").GetComponent<ScrollingUVs>();
 	}
 
 	public override void SetShadow() {
@@ -69,7 +69,7 @@ public class MapNpcTigerTank : MonsterBase, IMessage {
 			// The wreck uses the same 0.15 scale and tank shadow as the live model.
 			this.tigerTankDieGo.transform.localScale = UnityEngine.Vector3.one * 0.15f;
 			UnityEngine.Transform transform = this.tigerTankDieGo.transform.Find("Tex_Shadow");
-			UnityEngine.SpriteRenderer component = ((UnityEngine.Component)transform).GetComponent<UnityEngine.SpriteRenderer>();
+			UnityEngine.SpriteRenderer component = transform.GetComponent<UnityEngine.SpriteRenderer>();
 			component.sprite = ResourceManager.Instance.GetSprite("MonsterShadow", "Tex_Shadow_TigerTank");
 		}
 	}

@@ -115,7 +115,7 @@ public class MapNuclearsiloBuildingLogic
 			time = Mathf.Max(0,time);
 			// Example: a 100 second research with 25 left shows 0.75; a span of zero or less shows
 			// 0.
-			researchSlider.value = sumTime > 0?(float)(sumTime-time)/(float)sumTime : 0;
+			researchSlider.value = sumTime > 0? (sumTime - time) / (float)sumTime : 0;
 			researchLabel.text = string.Format(LanguageManager.Instance.GetLanguage("NuclearsiloResearch"),GameUtils.GetTimeHMS(time));
 		}
 		else

@@ -368,7 +368,7 @@ public class MapScene : MonoBehaviour,IMessage
 
 		for (i = 0; i < count; i++) {
 			data = dataList[i];
-			if (data.state == MarchState.MARCH_STATE_STANDBY || (int)data.state == 0 || data.state == MarchState.MARCH_STATE_FOLLOWING)
+			if (data.state == MarchState.MARCH_STATE_STANDBY || data.state == 0 || data.state == MarchState.MARCH_STATE_FOLLOWING)
 				continue;
 			// 不显示左上增起点已结束的（资源税，集结系列）
 			if ((!data.playClientAttackAnim || data.AttackEndHide()) && marchDatabase.IsPlayAttackEffect(data)){

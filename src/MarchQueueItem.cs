@@ -251,7 +251,7 @@ public class MarchQueueItem
             iconSp.width = (int)(90 * scale);
             iconSp.height = (int)(90 * scale);
         }
-        else if (marchData.type == MarchType.MARCH_MASS && (int)marchData.state == 0)
+        else if (marchData.type == MarchType.MARCH_MASS && marchData.state == 0)
         {
             targetLab.text = LanguageManager.Instance.GetLanguage("MassState1");
             iconSp.atlas = ResourceManager.Instance.GetAtlas("Main2", "Main2");
@@ -259,7 +259,7 @@ public class MarchQueueItem
             iconSp.width = (int)(66 * scale);
             iconSp.height = (int)(60 * scale);
         }
-        else if (marchData.type == MarchType.MARCH_JOIN && (int)marchData.state == 0)
+        else if (marchData.type == MarchType.MARCH_JOIN && marchData.state == 0)
         {
             targetLab.text = LanguageManager.Instance.GetLanguage("MassState1");
             iconSp.atlas = ResourceManager.Instance.GetAtlas("Main2", "Main2");
@@ -395,11 +395,11 @@ public class MarchQueueItem
                     JumpManager.Instance.Jump(JumpType.MapGrid, marchData.endX, marchData.endY);
                 }
             }
-            else if ((int)marchData.state == 0)
+            else if (marchData.state == 0)
             {
                 if (marchData.type == MarchType.MARCH_JOIN)
                 {
-                    UIManager.Instance.ShowLua("MassView", UILayer.Default, false, marchData.massMarchId, (int)marchData.massType);
+                    UIManager.Instance.ShowLua("MassView", UILayer.Default, false, marchData.massMarchId, marchData.massType);
                 }
                 else
                 {
@@ -447,7 +447,7 @@ public class MarchQueueItem
                         LanguageManager.Instance.GetLanguage("OK"), RecallCallBack, true);
                 }
             }
-            else if ((int)marchData.state == 0)
+            else if (marchData.state == 0)
             {
                 if (marchData.type == MarchType.MARCH_JOIN)
                 {

@@ -89,11 +89,11 @@ public class MarchQueueView : View, IMessage
                 return 1;
             }
 
-            if ((int)marchX.state == 0)
+            if (marchX.state == 0)
             {
                 return -1;
             }
-            if ((int)marchY.state == 0)
+            if (marchY.state == 0)
             {
                 return 1;
             }

@@ -82,13 +82,13 @@ public class MilitaryAlliBuildItem : ScrollItem
             // HP units per second, so iHpNow at iBeginTime drains to zero by iEndTime. Example:
             // 600 HP over 300 s gives 2 per second. Equal begin and end times divide by zero,
             // giving an infinite or NaN speed.
-            speed = (float)info.iHpNow / (float)(info.iEndTime - info.iBeginTime);
+            speed = info.iHpNow / (float)(info.iEndTime - info.iBeginTime);
         }
         else
         {
             // Rate that fills the missing HP by iEndTime. Example: maxHp 1000, iHpNow 400 and 200
             // s give 3 per second.
-            speed = (float)(maxHp - info.iHpNow) / (float)(info.iEndTime - info.iBeginTime);
+            speed = (maxHp - info.iHpNow) / (float)(info.iEndTime - info.iBeginTime);
         }
         mSprHp.spriteName = state == eAlliBuildState.Destroying ? "Progress_red" : "Progress_org";
 
@@ -187,7 +187,7 @@ public class MilitaryAlliBuildItem : ScrollItem
         }
         // maxHp of zero never reaches this line, because every currentHp then fails the range
         // check above.
-        mSlider.value = (float)currentHp / (float)maxHp;
+        mSlider.value = currentHp / (float)maxHp;
     }
 
     private string GetState(eAlliBuildState state)

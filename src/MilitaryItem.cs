@@ -271,7 +271,7 @@ public class MilitaryItem : ScrollItem
         {
             // Progress rises from 0 to 1 as time runs out. Example: all 600, remaining 150 gives
             // 0.75. An all of zero divides by zero.
-            mSlider.value = 1 - (float)remainTime / (float)totalTime;
+            mSlider.value = 1 - remainTime / (float)totalTime;
             mLabTime.text = GameUtils.GetTimeHMS(remainTime);
         }
     }

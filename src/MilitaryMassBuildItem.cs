@@ -221,7 +221,7 @@ public class MilitaryMassBuildItem : ScrollItem
     {
         if (remainTime >= 0)
         {
-            mSlider.value = 1 - (float)remainTime / (float)totalTime;
+            mSlider.value = 1 - remainTime / (float)totalTime;
             mLabTime.text = GameUtils.GetTimeHMS(remainTime);
         }
     }

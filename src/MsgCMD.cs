@@ -1460,7 +1460,7 @@ public class BuildingData
             {
                 // At least 1.5% of capacity must have accumulated. For example, with a capacity of
                 // 20000 the threshold is 300, so ResNum 299 gives false and 300 gives true.
-                return ((float)ResNum / (float)MaxResNum) >= 0.015f;
+                return (ResNum / (float)MaxResNum) >= 0.015f;
             }
             else
             {

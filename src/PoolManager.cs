@@ -168,7 +168,7 @@ public sealed class PoolManager
             // Looks for clones of the given template, whose names Unity ends with "(Clone)".
             if (!poolDic.TryGetValue(go.name + "(Clone)", out objs) || objs.Count == 0)
             {
-                resultGO = GameObject.Instantiate(go) as GameObject;
+                resultGO = GameObject.Instantiate(go);
                 if (resultGO.activeSelf == false)
                 {
                     resultGO.SetActive(true);

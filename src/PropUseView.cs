@@ -283,7 +283,7 @@ public class PropUseView : View
     {
         // With Number 0 this divides by zero, which the float math turns into NaN or infinity
         // rather than an exception.
-        mSlider.value = (float)number / (float)itemData.Number;
+        mSlider.value = number / (float)itemData.Number;
     }
 
     /// <summary>

@@ -159,16 +159,16 @@ public class ResourceHarvestManager {
         int sound = 0;
         switch ( type ) {
             case eProperty.Gold:
-                sound = (int) SoundId.DrawGold;
+                sound = SoundId.DrawGold;
                 break;
             case eProperty.Wood:
-                sound = (int) SoundId.DrawWood;
+                sound = SoundId.DrawWood;
                 break;
             case eProperty.Stone:
-                sound = (int) SoundId.DrawStone;
+                sound = SoundId.DrawStone;
                 break;
             case eProperty.Iron:
-                sound = (int) SoundId.DrawIron;
+                sound = SoundId.DrawIron;
                 break;
         }
 

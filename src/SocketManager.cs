@@ -233,11 +233,11 @@ public class UnitySocket
                 seq = (ushort)(seq == ushort.MaxValue ? 1 : seq + 1);
                 if (packet.isWait)
                 {
-                    WaitManager.Instance.Add(seq, (int)packet.id);
+                    WaitManager.Instance.Add(seq, packet.id);
                 }
                 else
                 {
-                    WaitManager.Instance.AddNetDelyListenr(seq, (int)packet.id);
+                    WaitManager.Instance.AddNetDelyListenr(seq, packet.id);
                 }
                 socket.Send(Packet.GetBuffer(packet, seq, isEncrypt));
                 GameUtils.Log(string.Format("Send,seq:{0} id:{1}", seq, packet.id));

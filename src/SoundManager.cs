@@ -77,7 +77,7 @@ public class SoundManager
             {
                 // The callback is copied first because AddToPool clears it. The callback runs
                 // after pooling, so a sound it starts may reuse this same entity.
-                callBack = (data.isRemove && data.callBack != (SoundCallBack)PlayDuckingCallback) ? null : data.callBack;
+                callBack = (data.isRemove && data.callBack != PlayDuckingCallback) ? null : data.callBack;
                 sounds.RemoveAt(i);
                 if (soundDic.TryGetValue(data.id, out dic))
                 {

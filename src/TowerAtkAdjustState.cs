@@ -48,7 +48,7 @@ public class TowerAtkAdjustState : UnitAtkAdjustStateBase
             checkNextSkillTime -= delta;
             if (checkNextSkillTime <= 0 && unit.SkillMgr.CheckSkillRelease(out checkNextSkillTime))
             {
-                unit.SwitchFSM((int)UnitState.Attack);
+                unit.SwitchFSM(UnitState.Attack);
                 return;
             }
         }

@@ -121,9 +121,9 @@ public class TrackPointManager
 
 		// While the player is in an alliance, announcement points are added to the imperial city
 		// badge.
-		if (type == (int)TrackPointType.ImperialMilitary && DatabaseManager.PlayerDatabase.Player.allianceId > 0)
+		if (type == TrackPointType.ImperialMilitary && DatabaseManager.PlayerDatabase.Player.allianceId > 0)
 		{
-			count += GetPoint((int)TrackPointType.ImperialAnnouncement);
+			count += GetPoint(TrackPointType.ImperialAnnouncement);
 		}
 		// Capped at 99, so children of 60 and 50 show 99.
 		return Mathf.Min(count, 99);
@@ -211,7 +211,7 @@ public class TrackPointManager
 		var abs = System.Math.Abs(body.num);
 		var symbol = body.num > 0 ? 1 : -1;
 		//若已有公告红点，则不再显示、且不能变成0
-		if (body.type == slg.protocol.RedPointType.RED_POINT_IMPERIAL_CITY && symbol == 1 && GetPoint((int)TrackPointType.ImperialAnnouncement) > 0)
+		if (body.type == slg.protocol.RedPointType.RED_POINT_IMPERIAL_CITY && symbol == 1 && GetPoint(TrackPointType.ImperialAnnouncement) > 0)
 		{
 			return;
 		}

@@ -41,13 +41,13 @@ public class UnitAtkAdjustStateBase : IFSMState
             //检查目标是否有效
             if (unit.Target == null || unit.Target.IsDeath || unit.Target.CurrentLife <= 0)
             {
-                unit.SwitchFSM((int)UnitState.Idle);
+                unit.SwitchFSM(UnitState.Idle);
                 return;
             }
             //检查是否需要当前释放技能,是则转状态
             if (unit.SkillMgr.HasReleaseSkill())
             {
-                unit.SwitchFSM((int)UnitState.Attack);
+                unit.SwitchFSM(UnitState.Attack);
                 return;
             }
             UnitSkillBase skill = unit.SkillMgr.GetFirstCDReleaseSkill();
@@ -71,7 +71,7 @@ public class UnitAtkAdjustStateBase : IFSMState
 
             if (unit.Target == null)
             {
-                unit.SwitchFSM((int)UnitState.Idle);
+                unit.SwitchFSM(UnitState.Idle);
                 return;
             }
 
@@ -82,7 +82,7 @@ public class UnitAtkAdjustStateBase : IFSMState
                 bool hasNext = unit.FindAttackTarget();
                 if (!hasNext)
                 {
-                    unit.SwitchFSM((int)UnitState.Move);
+                    unit.SwitchFSM(UnitState.Move);
                     return;
                 }
             }
@@ -95,7 +95,7 @@ public class UnitAtkAdjustStateBase : IFSMState
                 bool hasNext = unit.FindAttackTarget();
                 if (!hasNext)
                 {
-                    unit.SwitchFSM((int)UnitState.Move);
+                    unit.SwitchFSM(UnitState.Move);
                     return;
                 }
                 else
@@ -123,7 +123,7 @@ public class UnitAtkAdjustStateBase : IFSMState
             
             if (checkNextSkillTime <= 0 && unit.SkillMgr.CheckSkillRelease(out checkNextSkillTime))
             {
-                unit.SwitchFSM((int)UnitState.Attack);
+                unit.SwitchFSM(UnitState.Attack);
                 return;
             }
            

@@ -38,7 +38,7 @@ public class UnitAttackStateBase : IFSMState
         skill = unit.SkillMgr.GetReleaseSkill();
         if (skill == null)
         {
-            unit.SwitchFSM((int)UnitState.Idle);
+            unit.SwitchFSM(UnitState.Idle);
             return;
         }
         // Cooldown starts and the wind-up timer is armed before any movement skill setup, so a
@@ -255,7 +255,7 @@ public class UnitAttackStateBase : IFSMState
                 }
                 else if (atkState == eAttackState.Back)
                 {
-                    unit.SwitchFSM((int)UnitState.AtkAdjust);
+                    unit.SwitchFSM(UnitState.AtkAdjust);
                 }
             }
         }
@@ -284,7 +284,7 @@ public class UnitAttackStateBase : IFSMState
             //非移动状态，则结束
             if (!isMove)
             {
-                unit.SwitchFSM((int)UnitState.AtkAdjust);
+                unit.SwitchFSM(UnitState.AtkAdjust);
             }
         }
         if(specialExecuteSkillId == 1300091)
@@ -292,7 +292,7 @@ public class UnitAttackStateBase : IFSMState
             skill.MultAttackSkillRelease();
             if(!unit.ExtraMoveMgr.IsMoveToPoint)
             {
-                unit.SwitchFSM((int)UnitState.AtkAdjust);
+                unit.SwitchFSM(UnitState.AtkAdjust);
             }
         }
         if (specialExecuteSkillId == 1300101)
@@ -300,7 +300,7 @@ public class UnitAttackStateBase : IFSMState
             skill.MultAttackSkillRelease();
             if (!unit.ExtraMoveMgr.IsMoveToPoint)
             {
-                unit.SwitchFSM((int)UnitState.AtkAdjust);
+                unit.SwitchFSM(UnitState.AtkAdjust);
             }
         }
         if (specialExecuteSkillId == 1400022)
@@ -312,7 +312,7 @@ public class UnitAttackStateBase : IFSMState
             skill.MultAttackSkillRelease();
             if (!unit.ExtraMoveMgr.isFindTargetToMoveThreeTimes)
             {
-                unit.SwitchFSM((int)UnitState.AtkAdjust);
+                unit.SwitchFSM(UnitState.AtkAdjust);
             }
         }
         if (specialExecuteSkillId == 1300242)
@@ -320,7 +320,7 @@ public class UnitAttackStateBase : IFSMState
             skill.MultAttackSkillRelease();
             if (!unit.ExtraMoveMgr.IsMoveToPoint)
             {
-                unit.SwitchFSM((int)UnitState.AtkAdjust);
+                unit.SwitchFSM(UnitState.AtkAdjust);
             }
         }
     }

@@ -255,7 +255,7 @@ public abstract class UnitBase
 
     public virtual void StartBattle()
     {
-        unitFSM.State = (int)UnitState.Idle;
+        unitFSM.State = UnitState.Idle;
     }
 
     public virtual eUnitType GetUnitType()
@@ -328,11 +328,11 @@ public abstract class UnitBase
         {
             unitFSM.OnUpdate(delta);
             int state = unitFSM.State;
-            if (state == (int)UnitState.Move || state == (int)UnitState.AtkAdjust)
+            if (state == UnitState.Move || state == UnitState.AtkAdjust)
             {
                 SetAnimRate(MoveSpeedRate);
             }
-            else if (state == (int)UnitState.Attack)
+            else if (state == UnitState.Attack)
             {
                 SetAnimRate(AttackSpeedRate);
             }
@@ -367,7 +367,7 @@ public abstract class UnitBase
                 // sees the change.
                 CurrentLife -= CurrentLife;
                 battleService.BattleMsgMgr.SetUnitHpMsg(unitId, UnitRemainLife, (float)(CurrentLife / MaxLife));
-                SwitchFSM((int)UnitState.Death);
+                SwitchFSM(UnitState.Death);
             }
         }
     }
@@ -630,7 +630,7 @@ public abstract class UnitBase
         }
         if (CurrentLife <= 0)
         {
-            SwitchFSM((int)UnitState.Death);
+            SwitchFSM(UnitState.Death);
         }
         else if (canReflect)
         {
@@ -746,7 +746,7 @@ public abstract class UnitBase
     public UnitBase FindSkillTarget(int skillId)
     {
         HeroSkillConfig heroSkillConfig = BattleConfigStore.Instance.GetHeroSkillConfig(skillId);
-        TargetType targetType = (TargetType)((heroSkillConfig == null) ? 0 : (int)heroSkillConfig.targetType);
+        TargetType targetType = (TargetType)((heroSkillConfig == null) ? 0 : heroSkillConfig.targetType);
 
         // These skill ids always search for a teammate to heal, whatever the skill config says.
         if (skillId == 1300041 || skillId == 1300121 || skillId == 1300181 || skillId == 1300231)
@@ -774,14 +774,14 @@ public abstract class UnitBase
     protected virtual void IntiFSM()
     {
         unitFSM = new FSM(this);
-        unitFSM.Add((int)UnitState.Idle, typeof(UnitIdleStateBase));
-        unitFSM.Add((int)UnitState.Move, typeof(UnitWalkStateBase));
-        unitFSM.Add((int)UnitState.Attack, typeof(UnitAttackStateBase));
-        unitFSM.Add((int)UnitState.AtkAdjust, typeof(UnitAtkAdjustStateBase));
-        unitFSM.Add((int)UnitState.Dizziness, typeof(UnitDizzinessStateBase));
-        unitFSM.Add((int)UnitState.StrikeToFly, typeof(UnitStrikeToFlyStateBase));
-        unitFSM.Add((int)UnitState.Death, typeof(UnitDeathStateBase));
-        unitFSM.Add((int)UnitState.Silence, typeof(UnitSilenceStateBase));
+        unitFSM.Add(UnitState.Idle, typeof(UnitIdleStateBase));
+        unitFSM.Add(UnitState.Move, typeof(UnitWalkStateBase));
+        unitFSM.Add(UnitState.Attack, typeof(UnitAttackStateBase));
+        unitFSM.Add(UnitState.AtkAdjust, typeof(UnitAtkAdjustStateBase));
+        unitFSM.Add(UnitState.Dizziness, typeof(UnitDizzinessStateBase));
+        unitFSM.Add(UnitState.StrikeToFly, typeof(UnitStrikeToFlyStateBase));
+        unitFSM.Add(UnitState.Death, typeof(UnitDeathStateBase));
+        unitFSM.Add(UnitState.Silence, typeof(UnitSilenceStateBase));
     }
 
     /// <summary> 将静态赋值为 0 </summary>
@@ -940,7 +940,7 @@ public abstract class UnitBase
 
             CurrentLife = MaxLife;
             isInStakeState = true;
-            unitFSM.State = (int)UnitState.Idle;
+            unitFSM.State = UnitState.Idle;
             return true;
         }
         return false;

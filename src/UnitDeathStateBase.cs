@@ -30,7 +30,7 @@ public class UnitDeathStateBase : IFSMState
             }
             else
             {
-                unit.SwitchFSM((int)UnitState.Attack);
+                unit.SwitchFSM(UnitState.Attack);
                 return;
             }
         }

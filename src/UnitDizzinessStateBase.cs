@@ -26,7 +26,7 @@ public class UnitDizzinessStateBase : IFSMState
         if (!unit.BuffMgr.IsHaveBuff(eBuffType.Dizziness)
            && !unit.BuffMgr.IsHaveBuff(eBuffType.Polymorph))
         {
-            unit.SwitchFSM((int)UnitState.Idle);
+            unit.SwitchFSM(UnitState.Idle);
         }
     }
 

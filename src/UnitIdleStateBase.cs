@@ -33,7 +33,7 @@ public class UnitIdleStateBase : IFSMState
             }
             else
             {
-                unit.ChangeAction((int)UnitState.Idle);
+                unit.ChangeAction(UnitState.Idle);
             }
         }
         else

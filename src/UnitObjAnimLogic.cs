@@ -79,7 +79,7 @@ public class UnitObjAnimLogic
             anim.SetBool(lastAction, true);
         }
 
-        if(action == (int)UnitState.Attack)
+        if(action == UnitState.Attack)
         {
             attackSubState = subState;
             if (attackAnimDelay == 0)
@@ -91,18 +91,18 @@ public class UnitObjAnimLogic
                 // A delayed attack plays later from OnUpdate. Coming from another action, the unit
                 // idles in "stand" meanwhile; repeat attacks keep their current pose.
                 attackDelayTime = attackAnimDelay;
-                if (lastActionId != (int)UnitState.Attack)
+                if (lastActionId != UnitState.Attack)
                 {
                     anim.Play("stand", -1);
                 }
             }
         }
-        else if (action == (int)UnitState.Move || action == (int)UnitState.GroupAttackMove)
+        else if (action == UnitState.Move || action == UnitState.GroupAttackMove)
         {
             float startTime = frameRandom ? UnityEngine.Random.Range(0.1f, 0.9f) : 0;
             anim.Play("move", -1, startTime);
         }
-        else if(action == (int)UnitState.Win)
+        else if(action == UnitState.Win)
         {
             anim.Play("Win", -1, UnityEngine.Random.Range(0.1f, 0.9f));
         }
@@ -126,18 +126,18 @@ public class UnitObjAnimLogic
     {
         switch(action)
         {
-            case (int)UnitState.Idle:
-            case (int)UnitState.GroupAttackStand:
+            case UnitState.Idle:
+            case UnitState.GroupAttackStand:
             // GroupAttackMove sets no bool but still plays "move" through SetAnim.
-            case (int)UnitState.GroupAttackMove:
+            case UnitState.GroupAttackMove:
                 return string.Empty;
-            case (int)UnitState.Move:
+            case UnitState.Move:
                 return "IsMove";
-            case (int)UnitState.Attack:
+            case UnitState.Attack:
                 return "IsAttack";
-            case (int)UnitState.Death:
+            case UnitState.Death:
                 return "IsDie";
-            case (int)UnitState.Win:
+            case UnitState.Win:
                 return "IsWin";
             default:
                 return string.Empty;        

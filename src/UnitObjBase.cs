@@ -308,7 +308,7 @@ public class UnitObjBase
                     isInDelayAttackMoveState = false;
 
                     //最后还原回来
-                    SetAnim((int)UnitState.Idle, delayAttackSubState, false);
+                    SetAnim(UnitState.Idle, delayAttackSubState, false);
 
                     //让单位朝向进攻目标
                     startQua = transform.rotation;
@@ -525,7 +525,7 @@ public class UnitObjBase
         if (unitEffectMgr != null)
         {
             unitEffectMgr.SetAnimSubState(action, subState);
-            if (action != (int)UnitState.Attack)
+            if (action != UnitState.Attack)
             {
                 unitEffectMgr.ShowThrowWeapon();
             }
@@ -536,7 +536,7 @@ public class UnitObjBase
                 SetSkipGroupRotate(5);
             }
 
-            if (prefabRes == "BattleHero36" && action == (int)UnitState.Attack && subState == 2)
+            if (prefabRes == "BattleHero36" && action == UnitState.Attack && subState == 2)
             {
                 //指挥火箭兵瞬移  2015-12-3
                 isTeleportObj = true;
@@ -546,12 +546,12 @@ public class UnitObjBase
                 isTeleportObj = false;
             }
 
-            if (action == (int) UnitState.GroupAttackMove)
+            if (action == UnitState.GroupAttackMove)
             {
                 SetSkipGroupRotate(5);
             }
 
-            if(action == (int)UnitState.Death)
+            if(action == UnitState.Death)
             {
                 //播放死亡随机朝向动作
                 Vector3 ea = transform.eulerAngles;
@@ -611,7 +611,7 @@ public class UnitObjBase
         this.delayAttackMoveTotalTime = offset.magnitude / groupMoveSpeed;
         
         //播放设置动作模式
-        SetAnim((int)UnitState.Move, 0, false);
+        SetAnim(UnitState.Move, 0, false);
 
         //让单位朝向移动方向
         startQua = transform.rotation;

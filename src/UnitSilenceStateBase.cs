@@ -10,7 +10,7 @@ public class UnitSilenceStateBase : IFSMState
         {
             unitId = unit.Id;
             unit.MarkMoveable();
-            unit.ChangeAction((int)UnitState.Silence);
+            unit.ChangeAction(UnitState.Silence);
         }
     }
 
@@ -18,7 +18,7 @@ public class UnitSilenceStateBase : IFSMState
     {
         unit.BattleMsgMgr.UnitMoveMsg(unitId, unit.Velocity, unit.Position, unit.FlyHigh, unit.GetStandMoveSpeedRate());
         // Speed below half a unit shows the stand animation, otherwise walk.
-        unit.ChangeAction(unit.Velocity.Magnitude < FixedMath.Fix32.HalfOne ? (int)UnitState.Idle : (int)UnitState.Move);
+        unit.ChangeAction(unit.Velocity.Magnitude < FixedMath.Fix32.HalfOne ? UnitState.Idle : UnitState.Move);
         // 回复移动
        
         if (!unit.BuffMgr.IsHaveBuff(eBuffType.BesSilence))

@@ -13,7 +13,7 @@ public class UnitWalkStateBase : IFSMState
             unitId = unit.Id;
             unit.MarkMoveable();
             // isFirst tells ChangeAction whether this is the first walk since creation.
-            unit.ChangeAction((int)UnitState.Move, -1, isFirst);
+            unit.ChangeAction(UnitState.Move, -1, isFirst);
             // Staggers the periodic target search by id. For example, id 10100 starts at 0.5, so
             // it searches on its first tick.
             checkAttackTime = (unitId - 10000) / 200f;
@@ -62,7 +62,7 @@ public class UnitWalkStateBase : IFSMState
                 }
             }
             unit.BattleMsgMgr.UnitMoveMsg(unitId, unit.Velocity, unit.Position, unit.FlyHigh, unit.GetStandMoveSpeedRate());
-            unit.ChangeAction(unit.Velocity.Magnitude < FixedMath.Fix32.HalfOne ? (int)UnitState.Idle : (int)UnitState.Move);  // 有些很慢的寻路，停下来的时候走动速度很快，明明dir=0。所有要放在move里面
+            unit.ChangeAction(unit.Velocity.Magnitude < FixedMath.Fix32.HalfOne ? UnitState.Idle : UnitState.Move);  // 有些很慢的寻路，停下来的时候走动速度很快，明明dir=0。所有要放在move里面
         }
     }
 

@@ -490,7 +490,7 @@ public class WarFog : MonoEmbody
         // create fog mesh
         _FogMat = Resources.Load("Materials/Mat_War_Fog") as Material;
         _CloudMat = Resources.Load("Materials/Mat_War_Cloud") as Material;
-        _FogMesh = Object.Instantiate(Resources.Load<GameObject>("Prefabs/WarFogLayer")) as GameObject;
+        _FogMesh = Object.Instantiate(Resources.Load<GameObject>("Prefabs/WarFogLayer"));
         _FogMesh.transform.parent = transform;
         _FogMesh.transform.localScale = new Vector3(SoftEdge_inner, SoftEdge_outer, 0.888f);
         _meshRender = _FogMesh.GetComponent<MeshRenderer>();

@@ -38,7 +38,7 @@ public class WebView : View
     protected override void Adaptive()
     {
         int y = (int)((-Global.GetPixelOffestByName(viewName,layer).y + 72f / UIManager.UICamera.orthographicSize) * (1f * UniWebViewHelper.screenHeight / Screen.height));
-        webView.insets = new UniWebViewEdgeInsets((int)y, 0, 0, 0);
+        webView.insets = new UniWebViewEdgeInsets(y, 0, 0, 0);
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ public class WorldMapGrid : UnityEngine.MonoBehaviour, IMessage {
 		this.mGameObject = base.gameObject;
 		this.mTransform = base.transform;
 		this.ownPaoTf = this.mTransform.Find("Owner");
-		this.ownPaoSpr = ((UnityEngine.Component)this.ownPaoTf).GetComponentInChildren<SpriteRenderer>();
+		this.ownPaoSpr = ownPaoTf.GetComponentInChildren<SpriteRenderer>();
 	}
 
 	private void LateUpdate() {
@@ -86,7 +86,7 @@ public class WorldMapGrid : UnityEngine.MonoBehaviour, IMessage {
 			this.castleNameTf = this.castleNameObj.transform;
 			UIManager.Instance.AddChild(this.castleNameTf, UILayer.Scene);
 		}
-		UILabel component = ((UnityEngine.Component)this.castleNameTf.Find("Label")).GetComponent<UILabel>();
+		UILabel component = this.castleNameTf.Find("Label").GetComponent<UILabel>();
 		// The label shows "#" and the server id, e.g. "#12".
 		component.text = string.Format("#{0}", this.serverData.id);
 	}

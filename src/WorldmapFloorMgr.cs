@@ -24,11 +24,11 @@ public class WorldmapFloorMgr {
 		// Int casts truncate toward zero; negative values that are not exact are stepped down one,
 		// giving floor division, e.g. -2.5/1 becomes -3.
 		int num5 = (int)(num / MapUtils.floorWidth);
-		if (num < 0f && (float)num5 * MapUtils.floorWidth != num) {
+		if (num < 0f && num5 * MapUtils.floorWidth != num) {
 			num5 -= 1;
 		}
 		int num6 = (int)(num2 / MapUtils.floorWidth);
-		if (num2 < 0f && (float)num6 * MapUtils.floorWidth != num2) {
+		if (num2 < 0f && num6 * MapUtils.floorWidth != num2) {
 			num6 -= 1;
 		}
 		int num7;
@@ -36,7 +36,7 @@ public class WorldmapFloorMgr {
 		// row outward.
 		if (num3 > 0f) {
 			num7 = -(int)(num3 / MapUtils.floorHeight);
-			if ((float)num7 * MapUtils.floorHeight != num3) {
+			if (num7 * MapUtils.floorHeight != num3) {
 				num7 -= 1;
 			}
 		} else {
@@ -45,7 +45,7 @@ public class WorldmapFloorMgr {
 		int num8;
 		if (num4 > 0f) {
 			num8 = -(int)(num4 / MapUtils.floorHeight);
-			if ((float)num8 * MapUtils.floorHeight != num4) {
+			if (num8 * MapUtils.floorHeight != num4) {
 				num8 -= 1;
 			}
 		} else {

@@ -463,13 +463,13 @@ namespace Dragon
                 // Destroying: rate at which current HP drains to zero over the window. Example:
                 // iHpNow 600, begin 100, end 400 gives 2 HP per time unit. Division is float, so
                 // equal begin and end times give Infinity or NaN, not an exception.
-                speed = (float)body.iHpNow / (float)(endTime - body.iBeginTime);
+                speed = body.iHpNow / (float)(endTime - body.iBeginTime);
             }
             else
             {
                 // Other states: rate at which HP climbs from the current value to maxHp over the
                 // same window. Example: maxHp 1000, iHpNow 400, window 300 gives 2 per unit.
-                speed = (float)(maxHp - body.iHpNow) / (float)(endTime - body.iBeginTime);
+                speed = (maxHp - body.iHpNow) / (float)(endTime - body.iBeginTime);
             }
             // userList is rebuilt only when iIsHave is nonzero; otherwise it stays null after
             // Clear, so readers must check for null.

@@ -70,7 +70,7 @@ namespace slg.protocol
                 // Setting true on a present field keeps its value. Setting false clears it.
                 if(value == (_defense == null))
                 {
-                    _defense = value ? this.defense : (int?) null;
+                    _defense = value ? this.defense : null;
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace slg.protocol
             {
                 if(value == (_fight == null))
                 {
-                    _fight = value ? this.fight : (int?) null;
+                    _fight = value ? this.fight : null;
                 }
             }
         }
@@ -124,7 +124,7 @@ namespace slg.protocol
             {
                 if(value == (_develop == null))
                 {
-                    _develop = value ? this.develop : (int?) null;
+                    _develop = value ? this.develop : null;
                 }
             }
         }
@@ -149,7 +149,7 @@ namespace slg.protocol
             {
                 if(value == (_assist == null))
                 {
-                    _assist = value ? this.assist : (int?) null;
+                    _assist = value ? this.assist : null;
                 }
             }
         }

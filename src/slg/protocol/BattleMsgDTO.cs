@@ -31,7 +31,7 @@ namespace slg.protocol
         public bool isSwopSpecified
         {
             get { return _isSwop != null; }
-            set { if (value == (_isSwop == null)) _isSwop = value ? this.isSwop : (bool?)null; }
+            set { if (value == (_isSwop == null)) _isSwop = value ? this.isSwop : null; }
         }
         private bool ShouldSerializeisSwop() { return isSwopSpecified; }
         private void ResetisSwop() { isSwopSpecified = false; }

@@ -25,7 +25,7 @@ namespace slg.protocol
         public bool typeSpecified
         {
             get { return _type != null; }
-            set { if (value == (_type == null)) _type = value ? this.type : (int?)null; }
+            set { if (value == (_type == null)) _type = value ? this.type : null; }
         }
         private bool ShouldSerializetype() { return typeSpecified; }
         private void Resettype() { typeSpecified = false; }
@@ -42,7 +42,7 @@ namespace slg.protocol
         public bool hpSpecified
         {
             get { return _hp != null; }
-            set { if (value == (_hp == null)) _hp = value ? this.hp : (long?)null; }
+            set { if (value == (_hp == null)) _hp = value ? this.hp : null; }
         }
         private bool ShouldSerializehp() { return hpSpecified; }
         private void Resethp() { hpSpecified = false; }

@@ -57,7 +57,7 @@ namespace slg.protocol
                 // empty string. Setting false resets it to null, so it is left off the wire.
                 if (value == (_open_udid == null))
                 {
-                    _open_udid = value ? this.open_udid : (string) null;
+                    _open_udid = value ? this.open_udid : null;
                 }
             }
         }
@@ -86,7 +86,7 @@ namespace slg.protocol
             {
                 if (value == (_create_ip == null))
                 {
-                    _create_ip = value ? this.create_ip : (string) null;
+                    _create_ip = value ? this.create_ip : null;
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace slg.protocol
             {
                 if (value == (_create_area == null))
                 {
-                    _create_area = value ? this.create_area : (string) null;
+                    _create_area = value ? this.create_area : null;
                 }
             }
         }
@@ -136,7 +136,7 @@ namespace slg.protocol
             {
                 if (value == (_netWork == null))
                 {
-                    _netWork = value ? this.netWork : (string) null;
+                    _netWork = value ? this.netWork : null;
                 }
             }
         }
@@ -161,7 +161,7 @@ namespace slg.protocol
             {
                 if (value == (_device_model == null))
                 {
-                    _device_model = value ? this.device_model : (string) null;
+                    _device_model = value ? this.device_model : null;
                 }
             }
         }
@@ -186,7 +186,7 @@ namespace slg.protocol
             {
                 if (value == (_platform == null))
                 {
-                    _platform = value ? this.platform : (string) null;
+                    _platform = value ? this.platform : null;
                 }
             }
         }
@@ -211,7 +211,7 @@ namespace slg.protocol
             {
                 if (value == (_os_version == null))
                 {
-                    _os_version = value ? this.os_version : (string) null;
+                    _os_version = value ? this.os_version : null;
                 }
             }
         }
@@ -270,7 +270,7 @@ namespace slg.protocol
             {
                 if (value == (_clientVersion == null))
                 {
-                    _clientVersion = value ? this.clientVersion : (string) null;
+                    _clientVersion = value ? this.clientVersion : null;
                 }
             }
         }

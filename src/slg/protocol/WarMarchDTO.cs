@@ -93,7 +93,7 @@ namespace slg.protocol
                 // This only acts when the flag actually changes. Setting true on an absent power
                 // stores 0, so it gets written; setting false drops the value.
                 if (value == (_power == null))
-                    _power = value ? this.power : (int?)null;
+                    _power = value ? this.power : null;
             }
         }
         /// <summary>

@@ -42,7 +42,7 @@ namespace slg.protocol
         /// </summary>
         private PositionDTO _from = default(PositionDTO);
         [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"from", DataFormat = global::ProtoBuf.DataFormat.Default)]
-        [global::System.ComponentModel.DefaultValue((string)null)]
+        [global::System.ComponentModel.DefaultValue(null)]
         public PositionDTO from
         {
             get { return _from; }
@@ -69,7 +69,7 @@ namespace slg.protocol
                 // Changes state only on a real flip. Turning the flag on while the id is absent
                 // stores 0, which then gets written.
                 if (value == (_battleId == null))
-                    _battleId = value ? this.battleId : (long?)null;
+                    _battleId = value ? this.battleId : null;
             }
         }
         private bool ShouldSerializebattleId() { return battleIdSpecified; }
@@ -90,7 +90,7 @@ namespace slg.protocol
             set
             {
                 if (value == (_serverId == null))
-                    _serverId = value ? this.serverId : (long?)null;
+                    _serverId = value ? this.serverId : null;
             }
         }
         private bool ShouldSerializeserverId() { return serverIdSpecified; }

@@ -105,7 +105,7 @@ public class TrainingDiamondRequest : IExtensible
 			// Only acts when the flag changes state: true on an absent value stores the current
 			// getter result (0), false clears it; setting true when a value is already present
 			// keeps that value.
-			if (value == (_upgradeType == null)) _upgradeType = value ? this.upgradeType : (int?)null;
+			if (value == (_upgradeType == null)) _upgradeType = value ? this.upgradeType : null;
 		}
 	}
 	/// <summary>
