@@ -352,8 +352,7 @@ public class AllianceBuildDatabase
 
     public int GetMaxBuildCount(int type)
     {
-        int count = 0;
-        return count;
+        return 0;
     }
 
     /// <summary>

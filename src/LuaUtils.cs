@@ -565,8 +565,7 @@ public static class LuaUtils
     {
         // Reads the link under the last NGUI raycast hit, so it is meant to be called from that
         // label's click handler.
-        string data = label.GetUrlAtPosition(UICamera.lastHit.point);
-        return data;
+        return label.GetUrlAtPosition(UICamera.lastHit.point);
     }
 
     public static void Jump(int jumpType, params object[] data)
@@ -833,8 +832,7 @@ public static class LuaUtils
     /// <returns></returns>
     public static string GetNoSymbolString(string str)
     {
-        string result = NGUIText.StripSymbols(str);
-        return result;
+        return NGUIText.StripSymbols(str);
     }
 
     public static void SetTweenFinishedCallBack(UITweener tween,EventDelegate.Callback call)
@@ -853,10 +851,8 @@ public static class LuaUtils
     {
         // Integer division. For example, deviceHeight 1334 and designHeight 1136 give buffer 198,
         // so (198 + 744) / 100 + 1 = 10.
-        int num = 1;
         int buffer = Global.deviceHeight - Global.designHeight;
-        num = (buffer + 744) / 100 + 1;
-        return num;
+        return (buffer + 744) / 100 + 1;
     }
 
     public static bool IsUnityEditor()

@@ -66,8 +66,7 @@ public class UIManager {
 	// 获取相对视角 相机rote
 	public float GetPerspectCameraAngle(float x,float y,float z){
 		Vector3 VecOnWorld = new Vector3 (x, y, z);
-		float limitAngle = Vector3.Angle(PerspectCamera.transform.position - VecOnWorld, Vector3.back); 
-		return limitAngle;
+		return Vector3.Angle(PerspectCamera.transform.position - VecOnWorld, Vector3.back);
 	}
 
     //视角系数

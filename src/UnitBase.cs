@@ -835,8 +835,7 @@ public abstract class UnitBase
             // Buff results are in units of 1/10000. For example, 2500 gives a rate of 1.25. A
             // negative result slows the unit.
             float addSpeedVale = (float)BuffMgr.GetBuffResult(eBuffType.AddSpeed) / 10000;
-            float skillSpeedValue = 1 + addSpeedVale;
-            return skillSpeedValue;
+            return 1 + addSpeedVale;
         }
     }
 
@@ -845,8 +844,7 @@ public abstract class UnitBase
         get
         {
             float buffRate = (float)BuffMgr.GetBuffResult(eBuffType.AddAtkSpeed) / 10000;
-            float skillSpeedValue = 1 + buffRate;
-            return skillSpeedValue;
+            return 1 + buffRate;
         }
     }
 
