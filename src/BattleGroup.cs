@@ -505,10 +505,10 @@ public class BattleGroup
 					// flag lets the next SetAnim for the same target start all units without
 					// recomputing slots.
 					this.isSomeObjInAttackDelayMoveState = true;
-					Vector3 vector = target.CurrentPos - this.CurrentPos;
-					vector.y = 0f;
-					vector.Normalize();
-					Vector3 rhs = new Vector3(vector.z, 0f, -vector.x);
+					Vector3 toTarget = target.CurrentPos - this.CurrentPos;
+					toTarget.y = 0f;
+					toTarget.Normalize();
+					Vector3 side = new Vector3(toTarget.z, 0f, -toTarget.x);
 					for (int j = num2; j < list.Count; j++)
 					{
 						UnitObjBase unitObjBase = list[j];
@@ -520,18 +520,18 @@ public class BattleGroup
 						// Slots are centred on the point attackRange less 0.8 of the radius back
 						// from the target along the approach line; with attackRange 20 and radius
 						// 10 that is 12 units short of the target.
-						Vector3 vector2 = target.CurrentPos - (this.attackRange - this.GetRadius() * 0.8f) * (target.CurrentPos - this.CurrentPos).normalized;
-						vector2.y = 0f;
-						bool flag = false;
-						Vector3 a2 = Vector3.zero;
-						foreach (Vector3 vector3 in separateMovePointOffset)
+						Vector3 slotCentre = target.CurrentPos - (this.attackRange - this.GetRadius() * 0.8f) * (target.CurrentPos - this.CurrentPos).normalized;
+						slotCentre.y = 0f;
+						bool foundSlot = false;
+						Vector3 chosenSlot = Vector3.zero;
+						foreach (Vector3 slotOffset in separateMovePointOffset)
 						{
-							float num3 = 5f;
-							// Each offset steps 5 units sideways along rhs and 7.5 units back per
+							float slotSpacing = 5f;
+							// Each offset steps 5 units along side and 7.5 units back per
 							// row, so offset (1,0,2) lands 5 across and 15 back from the centre
 							// point.
-							Vector3 vector4 = vector2 + vector3.x * num3 * rhs - vector3.z * num3 * 1.5f * vector;
-							bool flag2 = true;
+							Vector3 slotPos = slotCentre + slotOffset.x * slotSpacing * side - slotOffset.z * slotSpacing * 1.5f * toTarget;
+							bool slotFree = true;
 							foreach (UnitObjBase unitObjBase2 in this.unitList)
 							{
 								if (unitObjBase != unitObjBase2)
@@ -544,33 +544,33 @@ public class BattleGroup
 									currentPos.y = 0f;
 									// A slot is rejected if any other unit, or the spot it is
 									// already walking to, is closer than 3.5 units.
-									if (Vector3.Distance(vector4, currentPos) < 3.5f)
+									if (Vector3.Distance(slotPos, currentPos) < 3.5f)
 									{
-										flag2 = false;
+										slotFree = false;
 										break;
 									}
 								}
 							}
-							if (flag2)
+							if (slotFree)
 							{
-								flag = true;
-								a2 = vector4;
+								foundSlot = true;
+								chosenSlot = slotPos;
 								break;
 							}
 						}
-						if (flag)
+						if (foundSlot)
 						{
-							Vector3 a3 = new Vector3(UnityEngine.Random.Range(-this.posOffsetRandomValue, this.posOffsetRandomValue), 0f, UnityEngine.Random.Range(-this.posOffsetRandomValue, this.posOffsetRandomValue));
-							list[j].PlayClientMoveActionBeforeAttack(subState, a2 - unitObjBase.CurrentPos + a3, this.moveSpeed * 0.6f, target.CurrentPos);
+							Vector3 jitter = new Vector3(UnityEngine.Random.Range(-this.posOffsetRandomValue, this.posOffsetRandomValue), 0f, UnityEngine.Random.Range(-this.posOffsetRandomValue, this.posOffsetRandomValue));
+							list[j].PlayClientMoveActionBeforeAttack(subState, chosenSlot - unitObjBase.CurrentPos + jitter, this.moveSpeed * 0.6f, target.CurrentPos);
 						}
 						else
 						{
 							// When no slot is free, the unit moves straight toward the target just
 							// far enough to sit between 0.2 and 0.7 of the radius inside attack
 							// range.
-							float num4 = Vector3.Distance(unitObjBase.CurrentPos, target.CurrentPos);
-							float num5 = num4 - this.attackRange + UnityEngine.Random.Range(this.GetRadius() * 0.2f, this.GetRadius() * 0.7f);
-							Vector3 offsetMove = (target.CurrentPos - this.CurrentPos).normalized * num5;
+							float distToTarget = Vector3.Distance(unitObjBase.CurrentPos, target.CurrentPos);
+							float moveDist = distToTarget - this.attackRange + UnityEngine.Random.Range(this.GetRadius() * 0.2f, this.GetRadius() * 0.7f);
+							Vector3 offsetMove = (target.CurrentPos - this.CurrentPos).normalized * moveDist;
 							list[j].PlayClientMoveActionBeforeAttack(subState, offsetMove, this.moveSpeed * 0.6f, target.CurrentPos);
 						}
 					}
