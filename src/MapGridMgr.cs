@@ -590,10 +590,10 @@ public class MapGridMgr : IMessage {
             SoundManager.Instance.PlaySound(341, false, null);
         }
         else if (mapData.type == MapGridType.MAP_GRID_TYPE_RESOURCE) {
-            if (mapData.mapResource.type == (int)eResourceType.GOLD) {
+            if (mapData.mapResource.type == (int)eResourceType.DIAMOND) {
                 SoundManager.Instance.PlaySound(362, false, null);
             }
-            else if (mapData.mapResource.type == (int)eResourceType.FOOD) {
+            else if (mapData.mapResource.type == (int)eResourceType.GOLD) {
                 SoundManager.Instance.PlaySound(354, false, null);
             }
             else if (mapData.mapResource.type == (int)eResourceType.IRON) {
@@ -613,7 +613,7 @@ public class MapGridMgr : IMessage {
             SoundManager.Instance.PlaySound(341, false, null);
         }
         else if (mapData.type == MapGridType.MAP_GRID_TYPE_IMPERIAL_RESOURCE) {
-            if (mapData.mapImperial.type == (int)eResourceType.FOOD) {
+            if (mapData.mapImperial.type == (int)eResourceType.GOLD) {
                 SoundManager.Instance.PlaySound(354, false, null);
             }
             else if (mapData.mapImperial.type == (int)eResourceType.IRON) {
