@@ -491,26 +491,6 @@ public class MapTests
 	static Dragon.WarPlayer Warrior(long uid, int x, int y) { return new Dragon.WarPlayer { uid = uid, icon = 1, nickname = System.Text.Encoding.UTF8.GetBytes("p" + uid), pos = new Dragon.Position { x = x, y = y } }; }
 
 	[Fact]
-	public void AnAllianceBuildingAlertWithSixAttackersShowsFiveHeads()
-	{
-		EnterMap();
-		DatabaseManager.SetSysTime(1000000000L);
-		int now = DatabaseManager.SysTime;
-		MilitaryDatabase db = DatabaseManager.MilitaryDatabase;
-		var hurt = new Dragon.BuildSituationInfo { gfbID = new byte[] { 11 }, sBuildKey = new byte[] { 9 }, iBuildID = 1160201, iX = 120, iY = 130, sAllianceName = "Wolves",
-			iBuildStatus = 0, iIsHave = 1, iIsRange = 1, iHpNow = 4000, iBeginTime = now - 100, iEndTime = now + 400 };
-		for (int i = 0; i < 6; i++) hurt.attacker.Add(Warrior(41 + i, 118, 131));
-		db.WarSituation(null, new List<Dragon.BuildSituationInfo> { hurt });
-		Dragon.MilitaryData alert = db.MilitaryDic.Values.First();
-		GameObject go = PoolManager.Instance.GetAtPool("View", "MilitaryAlliBuildItem", UIManager.Instance.GetLayer(UILayer.Pupop));
-		go.GetComponent<MilitaryAlliBuildItem>().SetData(ScrollData.Create("MilitaryAlliBuildItem", 600, alert.dataHeight, alert, 0));
-		Assert.All(new[] { 1, 2, 3, 4, 5 }, i => Assert.True(go.transform.Find("Top/users/user" + i).gameObject.activeSelf));
-		Assert.StartsWith("Repairing", go.transform.Find("Bottom/Label_Time").GetComponent<UILabel>().text);
-		PoolManager.Instance.AddToPool("MilitaryAlliBuildItem", go);
-		db.RemoveMilitary(alert.id);
-	}
-
-	[Fact]
 	public void ADamagedAllianceBuildingRaisesAnAlertItsItemShowsTheRepairAndItGoesWhenRepairedAndAnAttackOnMeSoundsTheAlarm()
 	{
 		EnterMap();
@@ -541,6 +521,10 @@ public class MapTests
 		Assert.Equal(item.Find("Top/users/user3").position, item.Find("Top/Btn_Plus").position);
 		Assert.Equal(4800f / 8000f, item.Find("Bottom/Spr_ProgressBg").GetComponent<UISlider>().value, 3);
 		Assert.StartsWith("Repairing", item.Find("Bottom/Label_Time").GetComponent<UILabel>().text);
+		// Six attackers: the five places take the first five heads.
+		for (int i = 0; i < 4; i++) hurt.attacker.Add(Warrior(44 + i, 118, 131));
+		go.GetComponent<MilitaryAlliBuildItem>().SetData(ScrollData.Create("MilitaryAlliBuildItem", 600, alert.dataHeight, alert, 0));
+		Assert.All(new[] { 1, 2, 3, 4, 5 }, i => Assert.True(item.Find("Top/users/user" + i).gameObject.activeSelf));
 
 		// An attack on my castle sounds the alarm; a situation without attacker is skipped.
 		var onMe = new Dragon.WarSituationInfo { gfbID = new byte[] { 3 }, last = 60, all = 120 };
