@@ -72,7 +72,6 @@ public class ParticleManager : IMessage
                 float t = ped.DeadTimeToRemove();
                 if (t == 0)
                 {
-                    this.RemoveWaitTimeList.Remove(ped);
                     this.Remove(ped);
                     l--;
                 }
