@@ -55,7 +55,7 @@ public class AnimationEntity
     /// 修改间隔
     /// </summary>
     /// <param name="space">间隔</param>
-    public void SetSpace(int space)
+    public void SetSpace(float space)
     {
         startTime += (this.space - space);
         frameTime += (this.space - space);
