@@ -586,6 +586,15 @@ public class BattleService
                 unit.SetLifeTime(10);
             }
         }
+        else if (callUnitData.type == eUnitType.Army || callUnitData.type == eUnitType.MonsterArmy)
+        {
+            // An army summon is one unit holding number soldiers, as UnitArmyData counts them.
+            UnitBaseData armyUnitData = callUnitData.type == eUnitType.Army ? new UnitArmyData() : (UnitBaseData)new UnitMonsterArmyData();
+            armyUnitData.SetData(callUnitData.armyConfigId, callUnitData.level, callUnitData.number, callUnitData.maxNumber, callUnitData.fomationId, -1, callUnitData.CallMeId);
+            UnitBase unit = SetUnit(callUnitData.worldPos, callUnitData.team, armyUnitData);
+            unit.SwitchFSM(STATE.Idle);
+            unit.SetLifeTime(10);
+        }
         else
         {
             ShareUtils.LogError("Call Hero Error");

@@ -213,6 +213,11 @@ public class BattleTests
 		Assert.Equal(1.4, unit.AttackDamageRate, 6);
 		for (int i = 0; i < 3; i++) unit.OnUpdateBuff(1f);
 		Assert.Equal(1.0, unit.AttackDamageRate, 6);
+		// An army summoned in battle joins its side on the next update.
+		unit.CallArmyUnit(1020101, 1, 10, unit.Position);
+		service.OnUpdate(0.02f);
+		Assert.IsType<ArmyUnit>(service.LeftUnitList[service.LeftUnitList.Count - 1]);
+		Assert.Equal(1, service.GetCallUnitNumberForOwner(unit.Id, eUnitTeam.Left));
 	}
 
 	[Fact]
