@@ -908,12 +908,11 @@ public class BuildingMgr : IMessage
         if (gridDic.TryGetValue(gridId, out grid))
         {
             CancelLookBuild();
+            nowGrid = grid;
             Vector3 point = grid.transform.position;
             //临时解决body引起的移动问题
             //把y轴设为0
             sceneCtl.GetIgnoreYPos(ref point);
-            // Unlike LookGrid, this does not set nowGrid, so MoveToGrid acts on whichever grid was
-            // last looked at.
             sceneCtl.MoveTo(point, MoveToGrid);
         }
         else

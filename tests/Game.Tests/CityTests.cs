@@ -311,6 +311,10 @@ public class CityTests
 		JumpManager.Instance.Jump(JumpType.BuildingGrid, (int)eBuildingType.Wigwam, false);
 		PlayerLoop.Run(120, 1f / 30);
 		Assert.Equal(9102, Buildings.gridData.gridId);
+		// A jump to a grid id looks at that grid.
+		JumpManager.Instance.Jump(JumpType.BuildingGrid, 9201, false);
+		PlayerLoop.Run(120, 1f / 30);
+		Assert.Equal(9201, Buildings.gridData.gridId);
 	}
 
 	[Fact]
