@@ -25,7 +25,7 @@ public class CastleArmyGroup {
 	//设置部队
 	public void SetArmy(int armyType)
 	{
-		string armyRes = string.Empty;
+		string armyRes = ConfigManager.Instance.GetConfig<int, ArmyConfig>()[armyType].res;
 		// Rebuilds only when the resource changes; a repeat call with the same type does nothing.
 		if(this.armyRes != armyRes)
         {
