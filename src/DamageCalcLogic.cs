@@ -37,9 +37,7 @@ public class DamageCalcLogic
                     ComputeSectorDamage(bullet.ownerId, bullet.endPos, Vector2F.Zero, bullet.hitArea, 60, bullet.damage, bullet.DamageRate, bullet.ownerTeam, bullet.targetType, bullet.unitDir);
                 }
             }
-            // This check is an if, not else-if, so bullet 1300084 also falls through to the final
-            // else and takes circle damage as well as its 60° sector.
-            if (bullet.BulletConfigId == 47003)
+            else if (bullet.BulletConfigId == 47003)
             {
                 UnitBase target = battleService.GetUnit(bullet.targetId);
                 if (target != null)
