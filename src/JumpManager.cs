@@ -185,15 +185,16 @@ public class JumpManager
 
                 if (searchLevel != -1)
                 {
-                    // With isNear true, both ShowLua calls run, first with the near flag and then
-                    // without it.
                     if (isNear)
                     {
                         //打开附近目标搜索
                         UIManager.Instance.ShowLua("MapSearchView", UILayer.Pupop, false, searchType,searchLevel,isNear);
                     }
-                    //打开资源搜索
-                    UIManager.Instance.ShowLua("MapSearchView", UILayer.Pupop, false, searchType, searchLevel);
+                    else
+                    {
+                        //打开资源搜索
+                        UIManager.Instance.ShowLua("MapSearchView", UILayer.Pupop, false, searchType, searchLevel);
+                    }
                 }
                 else
                 {
