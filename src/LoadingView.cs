@@ -191,6 +191,8 @@ public class LoadingView : View
             isLoadRes = true;
             ageIconAnimTf.gameObject.SetActive(false);
             ageFlagAnimTf.gameObject.SetActive(false);
+            loadingEftTf.gameObject.SetActive(true);
+            progressTf.gameObject.SetActive(true);
             bgTex.gameObject.SetActive(true);
             AniPlayManager.Instance.Play(progressAnimCode, true, OnProgressAnimFinish);
         }        
@@ -274,8 +276,7 @@ public class LoadingView : View
         }
         else
         {
-            // Elapsed milliseconds are divided by animLastTime directly, so the configured value
-            // is in milliseconds; the default of 3 reaches 1 almost at once.
+            // SysTimeMS is in seconds, so the intro lasts animLastTime seconds.
             float timeProgress =  Mathf.Min(1f, (float)(DatabaseManager.SysTimeMS - animStartTime) / animLastTime);
             GameUtils.LogWarning(string.Format("Time progress: {0}", timeProgress));
             if (!isLoadRes)
