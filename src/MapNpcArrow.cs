@@ -69,7 +69,7 @@ public class MapNpcArrow
     {
         if (gameObject != null)
         {
-            PoolManager.Instance.AddToPool("MonsterArrow", gameObject);
+            PoolManager.Instance.AddToPool("MapNpcArrow", gameObject);
 
             gameObject = null;
             transform = null;
