@@ -7,7 +7,7 @@ using UnityEngine;
 public class MapResConfig : IConfig
 {
     /// <summary>
-    /// The key is type, so only one level per type survives. Later rows are logged as duplicates.
+    /// Several rows share a type, one per level; MapDatabase reads them as a list.
     /// </summary>
     public int type { get; private set; }
     public int level;
