@@ -89,6 +89,11 @@ public class PlayerBattleInfoItem : ScrollItem
 	public override void Init (ScrollController scrollCtl)
 	{
 		base.Init (scrollCtl);
+		BattleRankGroup = new TitleValueStruct (mTransform.Find ("BattleRankGroup"));
+		BattleNumGroup = new TitleValueStruct (mTransform.Find ("BattleNumGroup"));
+		EliminationGroup = new TitleValueStruct (mTransform.Find ("EliminationGroup"));
+		MemberGroup = new TitleValueStruct (mTransform.Find ("MemberGroup"));
+		CasualtyGroup = new TitleValueStruct (mTransform.Find ("CasualtyGroup"));
 	}
 	
 	public override void SetData (ScrollData data)
