@@ -537,6 +537,13 @@ public class ClientReceiver
         DatabaseManager.AllianceBuildDatabase.DrawWarehouseInterest(result);
     }
 
+    [PacketAttribute(1001)]
+    public void UserMailListRes(ref byte[] data)
+    {
+        Dragon.UserMailListRes result = Packet.Deserialize<Dragon.UserMailListRes>(ref data);
+        DatabaseManager.InformationDatabase.SetSystemInfo(result.list);
+    }
+
     [PacketAttribute(3306)]
     public void WarSendMarchResponse(ref byte[] data)
     {

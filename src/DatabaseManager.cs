@@ -27,6 +27,7 @@ public sealed class DatabaseManager
     private static AllianceWarDatabase allianceWarDatabase;
     private static AllianceBuildDatabase allianceBuildDatabase;
     private static MilitaryDatabase militaryDatabase;
+    private static InformationDatabase informationDatabase;
 
     /// <summary>
     /// serverTime holds the epoch shifted by the zone offset. Adding elapsed game milliseconds to
@@ -177,6 +178,10 @@ public sealed class DatabaseManager
         if (allianceWarDatabase != null)
         {
             allianceWarDatabase.Clear();
+        }
+        if (informationDatabase != null)
+        {
+            informationDatabase.Clear();
         }
         TimerManager.Instance.Remove(ref timeId);
         TimerTaskManager.Instance.Clear();
@@ -397,6 +402,18 @@ public sealed class DatabaseManager
                 militaryDatabase = new MilitaryDatabase();
             }
             return militaryDatabase;
+        }
+    }
+
+    public static InformationDatabase InformationDatabase
+    {
+        get
+        {
+            if (informationDatabase == null)
+            {
+                informationDatabase = new InformationDatabase();
+            }
+            return informationDatabase;
         }
     }
 

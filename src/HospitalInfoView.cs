@@ -85,9 +85,7 @@ public class HospitalInfoView : View, IMessage
         scrollCtl.SetParent(scrollCtl.gameObject);
         int i, j;
         ScrollData scrollData;
-        // With list null, every call goes to the else branch, which clears the scroll and hands it
-        // the current scrollDatas.
-        List<HospitalInfoData> list = null;
+        List<HospitalInfoData> list = DatabaseManager.InformationDatabase.HospitalInfos;
         if (list != null)
         {
             j = list.Count;

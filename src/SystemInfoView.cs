@@ -198,8 +198,7 @@ public class SystemInfoView : View, IMessage
         int count, i;
         ScrollData scrollData;
         SystemInfoData data;
-        List<SystemInfoData> list = null;
-        // With no list, the scroll is cleared but SetData still gets the current scrollDatas.
+        List<SystemInfoData> list = DatabaseManager.InformationDatabase.SystemInfos;
         if (list != null)
         {
             count = list.Count;

@@ -1,5 +1,5 @@
-// Stand-in for the game server: battles, expeditions and the alliance war scene. Any request it does
-// not know (recharge and purchase requests come from the scripts) gets an empty reply: nothing is paid or credited.
+// Stand-in for the game server: battles, expeditions, the alliance war scene and the mail list. Any request
+// it does not know (recharge and purchase requests come from the scripts) gets an empty reply: nothing is paid or credited.
 using System.Linq;
 using slg.protocol;
 
@@ -20,6 +20,8 @@ namespace GameServer
 			// No alliance war is running.
 			handlers[3303] = (s, r) => s.Reply(r, new WarSceneEnterResponse { status = WarStatus.NOT_OPEN });
 			handlers[3304] = (s, r) => s.Reply(r, null);
+			// It keeps no mail: the list is empty.
+			handlers[1001] = (s, r) => s.Reply(r, new Dragon.UserMailListRes { result = new Dragon.Result() });
 		}
 	}
 }

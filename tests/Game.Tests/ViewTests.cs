@@ -162,6 +162,12 @@ public class ViewTests : IDisposable
 		LogIn();
 		UIManager.Instance.Show("SystemInfoView");
 		Assert.Equal(0, View("SystemInfoView").Find("Top/Scroll").childCount);
+		// The mail list answer fills the open list: a row per mail.
+		var mails = new Dragon.UserMailListRes();
+		mails.list.AddRange(new[] { new Dragon.MailInfo { sMailID = "m0", sName = "Old", sDescribe = "" }, new Dragon.MailInfo { sMailID = "m1", sName = "New", sDescribe = "" } });
+		byte[] b = Packet.Serialize(mails);
+		Client.Instance.ClientReceiver.UserMailListRes(ref b);
+		Assert.Equal(2, View("SystemInfoView").Find("Top/Scroll").childCount);
 		var mail = new Dragon.SystemInfoData { id = "m1", title = "MailTitle", name = "Sys", desc = "MailDesc", content = "Hello<br>lord", timeStr = "12:00", reward = new Dragon.ResourceData() };
 		UIManager.Instance.Show("SystemInfoDetailsView", mail);
 		Transform view = View("SystemInfoDetailsView");
